@@ -1,0 +1,11 @@
+using System;
+
+namespace SoltaRix.EventHandlers
+{
+    class CreatPDFAddFileEventArgs : EventArgs
+    {
+
+        public string FileName { get; set; }
+
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.IO;
+
+namespace SoltaRix.EventHandlers
+{
+    public class DeleteFilesEvent : EventArgs
+    {
+        public string File { get; set; }
+    }
+}

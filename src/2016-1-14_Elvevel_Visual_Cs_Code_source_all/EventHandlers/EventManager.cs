@@ -1,0 +1,6 @@
+namespace SoltaRix.EventHandlers
+{
+    public class EventManager
+    {
+    }
+}

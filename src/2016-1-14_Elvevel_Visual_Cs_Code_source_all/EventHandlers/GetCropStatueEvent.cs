@@ -1,0 +1,9 @@
+using System;
+
+namespace SoltaRix.EventHandlers
+{
+    public class GetCropStatueEvent : EventArgs
+    {
+        public int CropRectCount { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoltaRix.EventHandlers
+{
+    public class MultiPageDialogCloseEvent : EventArgs
+    {
+        public bool IsSavedAction { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace SoltaRix.EventHandlers
+{
+    /// <summary>
+    /// 图片切换事件
+    /// </summary>
+    public class SaveFigTransRectsEventArg : EventArgs
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoltaRix.EventHandlers
+{
+    public class SwitchCropTypeEvent : EventArgs
+    {
+        public bool IsMulti { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoltaRix.EventHandlers
+{
+    public class SwitchMultiCaptureEvent : EventArgs
+    {
+        public bool IsMultiMode { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace SoltaRix.EventHandlers.VisualizerPanel
+{
+    public class MainWinActivatedEventArg : EventArgs
+    {
+    }
+}

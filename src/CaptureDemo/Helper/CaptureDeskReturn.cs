@@ -1,0 +1,4 @@
+namespace RecordVideoDemo.Helper
+{
+    public delegate int CaptureDeskReturn(int ReturnValue, string ReturnFuncName);
+}

@@ -1,0 +1,51 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace SoltaRix.Controls
+{
+    /// <summary>
+    /// ImageRadioBtn.xaml 的交互逻辑
+    /// </summary>
+    public partial class ImageRadioBtn : RadioButton
+    {
+        #region Property
+        public static readonly DependencyProperty SourceProperty =
+            DependencyProperty.Register("Source", typeof(ImageSource), typeof(ImageRadioBtn), new FrameworkPropertyMetadata(null));
+        public static readonly DependencyProperty HoverSourceProperty =
+            DependencyProperty.Register("HoverSource", typeof(ImageSource), typeof(ImageRadioBtn), new FrameworkPropertyMetadata(null));
+        public static readonly DependencyProperty PressSourceProperty =
+            DependencyProperty.Register("PressSource", typeof(ImageSource), typeof(ImageRadioBtn), new FrameworkPropertyMetadata(null));
+        public static readonly DependencyProperty DisabledSourceProperty =
+            DependencyProperty.Register("DisabledSource", typeof(ImageSource), typeof(ImageRadioBtn), new FrameworkPropertyMetadata(null));
+        public ImageSource Source
+        {
+            get { return (ImageSource)GetValue(SourceProperty); }
+            set { SetValue(SourceProperty, value); }
+        }
+        public ImageSource HoverSource
+        {
+            get { return (ImageSource)GetValue(HoverSourceProperty); }
+            set { SetValue(HoverSourceProperty, value); }
+        }
+        public ImageSource PressSource
+        {
+            get { return (ImageSource)GetValue(PressSourceProperty); }
+            set { SetValue(PressSourceProperty, value); }
+        }
+        public ImageSource DisabledSource
+        {
+            get { return (ImageSource)GetValue(DisabledSourceProperty); }
+            set { SetValue(DisabledSourceProperty, value); }
+        }
+        #endregion
+
+
+        #region Init
+        public ImageRadioBtn()
+        {
+            InitializeComponent();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,103 @@
+using System.Windows;
+using System.Windows.Media;
+
+namespace SoltaRix.Controls
+{
+    /// <summary>
+    /// RightContentRadioBtn.xaml 的交互逻辑
+    /// </summary>
+    public partial class RightContentRadioBtn
+    {
+        public static readonly DependencyProperty SourceProperty =
+            DependencyProperty.Register("Source",
+                typeof(ImageSource),
+                typeof(RightContentRadioBtn),
+                new FrameworkPropertyMetadata(null));
+
+        public static readonly DependencyProperty HoverSourceProperty =
+            DependencyProperty.Register("HoverSource",
+                typeof(ImageSource),
+                typeof(RightContentRadioBtn),
+                new FrameworkPropertyMetadata(null));
+
+        public static readonly DependencyProperty PressSourceProperty =
+            DependencyProperty.Register("PressSource",
+                typeof(ImageSource),
+                typeof(RightContentRadioBtn),
+                new FrameworkPropertyMetadata(null));
+
+        public static readonly DependencyProperty DisabledSourceProperty =
+            DependencyProperty.Register("DisabledSource",
+                typeof(ImageSource),
+                typeof(RightContentRadioBtn),
+                new FrameworkPropertyMetadata(null));
+
+        public static readonly DependencyProperty CheckedSourceProperty =
+            DependencyProperty.Register("CheckedSource",
+                typeof(ImageSource),
+                typeof(RightContentRadioBtn),
+                new FrameworkPropertyMetadata(null));
+
+        public static readonly DependencyProperty ImageWidthProperty =
+            DependencyProperty.Register("ImageWidth",
+                typeof(double),
+                typeof(RightContentRadioBtn),
+                new FrameworkPropertyMetadata(null));
+
+        public static readonly DependencyProperty ImageHeightProperty =
+            DependencyProperty.Register("ImageHeight",
+                typeof(double),
+                typeof(RightContentRadioBtn),
+                new FrameworkPropertyMetadata(null));
+
+        public RightContentRadioBtn()
+        {
+            InitializeComponent();
+        }
+
+        #region Property
+        public ImageSource Source
+        {
+            get { return (ImageSource)GetValue(SourceProperty); }
+            set { SetValue(SourceProperty, value); }
+        }
+
+        public ImageSource HoverSource
+        {
+            get { return (ImageSource)GetValue(HoverSourceProperty); }
+            set { SetValue(HoverSourceProperty, value); }
+        }
+
+        public ImageSource PressSource
+        {
+            get { return (ImageSource)GetValue(PressSourceProperty); }
+            set { SetValue(PressSourceProperty, value); }
+        }
+        public ImageSource DisabledSource
+        {
+            get { return (ImageSource)GetValue(DisabledSourceProperty); }
+            set { SetValue(DisabledSourceProperty, value); }
+        }
+        public ImageSource CheckedSource
+        {
+            get { return (ImageSource)GetValue(CheckedSourceProperty); }
+            set { SetValue(CheckedSourceProperty, value); }
+        }
+
+
+        public double ImageWidth
+        {
+            get { return (double)GetValue(ImageWidthProperty); }
+            set { SetValue(ImageWidthProperty, value); }
+        }
+
+        public double ImageHeight
+        {
+            get { return (double)GetValue(ImageHeightProperty); }
+            set { SetValue(ImageHeightProperty, value); }
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,33 @@
+using SoltaRix.Moodels;
+using MToolKit.MVVM.Framework;
+using System.Collections.Generic;
+
+namespace SoltaRix.Services.HeaderBar
+{
+    public class IRISLanguage : ILanguageFilter
+    {
+        public ICollection<LanguageItemModel> GetLanguageCollection(bool isGetData)
+        {
+            ICollection<LanguageItemModel> languageCollection = new List<LanguageItemModel>();
+            var languagePackageCollection = isGetData ? LanguageHelper.ReadLanguagePackage() : LanguageHelper.ReadLanguageNameWithOutData();
+            foreach (var item in languagePackageCollection)
+            {
+                if (item.Key == "zh-tw"
+                      || item.Key == "zh-cn"
+                      || item.Key == "en-us"
+                      || item.Key == "nl-nl"
+                      || item.Key == "de-de"
+                      || item.Key == "fr-fr"
+                      || item.Key == "it-it"
+                      || item.Key == "es-es"
+                      || item.Key == "pl-pl"
+                      || item.Key == "pt-pt"
+                      || item.Key == "ko-kr")
+                {
+                    languageCollection.Add(new LanguageItemModel(item.Key, item.Name));
+                }
+            }
+            return languageCollection;
+        }
+    }
+}

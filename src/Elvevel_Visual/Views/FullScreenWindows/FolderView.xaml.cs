@@ -1,0 +1,40 @@
+using MToolKit.MVVM.Framework;
+using System.Windows;
+using System.Windows.Controls;
+using SoltaRix.EventHandlers.LanguageEventHandler;
+using SoltaRix.EventHandlers.SubWindows;
+using SoltaRix.Helpers;
+using SoltaRix.Lang.Controllers;
+using SoltaRix.Resources;
+
+namespace SoltaRix.Views
+{
+    /// <summary>
+    /// FolderView.xaml 的交互逻辑
+    /// </summary>
+    public partial class FolderView : UserControl
+    {
+        public FolderView()
+        {
+            InitializeComponent();
+        }
+ 
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            EventAggregator<ToolTipsChangeEventArg>.Instance.Event += ToolTipsChanged;
+
+             var TTE = LastSettingHelper.ReadValue<bool>("Key_NavigationTooltipsEnabled");
+             ToolTipsChanged(null, new ToolTipsChangeEventArg() { IsEnabled = TTE });
+        }
+        
+
+        private void ToolTipsChanged(object arg1, ToolTipsChangeEventArg arg2)
+        {
+            ToolTipService.SetIsEnabled(lbPath, arg2.IsEnabled);
+            ToolTipService.SetIsEnabled(btnOpenPath, arg2.IsEnabled);
+            ToolTipService.SetIsEnabled(btnSwitchPath, arg2.IsEnabled);
+        }
+    }
+
+    
+}

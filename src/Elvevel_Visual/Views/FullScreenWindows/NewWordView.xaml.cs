@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+namespace SoltaRix.Views
+{
+    public partial class NewWordView : UserControl
+    {
+        public NewWordView()
+        {
+            InitializeComponent();
+        }
+    }
+}

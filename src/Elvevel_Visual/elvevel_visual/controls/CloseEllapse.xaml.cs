@@ -1,0 +1,35 @@
+using System.Windows.Controls;
+using System.Windows;
+using HttpService.Helper;
+using SoltaRix.EventHandlers;
+using MToolKit.MVVM.Framework;
+using System.Windows.Input;
+using SoltaRix.Controls.Messages;
+using System.Media;
+using SoltaRix.Helpers;
+using SoltaRix.CustomWindows;
+using WinShell;
+using CmOcrService;
+using SoltaRix.ViewModels;
+using System.Windows.Media.Effects;
+using SoltaRix.ViewModels.ToolBarSetting;
+
+namespace SoltaRix.Controls
+{
+    /// <summary>
+    /// CloseEllapse.xaml 的交互逻辑
+    /// </summary>
+    public partial class CloseEllapse : UserControl
+    {
+        public CloseEllapse()
+        {
+            InitializeComponent();
+        }
+        private void UserControl_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+        }
+        private void RightTopEllipse_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+        }
+    }
+}

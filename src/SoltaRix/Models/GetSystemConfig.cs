@@ -1,0 +1,55 @@
+namespace SoltaRix.Models
+{
+    public class GetSystemConfigReq
+    {
+        public string language
+        {
+            get;
+            set;
+        }
+        public string sn
+        {
+            get;
+            set;
+        }
+        public string vid
+        {
+            get;
+            set;
+        }
+        public string pid
+        {
+            get;
+            set;
+        }
+        public string mac
+        {
+            get;
+            set;
+        }
+    }
+
+    public class ConfigContent
+    {
+        public string upgradeUrl
+        {
+            get;
+            set;
+        }
+    }
+
+
+    public class GetSystemConfigResp
+    {
+        public ConfigContent result
+        {
+            get;
+            set;
+        }
+        public string info
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using SoltaRix.Moodels;
+using SoltaRix.Models.VideoManager;
+using SoltaRix.ViewModels.HeaderBar;
+
+namespace SoltaRix.Services.HeaderBar
+{
+    public interface ILanguageFilter
+    {
+        ICollection<LanguageItemModel> GetLanguageCollection(bool isGetData);
+    }
+}

@@ -1,0 +1,13 @@
+using System.Windows;
+
+namespace SoltaRix.Services
+{
+    interface ISubWindowShowDialog
+    {
+        void BeforeShowDialog();
+
+        void ShowDialog(Window win);
+
+        void AfterShowDialog();
+    }
+}

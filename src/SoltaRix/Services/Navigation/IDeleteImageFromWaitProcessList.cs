@@ -1,0 +1,9 @@
+namespace SoltaRix.Services.Navigation
+{
+    using System.Collections.Generic;
+
+    public interface IDeleteImageFromWaitProcessList
+    {
+        void DeleteImage(List<string> pathList);
+    }
+}

@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using SoltaRix.Enums;
+using SoltaRix.Models.TempFile;
+using SoltaRix.ViewModels.NavigationBar;
+
+namespace SoltaRix.Services.Navigation
+{
+    /// <summary>
+    /// 目的：非正常退出时保存数据
+    /// 希望不通过database
+    /// eg：save basepage obj to files
+    /// 向文件写入Xml格式的BasePage对象
+    /// </summary>
+    public interface IRecoverTempFile
+    {
+        /// <summary>
+        /// 是否有缓存文件
+        /// </summary>
+        /// <returns></returns>
+        bool IsHaveTempFiles(NavigationEnum navigation);
+
+        List<MultiPageModel> ReadMultiPageListFormDir(string dir);
+
+        List<MergePageModel> ReadMergePageListFormDir(string dir);
+
+        List<BookPageModel> ReadBookBasePageFormFiles(string dir);
+
+        MultiPageModel ReadMultiPageFormFiles(string jsonFilePath);
+
+        MergePageModel ReadMergePageFormFiles(string jsonFilePath);
+
+        BookPageModel ReadBookPageFormFiles(string jsonFilePath);
+
+        List<BookSinglePageModel> ReadCoverPageFormFiles(string dir);
+
+        bool WriteBasePageToFiles(BasePageModel basePage);
+
+        bool WriteBookBasePageToFiles(BookPageModel bookPage);
+
+        bool DeleteMultiTempFile(MultiPageModel multiPage, bool isNeedUpdateIndex);
+
+        void DeleteTempFileByDir(string dir);
+
+        bool DeleteMegerTempFile(MergePageModel mergePage, string oldPath);
+
+        void DeleteBookPageTempFile(int pageIndex);
+
+        void MoveBookPage(BookPageModel upPage, BookPageModel downPage);
+
+        void MoveBasePage(BasePageModel upMultiPage, BasePageModel downMultiPage);
+
+        void DeleteTempDir(
+            ObservableCollection<BaseNavigationViewModel> navigationVmObc);
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoltaRix.Services.Navigation
+{
+    public interface IVideoMinRecordTime
+    {
+        int GetMinRecordTime();
+    }
+}

@@ -1,0 +1,10 @@
+using System.Windows;
+using SoltaRix.Enums;
+
+namespace SoltaRix.Services.SubCamera
+{
+    public interface ISubCamaraEnable
+    {
+        Visibility GetSubCamaraVisibility(NavigationEnum navigationEnum);
+    }
+}

@@ -1,0 +1,11 @@
+namespace SoltaRix.Enums.TempFileView
+{
+    /// <summary>
+    /// 左右页类型枚举
+    /// </summary>
+    public enum BookPageType
+    {
+        Left,
+        Right
+    }; 
+}

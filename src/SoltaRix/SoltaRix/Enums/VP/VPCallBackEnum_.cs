@@ -1,0 +1,8 @@
+namespace SoltaRix.Enums.VP
+{
+    public enum VPCallBackEnum
+    {
+        Stroke,
+        VisualElement,
+    }; 
+}

@@ -1,0 +1,11 @@
+namespace SoltaRix.Enums.VP
+{
+    public enum VPDragMoveEnum
+    {
+        None,
+        LeftUp,
+        RightUp,
+        RightDown,
+        LeftDown
+    }; 
+}

@@ -1,0 +1,23 @@
+namespace SoltaRix.Enums.VP
+{
+    /// <summary>
+    /// 白边状态
+    /// </summary>
+    public enum WhiteBorderStateEnum
+    {
+        /// <summary>
+        /// 白边
+        /// </summary>
+        WhiteBorder,
+
+        /// <summary>
+        /// 注释图标白边
+        /// </summary>
+        Annotation,
+
+        /// <summary>
+        /// 鼠标状态的白边
+        /// </summary>
+        Mouse
+    }
+}

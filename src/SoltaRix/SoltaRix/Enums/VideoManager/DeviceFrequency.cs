@@ -1,0 +1,9 @@
+namespace SoltaRix.Enums.VideoManager
+{
+    public enum DeviceFrequency
+    {
+        None = 0,
+        FiveTiHZ = 1,
+        SixTiHZ = 2
+    }; 
+}

@@ -1,0 +1,6 @@
+using System.Text;
+
+namespace SoltaRix.Helpers
+{
+    public delegate bool DeviceChangedHandle(int type, StringBuilder DeviceName);
+}

@@ -1,0 +1,4 @@
+namespace SoltaRix.Helpers
+{
+    public delegate void IOProgressHandler(object sender, ProgressEventArgs args);
+}

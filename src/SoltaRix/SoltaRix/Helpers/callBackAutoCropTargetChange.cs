@@ -1,0 +1,4 @@
+namespace SoltaRix.Helpers
+{
+    public delegate void callBackAutoCropTargetChange(int cropType, int targetCount);
+}

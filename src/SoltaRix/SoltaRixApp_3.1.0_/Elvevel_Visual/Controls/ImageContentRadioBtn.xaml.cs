@@ -1,0 +1,98 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace SoltaRix.Controls
+{
+    /// <summary>
+    /// ImageContentRadioBtn.xaml 的互操作逻辑
+    /// </summary>
+    public partial class ImageContentRadioBtn : RadioButton
+    {
+        public ImageContentRadioBtn()
+        {
+            InitializeComponent();
+        }
+
+        public static readonly DependencyProperty SourceProperty =
+           DependencyProperty.Register("Source",
+                                       typeof(ImageSource),
+                                       typeof(ImageContentRadioBtn),
+                                       new FrameworkPropertyMetadata(null)
+                                       {
+                                       }
+                                       );
+
+        public ImageSource Source
+        {
+            get { return (ImageSource)GetValue(SourceProperty); }
+            set { SetValue(SourceProperty, value); }
+        }
+
+        public static readonly DependencyProperty HoverSourceProperty =
+           DependencyProperty.Register("HoverSource",
+                                       typeof(ImageSource),
+                                       typeof(ImageContentRadioBtn),
+                                       new FrameworkPropertyMetadata(null)
+                                       {
+                                       }
+                                       );
+
+        public ImageSource HoverSource
+        {
+            get { return (ImageSource)GetValue(HoverSourceProperty); }
+            set { SetValue(HoverSourceProperty, value); }
+        }
+
+
+        public static readonly DependencyProperty CheckedSourceProperty =
+         DependencyProperty.Register("CheckedSource",
+                                     typeof(ImageSource),
+                                     typeof(ImageContentRadioBtn),
+                                     new FrameworkPropertyMetadata(null)
+                                     {
+                                     }
+                                     );
+
+        public ImageSource CheckedSource
+        {
+            get { return (ImageSource)GetValue(CheckedSourceProperty); }
+            set { SetValue(CheckedSourceProperty, value); }
+        }
+
+
+
+        public static readonly DependencyProperty DisabledSourceProperty =
+         DependencyProperty.Register("DisabledSource",
+                                     typeof(ImageSource),
+                                     typeof(ImageContentRadioBtn),
+                                     new FrameworkPropertyMetadata(null)
+                                     {
+                                     }
+                                     );
+
+        public ImageSource DisabledSource
+        {
+            get { return (ImageSource)GetValue(DisabledSourceProperty); }
+            set { SetValue(DisabledSourceProperty, value); }
+        }
+
+        public static readonly DependencyProperty ImageWidthProperty =
+            DependencyProperty.Register("ImageWidth", typeof(double), typeof(ImageContentRadioBtn));
+
+        public double ImageWidth
+        {
+            get { return (double)GetValue(ImageWidthProperty); }
+            set { SetValue(ImageWidthProperty, value); }
+        }
+
+        public static readonly DependencyProperty ImageHeightProperty =
+            DependencyProperty.Register("ImageHeight", typeof(double), typeof(ImageContentRadioBtn));
+
+        public double ImageHeight
+        {
+            get { return (double)GetValue(ImageHeightProperty); }
+            set { SetValue(ImageHeightProperty, value); }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoltaRix.ViewModels
+{
+    public interface ISizeOptionModel
+    {
+        void InitCtrSize();
+    }
+}

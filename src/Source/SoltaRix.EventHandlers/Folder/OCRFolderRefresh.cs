@@ -1,0 +1,8 @@
+using System;
+
+namespace SoltaRix.EventHandlers.Folder
+{
+    public class OCRFolderRefresh : EventArgs
+    {
+    }
+}

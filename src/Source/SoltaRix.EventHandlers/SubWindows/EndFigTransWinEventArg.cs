@@ -1,0 +1,8 @@
+using System;
+
+namespace SoltaRix.EventHandlers.SubWindows
+{
+    public class EndFigTransWinEventArg:EventArgs
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoltaRix.VisualizerTool.Enums
+{
+    public enum SingnalEnum
+    {
+        Full, ThreeSignal, TwoSignal, OneSignal, None
+    }
+}
