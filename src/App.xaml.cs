@@ -64,7 +64,6 @@ namespace SoltaRix
         {
             base.OnStartup(e);
             var mainView = new Views.MainView();
-            ViewModelLocator.MainViewInstance = mainView;
             MainWindow = mainView;
             mainView.Show();
         }
