@@ -135,6 +135,7 @@ namespace SoltaRix.ViewModels
         protected override void InitializedAttribute()
         {
             VisualMainViewModel = IocContainer.Resolve<VisualMainViewModel>("VisualMainViewModel");
+            MainViewModel = IocContainer.Resolve<MainViewModel>("MainViewModel");
             IsAllowDrap = true;
             Title = App.SoftwareModel.Soft_Name;
         }

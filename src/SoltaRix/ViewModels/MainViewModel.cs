@@ -13,10 +13,7 @@ namespace SoltaRix.ViewModels
     using SoltaRix.EventHandlers.Folder;
     using SoltaRix.EventHandlers.IVideoManagerService;
     using SoltaRix.EventHandlers.TempFile;
-    using SoltaRix.Foundation;
     using SoltaRix.Models;
-    using SoltaRix.Utils;
-    using SoltaRix.ViewModels.Dialog;
     using SoltaRix.ViewModels.NavigationBar;
     using SoltaRix.ViewModels.Services;
     using SoltaRix.ViewModels.ToolBar;
@@ -519,6 +516,8 @@ namespace SoltaRix.ViewModels
             ToolBarViewModel = ViewModelLocator.GetInstance().ToolBarViewModel;
             VideoViewModel = ViewModelLocator.GetInstance().VideoViewModel;  
             FolderViewModel = ViewModelLocator.GetInstance().FolderViewModel;
+            NavigationViewModels.Add(ViewModelLocator.GetInstance().VisualizerNavigationViewModel);
+            SelectedNavigation = NavigationViewModels[0];
 
             LogHelper.LogInfo(@"Load VisualizerUI...");
         }

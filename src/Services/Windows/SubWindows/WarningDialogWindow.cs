@@ -1,7 +1,6 @@
 using SoltaRix.Helpers;
 using SoltaRix.Services.SubWindows;
 using SoltaRix.ViewModels.SubWindows.CustomMessage;
-using SoltaRix.ViewModels.SubWindows.CustomMessage.Controller;
 using SoltaRix.Views.SubWindows.CustomMessage;
 
 namespace SoltaRix.Services.Windows.SubWindows

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SoltaRix.Moodels;
 using SoltaRix.Models.VideoManager;
-using SoltaRix.ViewModels.HeaderBar;
 
 namespace SoltaRix.Services.HeaderBar
 {

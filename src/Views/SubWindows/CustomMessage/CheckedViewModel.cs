@@ -1,5 +1,4 @@
     using System.Collections.Generic;
-using SoltaRix.Properties;
 using SoltaRix.ViewModels.Services.SubWindows;
 using MToolKit.MVVM.Framework;
 

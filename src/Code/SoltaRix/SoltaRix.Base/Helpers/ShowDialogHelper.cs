@@ -1,13 +1,7 @@
 using System;
 using System.Windows;
-using SoltaRix.Common;
-using SoltaRix.ViewModels.SubWindows.ConvertSubWindow;
 using SoltaRix.ViewModels.SubWindows.CustomMessage;
-using SoltaRix.Views.SubWindows.ConvertSubWindows;
 using SoltaRix.Views.SubWindows.CustomMessage;
-using SoltaRix.Views.SubWindows.ScanSubWindows;
-using SoltaRix.Views.SubWindows.SettingSubWindows;
-using SoltaRix.ViewModels.SubWindows.SettingSubWindow;
 using MToolKit.MVVM.Framework;
 using SoltaRix.ViewModels;
 using SoltaRix;

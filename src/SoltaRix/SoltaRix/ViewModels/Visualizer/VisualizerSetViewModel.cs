@@ -4,8 +4,6 @@ using SoltaRix.Enums.VP;
 using SoltaRix.EventHandlers;
 using SoltaRix.EventHandlers.VisualizerPanel;
 using SoltaRix.Helpers;
-using SoltaRix.Helpers.Project;
-using SoltaRix.Helpers.Record;
 using SoltaRix.Models;
 using SoltaRix.Models.Navigation;
 using SoltaRix.Models.NavigationBar;
@@ -34,9 +32,7 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using SoltaRix.Models.Contextmenu;
 using System.Windows.Media.Imaging;
-using SoltaRix.Helpers.AppConfig;
 
 namespace SoltaRix.ViewModels.Visualizer
 {
