@@ -17,55 +17,69 @@ namespace SoltaRix
 {
     public partial class App
     {
-        #region 程序的静态状态
+        #region 启动
 
         /// <summary>
-        /// 软件配置(Configuration\SoftwareModel.xml),在资源加载之前读取
+        /// 只允许运行一个实例
         /// </summary>
-        public static SoftwareModel SoftwareModel { get; private set; } = SoftwareModel.Load();
+        private static System.Threading.Mutex singleInstance;
 
         /// <summary>
-        /// 视频的显示方式
+        /// 启动:单实例、上次设置、语言与皮肤、主窗口,然后在后台初始化相机SDK并检查更新
+        /// (软件配置 SoftwareModel 与 Locator 资源在此之前已读取/创建)
         /// </summary>
-        public static SRenderMode RenderMode { get; private set; } = SoftwareModel.RenderMode;
-
-        /// <summary>
-        /// 设备的连接状态
-        /// </summary>
-        public static Enums.VP.DevieStateEnum DevieStateEnum { get; set; }
-
-        public static bool IsClosing { get; set; }
-
-        public static bool IsOnInitSDK { get; set; }
-
-        /// <summary>
-        /// SDK初始化结果:0成功,1无授权,2失败
-        /// </summary>
-        public static int LoadSDKRes { get; set; }
-
-        public static bool IsUIFinlished { get; set; }
-
-        public static System.Threading.EventWaitHandle StartSing { get; } = new System.Threading.EventWaitHandle(false, System.Threading.EventResetMode.ManualReset);
-
-        public static VisualizerTool.Enums.WifiMode WifiMode { get; set; }
-
-        public static System.Collections.Generic.List<VisualizerTool.NetDevInfo> WifiDevInfos { get; set; } = new System.Collections.Generic.List<VisualizerTool.NetDevInfo>();
-
-        public static int LaunchType { get; set; }
-
-        /// <summary>
-        /// 保存主窗口句柄的文件
-        /// </summary>
-        public static string WindowHandlerTxt { get; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "SoltaRix", "WindowHandler.txt");
-
-        #endregion
-
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            singleInstance = new System.Threading.Mutex(true, SoftwareModel.Soft_Name, out bool isFirstInstance);
+            if (!isFirstInstance)
+            {
+                Helpers.User32Helper.ActivateOtherWindow(SoftwareModel.Soft_Name);
+                Shutdown();
+                return;
+            }
+
+            Helpers.LastSettingHelper.LoadLastSetting();
+            Helpers.LanguageSetHelper.LoadCurrentLanguage(System.Globalization.CultureInfo.CurrentUICulture.Name.ToLower());
+            Helpers.SkinHelper.LoadSkin();
+
             var mainView = new Views.MainView();
+            ViewModelLocator.MainViewInstance = mainView;
+            mainView.DataContext = ViewModelLocator.GetInstance().CommonMainViewModel;
+            mainView.SourceInitialized += (sender, args) => WriteWindowHandler(mainView);
             MainWindow = mainView;
             mainView.Show();
+
+            var videoManagerService = ViewModelLocator.GetInstance().IVideoManagerService;
+            System.Threading.Tasks.Task.Factory.StartNew(() => InitSDK(videoManagerService));
+            Services.HeaderBar.CheckUpdateSvc.Instance.Start();
         }
+
+        /// <summary>
+        /// 界面加载完毕后初始化相机SDK,并发布结果
+        /// </summary>
+        private static void InitSDK(SoltaRix.Services.IVideoManagerService videoManagerService)
+        {
+            StartSing.WaitOne();
+            IsOnInitSDK = true;
+            LoadSDKRes = videoManagerService.InitService(ReadDeviceState());
+            IsOnInitSDK = false;
+            LogHelper.LogInfo("Init SDK result:" + LoadSDKRes);
+            if (LoadSDKRes != 2)
+            {
+                EventAggregator<DeviceInitSucessEventArg>.Instance.Publish(null, new DeviceInitSucessEventArg());
+            }
+        }
+
+        /// <summary>
+        /// 保存主窗口句柄,供第二个实例激活本窗口
+        /// </summary>
+        private static void WriteWindowHandler(Window window)
+        {
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(WindowHandlerTxt));
+            System.IO.File.WriteAllText(WindowHandlerTxt, new System.Windows.Interop.WindowInteropHelper(window).Handle.ToInt64().ToString());
+        }
+
+        #endregion
     }
 }

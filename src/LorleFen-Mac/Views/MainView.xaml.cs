@@ -3,7 +3,7 @@ using System.Windows;
 
 namespace SoltaRix.Views
 {
-    public partial class MainView : Window
+    public partial class MainView : Visualizer.VisualPreviewWin
     {
         public MainView()
         {

@@ -337,6 +337,7 @@ namespace SoltaRix.ViewModels.Visualizer
             EventAggregator<VideoRecordStatusChangedEventArg>.Instance.Event += VideoRecordStatusChangedEvent;
             EventAggregator<WBPanelStateChangedEventArg>.Instance.Event += WBPanelState_Event;
             EventAggregator<SwitchDeviceEventArgs>.Instance.Event += SwtichDevice_Event;
+            EventAggregator<SoltaRix.EventHandlers.HeaderBar.AutoUpdateEventArg>.Instance.Event += AutoUpdate_Event;
         }
 
         protected override void RegisterLanguageHandle()
@@ -655,6 +656,14 @@ namespace SoltaRix.ViewModels.Visualizer
                     LogHelper.LogError(e);
                     App.IsClosing = false;
                 }
+        }
+
+        /// <summary>
+        /// 检查到新版本:提示新版本号与升级说明
+        /// </summary>
+        private void AutoUpdate_Event(object sender, SoltaRix.EventHandlers.HeaderBar.AutoUpdateEventArg e)
+        {
+            ShowDialogHelper.ShowAutoCloseWindow(e.updateInfo.NewVersion, App.SoftwareModel.Soft_Name, e.UpdateDesc);
         }
 
         private void SwtichDevice_Event(object obj, SwitchDeviceEventArgs args)

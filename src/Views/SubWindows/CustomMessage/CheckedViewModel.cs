@@ -1,4 +1,5 @@
     using System.Collections.Generic;
+using SoltaRix.Properties;
 using SoltaRix.ViewModels.Services.SubWindows;
 using MToolKit.MVVM.Framework;
 
