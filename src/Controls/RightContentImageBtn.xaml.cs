@@ -35,13 +35,13 @@ namespace SoltaRix.Controls
             DependencyProperty.Register("ImageWidth",
                 typeof(double),
                 typeof(RightContentImageBtn),
-                new FrameworkPropertyMetadata(null));
+                new FrameworkPropertyMetadata(double.NaN));
 
         public static readonly DependencyProperty ImageHeightProperty =
             DependencyProperty.Register("ImageHeight",
                 typeof(double),
                 typeof(RightContentImageBtn),
-                new FrameworkPropertyMetadata(null));
+                new FrameworkPropertyMetadata(double.NaN));
 
         public RightContentImageBtn()
         {

@@ -1,4 +1,3 @@
-using SoltaRix.Models.Services;
 using SoltaRix.ViewModels.VideoManager;
 using System;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using SoltaRix.Helpers.CmImage;
 using SoltaRix.ViewModels;
 using System.Windows;
 using System.Runtime.InteropServices;
-using SoltaRix.Models.TempFile;
 using SoltaRix.Helpers.ImageManager;
 namespace SoltaRix.Helpers
 {

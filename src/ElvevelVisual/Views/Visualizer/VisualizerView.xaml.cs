@@ -7,7 +7,6 @@ using SoltaRix.ViewModels.Visualizer;
 using SoltaRix.ViewModels;
 using SoltaRix.ViewModels.NavigationBar;
 using SoltaRix.Helpers.WindowsAPI;
-using SoltaRix.Core.CameraDevice;
 using SoltaRix.Controls;
 using System.Windows.Controls.Primitives;
 using SoltaRix.Services;

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using SoltaRix.ViewModels.Visualizer;
 using SoltaRix.ViewModels;
 using SoltaRix.Helpers.WindowsAPI;
-using SoltaRix.Core.CameraDevice;
 using SoltaRix.Controls;
 using System.Windows.Controls.Primitives;
 using SoltaRix.Services;

@@ -1,11 +1,6 @@
 using SoltaRix.Enums.VP;
 using SoltaRix.EventHandlers.VisualizerPanel;
 using SoltaRix.Models.Visualizer;
-using SoltaRix.Resources;
-using SoltaRix.Services.DocumentConvert;
-using SoltaRix.Services.VisualizerManager;
-using SoltaRix.View.Container;
-using SoltaRix.View.Visualizer;
 using MToolKit.MVVM.Framework;
 
 namespace SoltaRix.ViewModels.Visualizer

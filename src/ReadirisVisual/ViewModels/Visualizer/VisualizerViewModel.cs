@@ -8,19 +8,10 @@ using SoltaRix.Helpers;
 using SoltaRix.Models.VideoManager;
 using SoltaRix.Models.Visualizer;
 using SoltaRix.Services;
-using SoltaRix.Services.Popup;
-using SoltaRix.Services.Vp;
-using SoltaRix.Services.Window;
-using SoltaRix.ViewModels.Controls;
-using SoltaRix.ViewModels.Pdf;
 using SoltaRix.ViewModels.Services.Visualizer;
-using SoltaRix.ViewModels.Services.Window;
-using SoltaRix.ViewModels.Stamp;
 using SoltaRix.ViewModels.ToolBar;
 using SoltaRix.ViewModels.VideoManager;
 using SoltaRix.Views;
-using SoltaRix.Windows;
-using MLDevice.Camera;
 using SoltaRix.Enums.VP;
 using SoltaRix.ViewModels.Visualizer;
 using System.Threading.Tasks;
@@ -29,10 +20,8 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using MToolkit.Log;
 using MToolKit.MVVM.Framework;
-using MToolkit.Controls.EmailManager;
 using System.Windows.Media.Imaging;
 using System.IO;
-using SoltaRix.Helpers.CaptureHelpers;
 
 namespace SoltaRix.ViewModels.Visualizer
 {

@@ -1,6 +1,5 @@
 using SoltaRix.Controls.CustomControls;
 using SoltaRix.EventHandlers.VisualizerPanel;
-using SoltaRix.Valuses;
 using System;
 using System.Linq;
 using System.Windows;
@@ -12,7 +11,6 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Ink;
 using SoltaRix.Enums.VP;
-using MToolKit.Controls;
 using System.Windows.Media.Effects;
 using System.Windows.Media.Imaging;
 using System.Security.Cryptography;

@@ -21,17 +21,11 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
-using VideoConsole;
-using VideoConsole.Interop;
-using VideoConsole.Sequel;
 using System.Windows.Media;
 using SoltaRix.Models.VideoManager;
 using SoltaRix.ViewModels.Services.Visualizer;
 using System.Windows.Controls;
-using SoltaRix.Models.Capture;
-using SoltaRix.Enums.Capture;
 using System.Diagnostics;
-using SoltaRix.Services.Capture_;
 
 namespace SoltaRix.ViewModels.Visualizer
 {

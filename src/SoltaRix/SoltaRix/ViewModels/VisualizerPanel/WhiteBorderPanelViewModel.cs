@@ -1,11 +1,8 @@
-using SoltaRix.Cache;
 using SoltaRix.Enums;
 using SoltaRix.Enums.VP;
 using SoltaRix.EventHandlers.VideoManager;
 using SoltaRix.EventHandlers.VisualizerPanel;
 using SoltaRix.Helpers;
-using SoltaRix.Manager.VideoManager;
-using SoltaRix.Manager.VisualizerPanel;
 using SoltaRix.Models.Visualizer;
 using SoltaRix.ViewModels.NavigationBar;
 using SoltaRix.ViewModels.ToolBar;
