@@ -2,7 +2,7 @@
 namespace MToolkit.Controls.Common
 {
     /// <summary>
-    /// Window edge being dragged; the caller sends WM_SYSCOMMAND with 61440 (SC_SIZE) + direction.
+    /// Edge or corner of a window being resized: the WMSZ codes, added to SC_SIZE (61440) in WM_SYSCOMMAND.
     /// </summary>
     public enum ResizeDirection
     {
@@ -13,6 +13,6 @@ namespace MToolkit.Controls.Common
         TopRight = 5,
         Bottom = 6,
         BottomLeft = 7,
-        BottomRight = 8
+        BottomRight = 8,
     }
 }

@@ -1,66 +1,45 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
+using System.Windows.Interop;
 using System.Windows.Media;
+using MToolkit.Controls.Common;
 
 namespace SoltaRix.Controls
 {
     /// <summary>
-    /// 窗口内容上的缩放装饰器：拖动四边和四角改变所在窗口的大小
+    /// 无边框窗口四边与四角的拉伸区域
     /// </summary>
     public class WindowResizeAdorner : Adorner
     {
         #region 字段
 
-        private const double ThumbSize = 6;
+        private const int WM_SYSCOMMAND = 0x112;
+        private const int SC_SIZE = 61440;
+        private const double EdgeSize = 6;
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        private static extern IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
+
         private readonly VisualCollection visuals;
-        private readonly Thumb top, bottom, left, right, topLeft, topRight, bottomLeft, bottomRight;
+        private readonly Thumb[] thumbs = new Thumb[8];
 
         #endregion
 
-        public WindowResizeAdorner(UIElement adornedElement)
-            : base(adornedElement)
+        public WindowResizeAdorner(UIElement adornedElement) : base(adornedElement)
         {
             visuals = new VisualCollection(this);
-            top = CreateThumb(Cursors.SizeNS, 0, -1);
-            bottom = CreateThumb(Cursors.SizeNS, 0, 1);
-            left = CreateThumb(Cursors.SizeWE, -1, 0);
-            right = CreateThumb(Cursors.SizeWE, 1, 0);
-            topLeft = CreateThumb(Cursors.SizeNWSE, -1, -1);
-            bottomRight = CreateThumb(Cursors.SizeNWSE, 1, 1);
-            topRight = CreateThumb(Cursors.SizeNESW, 1, -1);
-            bottomLeft = CreateThumb(Cursors.SizeNESW, -1, 1);
-        }
-
-        /// <summary>
-        /// 创建一个拖动块，dx/dy 为拖动的边(-1 左/上，1 右/下)
-        /// </summary>
-        private Thumb CreateThumb(Cursor cursor, int dx, int dy)
-        {
-            var thumb = new Thumb() { Cursor = cursor, Opacity = 0, Width = ThumbSize, Height = ThumbSize };
-            thumb.DragDelta += (s, e) => ResizeWindow(dx, dy, e.HorizontalChange, e.VerticalChange);
-            visuals.Add(thumb);
-            return thumb;
-        }
-
-        private void ResizeWindow(int dx, int dy, double horizontalChange, double verticalChange)
-        {
-            Window win = Window.GetWindow(AdornedElement);
-            if (win == null || !IsEnabled) return;
-            if (dx != 0)
+            for (int i = 0; i < thumbs.Length; i++)
             {
-                double width = Math.Max(win.MinWidth, win.ActualWidth + dx * horizontalChange);
-                if (dx < 0) win.Left += win.ActualWidth - width;
-                win.Width = width;
-            }
-            if (dy != 0)
-            {
-                double height = Math.Max(win.MinHeight, win.ActualHeight + dy * verticalChange);
-                if (dy < 0) win.Top += win.ActualHeight - height;
-                win.Height = height;
+                var direction = (ResizeDirection)(i + 1);
+                var thumb = new Thumb { Opacity = 0, Cursor = GetCursor(direction), Tag = direction };
+                thumb.PreviewMouseLeftButtonDown += Thumb_PreviewMouseLeftButtonDown;
+                thumbs[i] = thumb;
+                visuals.Add(thumb);
             }
         }
 
@@ -76,19 +55,51 @@ namespace SoltaRix.Controls
 
         protected override Size ArrangeOverride(Size finalSize)
         {
-            double w = AdornedElement.RenderSize.Width;
-            double h = AdornedElement.RenderSize.Height;
-            top.Width = bottom.Width = Math.Max(0, w - 2 * ThumbSize);
-            left.Height = right.Height = Math.Max(0, h - 2 * ThumbSize);
-            top.Arrange(new Rect(ThumbSize, 0, top.Width, ThumbSize));
-            bottom.Arrange(new Rect(ThumbSize, h - ThumbSize, bottom.Width, ThumbSize));
-            left.Arrange(new Rect(0, ThumbSize, ThumbSize, left.Height));
-            right.Arrange(new Rect(w - ThumbSize, ThumbSize, ThumbSize, right.Height));
-            topLeft.Arrange(new Rect(0, 0, ThumbSize, ThumbSize));
-            topRight.Arrange(new Rect(w - ThumbSize, 0, ThumbSize, ThumbSize));
-            bottomLeft.Arrange(new Rect(0, h - ThumbSize, ThumbSize, ThumbSize));
-            bottomRight.Arrange(new Rect(w - ThumbSize, h - ThumbSize, ThumbSize, ThumbSize));
+            double w = finalSize.Width;
+            double h = finalSize.Height;
+            foreach (var thumb in thumbs)
+            {
+                switch ((ResizeDirection)thumb.Tag)
+                {
+                    case ResizeDirection.Left: thumb.Arrange(new Rect(0, EdgeSize, EdgeSize, Math.Max(0, h - 2 * EdgeSize))); break;
+                    case ResizeDirection.Right: thumb.Arrange(new Rect(w - EdgeSize, EdgeSize, EdgeSize, Math.Max(0, h - 2 * EdgeSize))); break;
+                    case ResizeDirection.Top: thumb.Arrange(new Rect(EdgeSize, 0, Math.Max(0, w - 2 * EdgeSize), EdgeSize)); break;
+                    case ResizeDirection.Bottom: thumb.Arrange(new Rect(EdgeSize, h - EdgeSize, Math.Max(0, w - 2 * EdgeSize), EdgeSize)); break;
+                    case ResizeDirection.TopLeft: thumb.Arrange(new Rect(0, 0, EdgeSize, EdgeSize)); break;
+                    case ResizeDirection.TopRight: thumb.Arrange(new Rect(w - EdgeSize, 0, EdgeSize, EdgeSize)); break;
+                    case ResizeDirection.BottomLeft: thumb.Arrange(new Rect(0, h - EdgeSize, EdgeSize, EdgeSize)); break;
+                    case ResizeDirection.BottomRight: thumb.Arrange(new Rect(w - EdgeSize, h - EdgeSize, EdgeSize, EdgeSize)); break;
+                }
+            }
             return finalSize;
+        }
+
+        private void Thumb_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            var window = Window.GetWindow(AdornedElement);
+            if (window == null)
+                return;
+            var direction = (ResizeDirection)((Thumb)sender).Tag;
+            SendMessage(new WindowInteropHelper(window).Handle, WM_SYSCOMMAND, (IntPtr)(SC_SIZE + (int)direction), IntPtr.Zero);
+            e.Handled = true;
+        }
+
+        private static Cursor GetCursor(ResizeDirection direction)
+        {
+            switch (direction)
+            {
+                case ResizeDirection.Left:
+                case ResizeDirection.Right:
+                    return Cursors.SizeWE;
+                case ResizeDirection.Top:
+                case ResizeDirection.Bottom:
+                    return Cursors.SizeNS;
+                case ResizeDirection.TopLeft:
+                case ResizeDirection.BottomRight:
+                    return Cursors.SizeNWSE;
+                default:
+                    return Cursors.SizeNESW;
+            }
         }
     }
 }

@@ -1,12 +1,11 @@
 namespace SoltaRix.Enums
 {
     /// <summary>
-    /// 画视面板的显示方式:正常或全屏
+    /// 显示方式
     /// </summary>
     public enum SoltarixDisplayType
     {
         Normal,
-
         FullScreen
     }
 }
