@@ -15,7 +15,6 @@ using SoltaRix.EventHandlers.VisualizerPanel;
 using SoltaRix.Helpers;
 using SoltaRix.Enums.VP;
 using SoltaRix.Models.VideoManager;
-using SoltaRix.SubWindows.VisualizerTool;
 using SoltaRix.VisualizerTool.Views;
 
 namespace SoltaRix.Services

@@ -16,7 +16,6 @@ using SoltaRix.EventHandlers.NavigationBar;
 using SoltaRix.EventHandlers.VideoManager;
 using SoltaRix.VisualizerTool.Views;
 using SoltaRix.EventHandlers.VisualizerPanel;
-using SoltaRix.Models.Media;
 using System.Windows.Controls;
 using SoltaRix.Models.Visualizer;
 using System.Windows.Threading;

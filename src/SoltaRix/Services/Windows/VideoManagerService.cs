@@ -1,5 +1,6 @@
 using SoltaRix.Enums;
 using SoltaRix.Helpers;
+using CmImage = SoltaRix.Helpers.CmImage;
 using SoltaRix.Models.VideoManager;
 using MToolkit.Log;
 using System;
@@ -1071,7 +1072,7 @@ namespace SoltaRix.Services.Windows
             {
                 if (model._tempImageMemory != IntPtr.Zero)
                 {
-                    (model._videoFrame as System.Windows.Media.Imaging.WriteableBitmap).WritePixels(model._rect, model._tempImageMemory, size, model._widthStep);
+                    (model._videoFrame as System.Windows.Media.Imaging.WriteableBitmap).WritePixels(model._rect, src, size, model._widthStep);
                 }
             }
             catch (Exception ex)

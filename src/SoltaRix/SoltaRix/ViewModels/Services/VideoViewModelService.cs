@@ -520,7 +520,7 @@ namespace SoltaRix.ViewModels.Services
                 videoManageVm.ReOpenCurrentDevice();
                 System.Threading.Thread.Sleep(2000);
             }).ContinueWith((res) => {
-                if (videoManageVm.MainDeviceScene.ErrorCode != SoltaRix.Enums.VideoManager.VideoErrorCodeEnum.Normal)
+                if (videoManageVm.MainDeviceScene.ErrorCode != SoltaRix.Models.VideoManager.CmCaptureErrorCodeEnum.ERR_NONE)
                 {
                     SoltaRix.EventHandlers.VideoManager.VideoBeforeOptionEventArgs args = new SoltaRix.EventHandlers.VideoManager.VideoBeforeOptionEventArgs { Status = VideoManagerStatus.DeviceBusy };
                     EventAggregator<VideoBeforeOptionEventArgs>.Instance.Publish(null, args);

@@ -4,11 +4,8 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using SoltaRix.Enums;
-using SoltaRix.Interface.Navigation;
 using SoltaRix.Models.VideoManager;
-using SoltaRix.Services.VideoManager;
 using SoltaRix.ViewModels;
-using SoltaRix.ViewModels.MainView;
 using MToolkit.Controls.Draw;
 using MToolkit.Log;
 

@@ -1,0 +1,14 @@
+namespace SoltaRix.Helpers.CmImage
+{
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// CmImage 点(像素坐标)
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct MPoint
+    {
+        public int X;
+        public int Y;
+    }
+}
