@@ -6,37 +6,21 @@ namespace SoltaRix.Enums
     public enum CroppingEnum
     {
         None,
-
         Automatic,
-
-        AutomaticDesktop,
-
-        AutomaticDesktop64,
-
-        AutomaticMultiDesktop,
-
-        BookCover,
-
-        CurveFitting,
-
-        StraightFitting,
-
-        SelfDefined,
-
-        ManualCust,
-
         Multi,
-
+        BookCover,
+        AutomaticDesktop,
+        AutomaticMultiDesktop,
+        AutomaticDesktop64,
         Portrait,
-
+        ManualCust,
+        SelfDefined,
+        CurveFitting,
+        StraightFitting,
         HalfH,
-
         HalfV,
-
         QuarterH,
-
         Videocropping,
-
         VideoMultiCropping
     }
 }

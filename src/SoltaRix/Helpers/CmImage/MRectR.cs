@@ -1,19 +1,16 @@
-using System.Runtime.InteropServices;
-
 namespace SoltaRix.Helpers.CmImage
 {
+    using System.Runtime.InteropServices;
+
     /// <summary>
-    /// CmImage 带角度的四边形区域(4 个顶点)
+    /// CmImage 旋转矩形: 四个顶点与角度
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct MRectR
     {
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.Struct)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
         public MPoint[] Points;
 
-        /// <summary>
-        /// 角度
-        /// </summary>
         public float Angle;
     }
 }
