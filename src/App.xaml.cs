@@ -49,6 +49,7 @@ namespace SoltaRix
             mainView.SourceInitialized += (sender, args) => WriteWindowHandler(mainView);
             MainWindow = mainView;
             mainView.Show();
+            ShowRegistration(mainView);
 
             var videoManagerService = ViewModelLocator.GetInstance().IVideoManagerService;
             System.Threading.Tasks.Task.Factory.StartNew(() => InitSDK(videoManagerService));
@@ -69,6 +70,21 @@ namespace SoltaRix
             {
                 EventAggregator<DeviceInitSucessEventArg>.Instance.Publish(null, new DeviceInitSucessEventArg());
             }
+        }
+
+        /// <summary>
+        /// IRIS/GALVALIX版本:未选“不再显示”时打开注册提醒
+        /// </summary>
+        private static void ShowRegistration(Window owner)
+        {
+            var versionMode = Helpers.VersionHelper.GetVersionMode();
+            string showKey = versionMode == Helpers.VersionEnum.IRIS ? "Key_IsShowIRIS" : "Key_IsShowGALVALIX";
+            if (versionMode == Helpers.VersionEnum.NONE || Helpers.LastSettingHelper.ReadValue<int>(showKey) == 0)
+                return;
+            var registration = new Views.SubWindows.RegistrationView();
+            registration.Owner = owner;
+            registration.DataContext = ViewModelLocator.GetInstance().RegistrationViewModel;
+            registration.Show();
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System.Windows;
 using MToolKit.MVVM.Framework;
+using SoltaRix.Services.Navigation;
 using SoltaRix.ViewModels.Services.Visualizer;
 using SoltaRix.ViewModels.Visualizer;
 
@@ -16,13 +17,17 @@ namespace SoltaRix.ViewModels.Services
         public static bool SoftClosing { get; set; }
 
         /// <summary>
-        /// 主窗口加载完毕
+        /// 主窗口加载完毕:设置窗口,并在后台询问清除上次遗留的临时文件
         /// </summary>
         public static void Loaded(EventCommandParameter parameter)
         {
             Window win = parameter.Parameter as Window;
             var titleBarSvc = IocContainer.Resolve<ITitleBarSvc>();
             titleBarSvc.MainWinLoad(win);
+
+            var navigationViewModels = ViewModelLocator.GetInstance().CommonMainViewModel.MainViewModel.NavigationViewModels;
+            var recoverTempFile = IocContainer.Resolve<IRecoverTempFile>();
+            System.Threading.Tasks.Task.Factory.StartNew(() => recoverTempFile.DeleteTempDir(navigationViewModels));
         }
 
         /// <summary>
