@@ -1,5 +1,11 @@
+using System;
+using System.IO;
+using MToolKit.MVVM.Framework;
 using SoltaRix.Enums;
+using SoltaRix.Enums.VP;
+using SoltaRix.Helpers;
 using SoltaRix.Models;
+using SoltaRix.Services.HeaderBar;
 using Xunit;
 
 namespace SoltaRix.Tests
@@ -17,6 +23,110 @@ namespace SoltaRix.Tests
             Assert.Equal("SoltaRix", model.Soft_Name);
             Assert.Equal(SRenderMode.soft, model.RenderMode);
             Assert.StartsWith("http://localhost", model.CheckUpdateBaseUrl);
+        }
+
+        /// <summary>
+        /// J1/J3: what is written on exit is saved in the LastSetting XML file and read back typed at the next start.
+        /// </summary>
+        [Fact]
+        public void LastSettingsRoundTripThroughTheXmlFile()
+        {
+            UseNewLastSettingFile();
+            LastSettingHelper.WriteValue("Key_PreWidth", 1920);
+            LastSettingHelper.WriteValue("Visualizer_IsEnableMic", true);
+            LastSettingHelper.WriteValue("Key_DeviceStateModel", DevieStateEnum.STA);
+            LastSettingHelper.WriteValue("Visualizer_LineWeight", 2.5);
+            LastSettingHelper.WriteValue("Key_SelectedLanguageKey", "de-de");
+
+            Assert.True(LastSettingHelper.UnloadLastSetting());
+            LastSettingHelper.LoadLastSetting();
+
+            Assert.Equal(1920, LastSettingHelper.ReadValue<int>("Key_PreWidth"));
+            Assert.True(LastSettingHelper.ReadValue<bool>("Visualizer", "Visualizer_IsEnableMic"));
+            Assert.Equal(DevieStateEnum.STA, LastSettingHelper.ReadValue<DevieStateEnum>("Key_DeviceStateModel"));
+            Assert.Equal(2.5, LastSettingHelper.ReadValue<double>("Visualizer_LineWeight"));
+            Assert.Equal("de-de", LastSettingHelper.ReadValue<string>("Key_SelectedLanguageKey"));
+        }
+
+        /// <summary>
+        /// J1: a missing or unreadable value gives the type's default; a key written "name:default" gives that default
+        /// until it is written, and is saved under its name (an XML attribute name can't hold ':').
+        /// </summary>
+        [Fact]
+        public void LastSettingsDefaults()
+        {
+            UseNewLastSettingFile();
+            LastSettingHelper.WriteValue("Key_PreHeight", "not a number");
+
+            Assert.Equal(0, LastSettingHelper.ReadValue<int>("Key_IsLoaded"));
+            Assert.Null(LastSettingHelper.ReadValue<string>("Key_PreMacAddress"));
+            Assert.Equal(0, LastSettingHelper.ReadValue<int>("Key_PreHeight"));
+            Assert.True(LastSettingHelper.ReadValue<bool>("lastsetting", "Key_IsCloseAutoWiFiConnection:True"));
+
+            LastSettingHelper.WriteValue("Key_IsCloseAutoWiFiConnection:True", false);
+            Assert.True(LastSettingHelper.UnloadLastSetting());
+            LastSettingHelper.LoadLastSetting();
+
+            Assert.False(LastSettingHelper.ReadValue<bool>("lastsetting", "Key_IsCloseAutoWiFiConnection:True"));
+            Assert.Equal("False", LastSettingHelper.LastSettings["Key_IsCloseAutoWiFiConnection"]);
+        }
+
+        /// <summary>
+        /// J3: on the first start a system language without a package falls back to en-us, which is loaded with the
+        /// texts the views read and saved with the OCR languages; a later start reads the saved choice.
+        /// </summary>
+        [Fact]
+        public void FirstStartFallsBackToEnglishAndSavesTheChoice()
+        {
+            UseNewLastSettingFile();
+            IocContainer.Register<ILanguageFilter, NormalLanguage>();
+
+            Assert.Equal("en-us", LanguageSetHelper.LoadCurrentLanguage("xx-yy"));
+
+            Assert.Equal("en-us", LanguageHelper.CurrentLanguage);
+            Assert.Equal("Visualizer", LanguageHelper.CurrentPackage["Key_VisulizerText"]);
+            Assert.Equal(1, LastSettingHelper.ReadValue<int>("Key_IsLoaded"));
+            Assert.Equal("en-us", LastSettingHelper.ReadValue<string>("Key_SelectedLanguageKey"));
+            Assert.Equal("English", LastSettingHelper.ReadValue<string>("Document_Language"));
+
+            LastSettingHelper.WriteValue("Key_SelectedLanguageKey", "FR-FR");
+            Assert.Equal("en-us", LanguageSetHelper.LoadCurrentLanguage("xx-yy"));
+        }
+
+        /// <summary>
+        /// J3: the OCR language that goes with an interface language.
+        /// </summary>
+        [Theory]
+        [InlineData("zh-cn", "Simplified chinese+English")]
+        [InlineData("nl-nl", "Dutch")]
+        [InlineData("xx-yy", "English")]
+        public void OcrLanguageFollowsTheInterfaceLanguage(string language, string ocrLanguage)
+        {
+            Assert.Equal(ocrLanguage, LanguageSetHelper.GetOCRLanguageByThumb(language));
+        }
+
+        /// <summary>
+        /// J5: the registration reminder belongs to the build whose LastSetting holds its key.
+        /// </summary>
+        [Theory]
+        [InlineData("Key_IsShowGALVALIX", VersionEnum.GALVALIX)]
+        [InlineData("Key_IsShowIRIS", VersionEnum.IRIS)]
+        [InlineData("Key_PreWidth", VersionEnum.NONE)]
+        public void RegistrationVersionComesFromTheLastSettings(string key, VersionEnum version)
+        {
+            UseNewLastSettingFile();
+            File.WriteAllText(LastSettingHelper.LastSettingPath, "<LastSettings><Attribute " + key + "=\"1\" /></LastSettings>");
+            LastSettingHelper.LoadLastSetting();
+
+            Assert.Equal(version, VersionHelper.GetVersionMode());
+        }
+
+        private static void UseNewLastSettingFile()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "SoltaRixShellTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            LastSettingHelper.LastSettingPath = Path.Combine(dir, "LastSetting.xml");
+            LastSettingHelper.LoadLastSetting();
         }
     }
 }
