@@ -1,7 +1,6 @@
 using SoltaRix.Helpers;
 using SoltaRix.ViewModels;
 using SoltaRix.ViewModels.VideoManager;
-using SoltaRix.ViewModels.WindowViewModels;
 using System.Windows;
 
 namespace SoltaRix.Services.Windows
