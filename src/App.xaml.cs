@@ -25,8 +25,8 @@ namespace SoltaRix
         private static System.Threading.Mutex singleInstance;
 
         /// <summary>
-        /// 启动:单实例、上次设置、语言与皮肤、主窗口,然后在后台初始化相机SDK并检查更新
-        /// (软件配置 SoftwareModel 与 Locator 资源在此之前已读取/创建)
+        /// 启动:单实例、上次设置、Locator(注册服务)、语言与皮肤、主窗口,然后在后台初始化相机SDK并检查更新
+        /// (软件配置 SoftwareModel 在资源加载之前已读取)
         /// </summary>
         protected override void OnStartup(StartupEventArgs e)
         {
@@ -40,18 +40,19 @@ namespace SoltaRix
             }
 
             Helpers.LastSettingHelper.LoadLastSetting();
+            var locator = ViewModelLocator.GetInstance();
             Helpers.LanguageSetHelper.LoadCurrentLanguage(System.Globalization.CultureInfo.CurrentUICulture.Name.ToLower());
             Helpers.SkinHelper.LoadSkin();
 
             var mainView = new Views.MainView();
             ViewModelLocator.MainViewInstance = mainView;
-            mainView.DataContext = ViewModelLocator.GetInstance().CommonMainViewModel;
+            mainView.DataContext = locator.CommonMainViewModel;
             mainView.SourceInitialized += (sender, args) => WriteWindowHandler(mainView);
             MainWindow = mainView;
             mainView.Show();
             ShowRegistration(mainView);
 
-            var videoManagerService = ViewModelLocator.GetInstance().IVideoManagerService;
+            var videoManagerService = locator.IVideoManagerService;
             System.Threading.Tasks.Task.Factory.StartNew(() => InitSDK(videoManagerService));
             Services.HeaderBar.CheckUpdateSvc.Instance.Start();
         }
