@@ -3,13 +3,20 @@ using SoltaRix.Enums.SubWindows;
 namespace SoltaRix.Models.SubWindows
 {
     /// <summary>
-    /// 压缩质量选项
+    /// 压缩方式选项
     /// </summary>
     public class CompressionOptionModel : BaseOptionModel
     {
-        /// <summary>
-        /// 压缩方式
-        /// </summary>
-        public CompressionEnum CompressionType { get; set; }
+        private CompressionEnum compressionType;
+
+        public CompressionEnum CompressionType
+        {
+            get { return compressionType; }
+            set
+            {
+                compressionType = value;
+                RaisePropertyChanged("CompressionType");
+            }
+        }
     }
 }
