@@ -13,7 +13,6 @@ using SoltaRix.ViewModels.VideoManager;
 using SoltaRix.Helpers.Algorithms;
 using System.Windows;
 using MToolKit.MVVM.Framework;
-using SoltaRix.SubWindows.VisualizerTool;
 
 namespace SoltaRix.Services.VisualizerNavigation
 {

@@ -29,5 +29,16 @@ namespace SoltaRix.Helpers
                 new XmlSerializer(typeof(T)).Serialize(stream, model);
             }
         }
+
+        /// <summary>
+        /// 把对象写入XML文件, 使用给定的命名空间(为空则用默认)
+        /// </summary>
+        public static void Write<T>(T model, string filePath, XmlSerializerNamespaces namespaces)
+        {
+            using (var stream = File.Create(filePath))
+            {
+                new XmlSerializer(typeof(T)).Serialize(stream, model, namespaces);
+            }
+        }
     }
 }

@@ -2,7 +2,6 @@ using System.Windows;
 using SoltaRix.ViewModels.Visualizer;
 using SoltaRix.ViewModels;
 using System.Windows.Controls;
-using SoltaRix.ViewModels.Capture;
 
 namespace SoltaRix.Views.Visualizer
 {

@@ -5,8 +5,6 @@ using SoltaRix.Models;
 using SoltaRix.Models.VideoManager;
 using SoltaRix.ViewModels;
 using SoltaRix.VisualizerTool.Enums;
-using SoltaRix.VisualizerTool.Models;
-using SoltaRix.VisualizerTool.ViewModels.Services;
 using SoltaRix.VisualizerTool.Views;
 using MToolKit.MVVM.Framework;
 using System;
@@ -22,7 +20,7 @@ namespace SoltaRix.VisualizerTool.ViewModels
     /// <summary>
     /// 选择连接方式的VM
     /// </summary>
-    public class SelectTypeViewModel : BaseViewModel
+    public partial class SelectTypeViewModel : BaseViewModel
     {
         #region InitializedAttribute
 
@@ -250,6 +248,8 @@ namespace SoltaRix.VisualizerTool.ViewModels
         public SelectTypeViewModel(Window win)
         {
             window = win;
+            mWin = win;
+            InitParameter();
         }
 
         /// <summary>

@@ -10,12 +10,6 @@ namespace SoltaRix.VisualizerTool.ViewModels
 {
     public partial class SelectTypeViewModel : BaseViewModel
     {
-        public SelectTypeViewModel(Window window)
-        {
-            mWin = window;
-            InitParameter();
-        }
-
         private void InitParameter()
         {
             string filepath = Directory.GetCurrentDirectory() + "\\..\\ResourceFile\\Command.GRC";
@@ -36,6 +30,17 @@ namespace SoltaRix.VisualizerTool.ViewModels
         #region proty
 
         private Window mWin { get; set; }
+
+        private int cmdFreq;
+        private int lightSourceFreq;
+        private int exposure;
+        private int gain;
+        private int RecID;
+
+        /// <summary>
+        /// 选择的启动方式 1:USB 2:AP 3:STA
+        /// </summary>
+        public int LaunchType { get; set; }
 
 
         ICommand selectUSBCmd;
@@ -80,22 +85,6 @@ namespace SoltaRix.VisualizerTool.ViewModels
                     confirmCmd = new RelayCommand(this.StartDemo);
                 return confirmCmd;
             }
-        }
-        #endregion
-        #region override
-
-        protected override void InitializedAttribute()
-        {
-
-        }
-
-        protected override void InitializedCommand()
-        {
-
-        }
-        protected override void RegisterLanguageHandle()
-        {
-
         }
         #endregion
         #region Command
