@@ -857,12 +857,50 @@ namespace SoltaRix.Services.Windows
         public bool StartVideo(List<DeviceModel> deviceList, AudioDeviceModel audioDevice, string path, int videoFormat, int lLayoutMode, int rate, int[] offsetXArray, int[] offsetYArray,
             int[] ImageWidthArray, int[] ImageHeightArray, Action<int> fun, int CompressionRadio = 25)
         {
-            return false;
+            if (!_isInit || deviceList == null || deviceList.Count == 0 || deviceList[0] == null || string.IsNullOrEmpty(path))
+            {
+                return false;
+            }
+            RecordParam param = new RecordParam();
+            param.MainCamIndex = deviceList[0].Key;
+            param.MainWidth = ImageWidthArray[0];
+            param.MainHeight = ImageHeightArray[0];
+            param.MainCamRotate = -1;
+            param.ViceCamIndex = -1;
+            if (deviceList.Count > 1 && deviceList[1] != null && deviceList[1].Key >= 0)
+            {
+                param.ViceCamIndex = deviceList[1].Key;
+                param.VicePosX = offsetXArray[1];
+                param.VicePosY = offsetYArray[1];
+                param.ViceWidth = ImageWidthArray[1];
+            }
+            param.Fps = rate;
+            param.AudioDevIndex = audioDevice != null ? audioDevice.Key : -2;
+            param.BitrateKbps = 10240;
+            param.AudioFilePath = IntPtr.Zero;
+            param.OutVideoFilePath = Str2UTF8(path);
+            param.windowHWND = IntPtr.Zero;
+            IntPtr paramPtr = Marshal.AllocHGlobal(Marshal.SizeOf(param));
+            Marshal.StructureToPtr(param, paramPtr, false);
+            int result = CamSDKHelper.camStartRecord(paramPtr);
+            Marshal.FreeHGlobal(param.OutVideoFilePath);
+            Marshal.FreeHGlobal(paramPtr);
+            if (result != (int)CmCaptureErrorCodeEnum.ERR_NONE)
+            {
+                LogHelper.LogError("camStartRecord errorCode:" + result);
+                return false;
+            }
+            return true;
         }
 
         public bool StopVideo(int key)
         {
-            return false;
+            IntPtr outputPath = Marshal.AllocHGlobal(2560);
+            Marshal.WriteByte(outputPath, 0, 0);
+            int result = CamSDKHelper.camStopRecord(outputPath);
+            LogHelper.LogInfo("camStopRecord " + result + ":" + Marshal.PtrToStringAnsi(outputPath));
+            Marshal.FreeHGlobal(outputPath);
+            return result == (int)CmCaptureErrorCodeEnum.ERR_NONE;
         }
 
         public bool MixVideo(string targetPath, string imagesDir, int FrameRate, int VideoKbps, string AudioFilePath, int AudioStartSecond, int AudioKbps)

@@ -116,6 +116,7 @@ namespace SoltaRix.ViewModels.VideoManager
             {
                 IsSupportPTZ = Service.GetIsSupportPTZ(CurrentDevice);
                 IsSupportLightCtrl = IsHaveBookDevice;
+                IsDoubleCamera = Service.GetDimension(CurrentDevice) == 3;
             }
             return result;
         }

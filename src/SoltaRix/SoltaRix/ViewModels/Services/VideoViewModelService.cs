@@ -624,6 +624,8 @@ namespace SoltaRix.ViewModels.Services
             VideoViewModel vm = ViewModelLocator.GetInstance().VideoViewModel;
             vm.OriginalHeight = eventArg.PreHeight;
             vm.OriginalWidth = eventArg.PreWidth;
+            if (vm.ToolBarParameter != null)
+                vm.ToolBarParameter.Angle = IocContainer.Resolve<SoltaRix.Services.VideoView.IRotateAngle>().GetRotateAngleForA4(vm.ToolBarParameter.Angle);
             if (vm.ToolBarParameter != null && vm.Rotate != vm.ToolBarParameter.Angle)
                 vm.Rotate = vm.ToolBarParameter.Angle;
             if (vm.NavigationParameter != null)
@@ -776,6 +778,7 @@ namespace SoltaRix.ViewModels.Services
                 e.VideoParameter.SubCameraVisibility = vm.VideoParameter.SubCameraVisibility;
                 vm.VideoParameter = e.VideoParameter;
                 vm.ToolBarParameter = e.ToolBarParameter;
+                vm.ToolBarParameter.SubCameraVisibility = ViewModelLocator.GetInstance().ISubCamaraEnable.GetSubCamaraVisibility(e.Navigation);
                 vm.NavigationParameter = e.NavigationParameter;
                 CroppingChanged(e.NavigationParameter.Cropping.CroppingMode, vm);
                 ShowFinger(e.NavigationParameter.RemoveFinger, vm);
