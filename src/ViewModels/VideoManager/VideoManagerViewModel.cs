@@ -1299,6 +1299,18 @@ namespace SoltaRix.ViewModels.VideoManager
             MainDeviceScene._mainHandle = MainDeviceScene.OnMainCameraFrameReceived;
             SubDevice._mainHandle = SubDevice.OnSubCameraFrameReceived;
             _autoCaptureTimmingHandle = OnAutoCaptured;
+            EventAggregator<EventHandlers.VideoManager.VideoAutoCaptureTimingStateChangedEventArg>.Instance.Event += OnAutoCaptureTimingStateChanged;
+        }
+
+        /// <summary>
+        /// 停止定时拍照时结束设备的自动拍照
+        /// </summary>
+        private void OnAutoCaptureTimingStateChanged(object sender, EventHandlers.VideoManager.VideoAutoCaptureTimingStateChangedEventArg e)
+        {
+            if (e != null && !e.TimingState && MainDeviceScene.CurrentDevice != null && MainDeviceScene.CurrentDevice.Key >= 0)
+            {
+                _iVideoManagerService.StopAutoCaptureTiming(MainDeviceScene.CurrentDevice);
+            }
         }
 
         public void UnInitFrameHandle()

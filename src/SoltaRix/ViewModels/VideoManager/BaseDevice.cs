@@ -224,6 +224,11 @@ namespace SoltaRix.ViewModels.VideoManager
         public bool IsOpenRGBDraw { get; set; }
 
         /// <summary>
+        /// 手写模式也需要RGB帧
+        /// </summary>
+        protected bool IsHandWrite { get; set; }
+
+        /// <summary>
         /// 电源频率 1:50Hz 2:60Hz
         /// </summary>
         public int Frequency
@@ -414,7 +419,7 @@ namespace SoltaRix.ViewModels.VideoManager
                     }
                     drawFrame.DrawFrame(src, width, height, size, _mainParameter);
                     VideoFrame = _mainParameter._videoFrame;
-                    if (IsOpenRGBDraw)
+                    if (IsOpenRGBDraw || IsHandWrite)
                     {
                         KeepRGBFrame(width, height);
                     }

@@ -57,10 +57,7 @@ namespace SoltaRix.ViewModels.VideoManager
         /// </summary>
         public void SetHandWrite(bool isOpen)
         {
-            if (isOpen)
-            {
-                IsOpenRGBDraw = true;
-            }
+            IsHandWrite = isOpen;
         }
     }
 }

@@ -330,6 +330,7 @@ namespace SoltaRix.ViewModels.Visualizer
             if (type != CaptureType.DesktopDetect)
             {
                 ViewModelLocator.GetInstance().VideoManagerViewModel.SetCroppingStyle(curVisualModel.Key, CroppingEnum.None);
+                DesktopDetectSvcs.Instance.StopDetect();
             }
             switch (type)
             {
@@ -387,6 +388,7 @@ namespace SoltaRix.ViewModels.Visualizer
                     ResetPTZ(CurVisualModel);
                     SetManualCropping(false);
                     DeviceListOps.Instance.SetRGBDrawStatus(this.CurVisualModel.Key, true);
+                    DesktopDetectSvcs.Instance.StartDetect(this.CurVisualModel.Key);
                     break;
                 case CaptureType.ManualDetect:
                     SDLRenderSvc.SDL2_WindowResize();
