@@ -52,6 +52,10 @@ namespace SoltaRix.Models.VideoManager
             get
             {
                 string text;
+                if (ResolutionHelper.ResolutionTranslate == null)
+                {
+                    ResolutionHelper.LoadResolutions();
+                }
                 if (ResolutionHelper.ResolutionTranslate != null
                     && ResolutionHelper.ResolutionTranslate.TryGetValue(new Size(Width, Height), out text))
                 {
