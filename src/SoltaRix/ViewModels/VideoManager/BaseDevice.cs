@@ -22,13 +22,13 @@ namespace SoltaRix.ViewModels.VideoManager
     public abstract class BaseDevice : ObservableObject, IDisposable
     {
         #region 成员变量
-        private DeviceModel currentDevice;
+        private DeviceModel currentDevice = new DeviceModel();
         private ObservableCollection<DeviceModel> deviceCollection = new ObservableCollection<DeviceModel>();
         private ObservableCollection<VideoFormatModel> videoFormatCollection = new ObservableCollection<VideoFormatModel>();
         private ObservableCollection<ResolutionModel> resolutionCollection = new ObservableCollection<ResolutionModel>();
         private VideoFormatModel currentFormat;
-        private ResolutionModel currentResolution;
-        private ResolutionModel currentPreviewResolution;
+        private ResolutionModel currentResolution = new ResolutionModel();
+        private ResolutionModel currentPreviewResolution = new ResolutionModel();
         private ImageSource videoFrame;
         private bool isVideoShow;
         private bool isFocusAvailability;
@@ -423,6 +423,7 @@ namespace SoltaRix.ViewModels.VideoManager
                     {
                         KeepRGBFrame(width, height);
                     }
+                    OnFrameDrawn(width, height);
                     if (isNewSize)
                     {
                         var preview = new ResolutionModel(0, width, height, 0, 0, true, CurrentFormat);
@@ -437,6 +438,13 @@ namespace SoltaRix.ViewModels.VideoManager
                 LogHelper.LogError(ex);
             }
             return true;
+        }
+
+        /// <summary>
+        /// 一帧已画进 VideoFrame
+        /// </summary>
+        protected virtual void OnFrameDrawn(int width, int height)
+        {
         }
 
         /// <summary>

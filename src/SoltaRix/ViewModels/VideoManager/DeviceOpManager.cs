@@ -41,7 +41,7 @@ namespace SoltaRix.ViewModels.VideoManager
         /// <summary>
         /// 是否在绘制视频
         /// </summary>
-        public static bool IsDrawing { get; set; }
+        public static bool IsDrawing { get; set; } = true;
         #endregion
 
         #region 帧绘制

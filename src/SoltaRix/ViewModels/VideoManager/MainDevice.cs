@@ -4,6 +4,7 @@ namespace SoltaRix.ViewModels.VideoManager
 
     using MToolKit.MVVM.Framework;
     using SoltaRix.EventHandlers.VideoManager;
+    using SoltaRix.EventHandlers.VisualizerPanel;
     using SoltaRix.Helpers;
     using SoltaRix.Models.VideoManager;
 
@@ -38,6 +39,25 @@ namespace SoltaRix.ViewModels.VideoManager
         protected override void OnDeviceOpened()
         {
             EventAggregator<VideoCuerrentDeviceChangedEventArg>.Instance.Publish(this, new VideoCuerrentDeviceChangedEventArg() { CurDeviceModel = CurrentDevice });
+        }
+
+        /// <summary>
+        /// 把帧交给预览画面(列表模式)
+        /// </summary>
+        protected override void OnFrameDrawn(int width, int height)
+        {
+            if (!DeviceOpManager.IsDrawing)
+            {
+                return;
+            }
+            EventAggregator<RefreshViewEventArg>.Instance.Publish(this, new RefreshViewEventArg()
+            {
+                Key = CurrentDevice.Key,
+                DeviceType = CurrentDevice.DeviceType,
+                ImageFrame = VideoFrame,
+                ViewWidth = width,
+                ViewHeight = height
+            });
         }
 
         protected override void OnFrameSizeChanged(ResolutionModel previous, ResolutionModel preview)
