@@ -31,7 +31,7 @@ namespace SoltaRix.Services.Windows
             }
         }
         BackDeviceDiscovered _backDeviceDiscovered;
-        bool _isDiscoverOver = true;
+        volatile bool _isDiscoverOver = true;
         static bool _isInit = false;
         List<int> _cacheDeviceList = new List<int>();
 

@@ -82,6 +82,12 @@ namespace SoltaRix.ViewModels.VideoManager
             {
                 currentDevice = value;
                 RaisePropertyChanged("CurrentDevice");
+                if (value != null && value.Key >= 0 && !IsDeviceOpened)
+                {
+                    // 设备的格式与分辨率在打开之前就可选
+                    VideoFormatCollection = Service.InitVideoFormatCollection(value);
+                    ResolutionCollection = Service.InitResolutionCollection(value, VideoFormatCollection.FirstOrDefault());
+                }
             }
         }
 
