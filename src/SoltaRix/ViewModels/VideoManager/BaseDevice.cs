@@ -4,6 +4,7 @@ namespace SoltaRix.ViewModels.VideoManager
     using System.Collections.ObjectModel;
     using System.Linq;
     using System.Runtime.InteropServices;
+    using System.Threading;
     using System.Windows;
     using System.Windows.Media;
     using System.Windows.Media.Imaging;
@@ -51,6 +52,8 @@ namespace SoltaRix.ViewModels.VideoManager
         protected int drawType;
 
         private IVideoManagerServiceDrawFrame drawFrame;
+        private byte[] frameData;
+        private int drawPending;
         private DispatcherPriority dispatcherPriority = DispatcherPriority.Render;
         private readonly object rgbLock = new object();
         private IntPtr rgbData = IntPtr.Zero;
@@ -408,42 +411,72 @@ namespace SoltaRix.ViewModels.VideoManager
         protected bool DrawReceivedFrame(IntPtr src, int width, int height, int size)
         {
             var app = Application.Current;
-            if (app == null || src == IntPtr.Zero)
+            if (app == null || src == IntPtr.Zero || size <= 0)
             {
                 return false;
             }
+            // 界面还在画上一帧时丢弃本帧; 回调线程不等界面线程(关闭设备时不会互相等待)
+            if (Interlocked.CompareExchange(ref drawPending, 1, 0) != 0)
+            {
+                return true;
+            }
             try
             {
-                app.Dispatcher.Invoke(new Action(() =>
+                if (frameData == null || frameData.Length != size)
                 {
-                    bool isNewSize = size != _mainParameter._lastSize || drawFrame == null;
-                    if (isNewSize)
-                    {
-                        drawFrame = DeviceOpManager.CreateDrawFrame(drawType);
-                        drawFrame.InitFrame(width, height, size, _mainParameter);
-                        _mainParameter._lastSize = size;
-                    }
-                    drawFrame.DrawFrame(src, width, height, size, _mainParameter);
-                    VideoFrame = _mainParameter._videoFrame;
-                    if (IsOpenRGBDraw || IsHandWrite)
-                    {
-                        KeepRGBFrame(width, height);
-                    }
-                    OnFrameDrawn(width, height);
-                    if (isNewSize)
-                    {
-                        var preview = new ResolutionModel(0, width, height, 0, 0, true, CurrentFormat);
-                        ResolutionModel previous = CurrentPreviewResolution;
-                        CurrentPreviewResolution = preview;
-                        OnFrameSizeChanged(previous, preview);
-                    }
-                }), dispatcherPriority);
+                    frameData = new byte[size];
+                }
+                Marshal.Copy(src, frameData, 0, size);
+                app.Dispatcher.BeginInvoke(new Action(() => DrawFrameData(width, height, size)), dispatcherPriority);
+            }
+            catch (Exception ex)
+            {
+                Interlocked.Exchange(ref drawPending, 0);
+                LogHelper.LogError(ex);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 在界面线程上把复制下来的帧画进位图
+        /// </summary>
+        private void DrawFrameData(int width, int height, int size)
+        {
+            GCHandle handle = GCHandle.Alloc(frameData, GCHandleType.Pinned);
+            try
+            {
+                IntPtr data = handle.AddrOfPinnedObject();
+                bool isNewSize = size != _mainParameter._lastSize || drawFrame == null;
+                if (isNewSize)
+                {
+                    drawFrame = DeviceOpManager.CreateDrawFrame(drawType);
+                    drawFrame.InitFrame(width, height, size, _mainParameter);
+                    _mainParameter._lastSize = size;
+                }
+                drawFrame.DrawFrame(data, width, height, size, _mainParameter);
+                VideoFrame = _mainParameter._videoFrame;
+                if (IsOpenRGBDraw || IsHandWrite)
+                {
+                    KeepRGBFrame(width, height);
+                }
+                OnFrameDrawn(width, height);
+                if (isNewSize)
+                {
+                    var preview = new ResolutionModel(0, width, height, 0, 0, true, CurrentFormat);
+                    ResolutionModel previous = CurrentPreviewResolution;
+                    CurrentPreviewResolution = preview;
+                    OnFrameSizeChanged(previous, preview);
+                }
             }
             catch (Exception ex)
             {
                 LogHelper.LogError(ex);
             }
-            return true;
+            finally
+            {
+                handle.Free();
+                Interlocked.Exchange(ref drawPending, 0);
+            }
         }
 
         /// <summary>
