@@ -39,6 +39,18 @@ namespace SoltaRix.ViewModels.VideoManager
         }
 
         /// <summary>
+        /// 打开副摄像头: 未选设备时用副机位列表中的第一台
+        /// </summary>
+        public override bool OpenCamera(int width, int height, int format = 0)
+        {
+            if ((CurrentDevice == null || CurrentDevice.Key < 0) && DeviceCollection != null && DeviceCollection.Count > 0)
+            {
+                CurrentDevice = DeviceCollection[0];
+            }
+            return base.OpenCamera(width, height, format);
+        }
+
+        /// <summary>
         /// SDK帧回调
         /// </summary>
         public bool OnSubCameraFrameReceived(IntPtr src, int width, int height, int size)
