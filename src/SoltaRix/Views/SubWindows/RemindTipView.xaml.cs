@@ -3,7 +3,7 @@ using System.Windows;
 namespace SoltaRix.Views.SubWindows
 {
     /// <summary>
-    /// 网络设备登录/连接提醒
+    /// Wi-Fi设备登录/查找的提示窗口
     /// </summary>
     public partial class RemindTipView : Window
     {
