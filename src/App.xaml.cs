@@ -54,14 +54,6 @@ namespace SoltaRix
         public static int LaunchType { get; set; }
 
         /// <summary>
-        /// 依当前设备连接状态得出SDK的发现类型: USB为1, 网络设备(AP/STA)为2
-        /// </summary>
-        public static int ReadDeviceState()
-        {
-            return DevieStateEnum == Enums.VP.DevieStateEnum.USB ? 1 : 2;
-        }
-
-        /// <summary>
         /// 保存主窗口句柄的文件
         /// </summary>
         public static string WindowHandlerTxt { get; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "SoltaRix", "WindowHandler.txt");
