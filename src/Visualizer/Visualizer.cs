@@ -4,34 +4,21 @@ namespace SoltaRix.ViewModels.Visualizer {
     using System.Linq;
     using System.Windows.Controls;
     using System.Windows.Input;
-    using SoltaRix.Business.Communication;
     using SoltaRix.Controls;
-    using SoltaRix.Controls.Common;
-    using SoltaRix.Controls.CustomControls.Visualizer;
     using SoltaRix.EventHandlers;
     using SoltaRix.EventHandlers.NavigationBar;
     using SoltaRix.EventHandlers.ToolBar;
     using SoltaRix.EventHandlers.VideoManager;
     using SoltaRix.EventHandlers.VisualizerPanel;
     using SoltaRix.Helpers;
-    using SoltaRix.Models.SubWindows;
     using SoltaRix.Models.Visualizer;
-    using SoltaRix.Models.VisualizerPanel;
     using MToolKit.MVVM.Framework;
     using System;
     using System.IO;
-    using SoltaRix.Log;
-    using SoltaRix.Commands.NavigationBar;
-    using SoltaRix.DataEntity.ConfigurationSection;
     using System.Collections.ObjectModel;
     using System.Windows.Interop;
-    using MToolKit.Utility;
     using System.Windows;
-    using SoltaRix.Printers;
-    using SoltaRix.FrameworkEx;
     using System.Linq.Expressions;
-    using SoltaRix.DataEntity.DataManager;
-    using SoltaRix.Jsons;
     using System.Windows.Threading;
 
 

@@ -663,7 +663,7 @@ namespace SoltaRix.ViewModels.Visualizer
                 PreviewType = VisualPreviewEnum.Normal;
                 LoadSubCameras();
 
-                var dev = ops.DeviceList?.Where(o => o.CurrentDevice.DeviceType != default(ConsoleDevieType)).FirstOrDefault(); 
+                var dev = ops.DeviceList?.Where(o => o.CurrentDevice.DeviceType != default(SoltaRix.Models.VideoManager.DeviceTypeEnum)).FirstOrDefault(); 
                 if (dev != null)
                 {
                     PIPCamera.CurSubDevice = dev.CurrentDevice;

@@ -18,7 +18,6 @@ using SoltaRix.Views;
 using Microsoft.VisualBasic;
 using MToolKit.MVVM.Framework;
 using System.Windows.Media.Animation;
-using static SoltaRix.Helpers.TwainHelper;
 using System.Windows.Forms;
 using System.Security.Policy;
 using System.Windows.Media;
@@ -693,7 +692,7 @@ namespace SoltaRix.ViewModels.Visualizer
         /// 创建可视化类型
         /// </summary>
         /// <returns></returns>
-        private VisualizerModel CreateVisualizer(bool isVideo)
+        private VisualizerModel CreateVisualizer(bool isVideo = false)
         {
             var svc = IocContainer.Resolve<IRenderVisulizerOptionSvc>();
             return svc.CreateVisualizer(isVideo);

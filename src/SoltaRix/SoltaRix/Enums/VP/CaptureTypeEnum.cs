@@ -44,6 +44,8 @@ namespace SoltaRix.Enums.VP
         /// <summary>
         /// TwoFingerZoon
         /// </summary>
-        TwoFingerZoom       
+        TwoFingerZoom,
+        Picture,
+        VCOM
     }; 
 }
