@@ -16,7 +16,7 @@ namespace SoltaRix.Controls
     {
         private LassoAdornerPro adornerPro;
         public static readonly RoutedEvent AreaCaptureEvent =
-            EventManager.RegisterRoutedEvent("AreaCaptureHandle", RoutingStrategy.Bubble, typeof(AreaCaptureRoutEventArg), typeof(AreaCapture));
+            EventManager.RegisterRoutedEvent("AreaCaptureHandle", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(AreaCapture));
         public event RoutedEventHandler AreaCaptureHandle
         {
             add { AddHandler(AreaCaptureEvent, value); }
@@ -30,7 +30,7 @@ namespace SoltaRix.Controls
             RaiseEvent(eventArg);
         }
         public static readonly RoutedEvent CancelEvent =
-            EventManager.RegisterRoutedEvent("CancelHandle", RoutingStrategy.Bubble, typeof(RoutedEventArgs), typeof(AreaCapture));
+            EventManager.RegisterRoutedEvent("CancelHandle", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(AreaCapture));
         public event RoutedEventHandler CancelHandle
         {
             add { AddHandler(CancelEvent, value); }
