@@ -66,6 +66,8 @@ namespace SoltaRix.ViewModels.Visualizer {
             EventAggregator<AddOneWhitePageEventArg>.Instance.Event += AddOneWhitePageEvent;
             EventAggregator<WhitePageChangedEventArg>.Instance.Event += WhitePageChangedEvent;
             EventAggregator<SaveOneWhiteBorderEventArg>.Instance.Event += SaveOneWhiteBorderEvent;
+            EventAggregator<SaveImageStrokesEventArg>.Instance.Event += SaveImageStrokesEvent;
+            EventAggregator<FullScreenUCVitibilityArg>.Instance.Event += FullScreenUCVitibilityEvent;
             EventAggregator<VDeviceShowChangedEventArg>.Instance.Event += VDeviceShowChangedEvent;
             EventAggregator<FolderStateEventArg>.Instance.Event += FolderStateEvent;
             Microsoft.Win32.SystemEvents.SessionSwitch += new Microsoft.Win32.SessionSwitchEventHandler(SystemEvents_SessionSwitch);

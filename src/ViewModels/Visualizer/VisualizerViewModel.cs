@@ -239,6 +239,8 @@ namespace SoltaRix.ViewModels.Visualizer
             QuitBtnVisible = Visibility.Collapsed;
             var visual = ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel;
             visual.HeaderVisible = Visibility.Visible;
+            EventAggregator<VPFullScreenEventArg>.Instance.Publish(this, new VPFullScreenEventArg { SoltarixDisplayType = Enums.SoltarixDisplayType.Normal });
+            EventAggregator<FullScreenUCVitibilityArg>.Instance.Publish(this, new FullScreenUCVitibilityArg { IsShow = false });
         }
 
         public void SetAllUnSelected()

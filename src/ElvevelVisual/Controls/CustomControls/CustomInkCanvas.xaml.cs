@@ -54,6 +54,7 @@ namespace SoltaRix.Controls
             EventAggregator<ClearStrokeElemEventArg>.Instance.Event += ClearStrokeElemEvent;
             EventAggregator<DarwTypeEventArg>.Instance.Event += DarwTypeEvent;
             EventAggregator<VPNavigationSelectedChangedArg>.Instance.Event += Instance_Event;
+            Strokes.StrokesChanged += Strokes_StrokesChanged;
         }
 
         private void Instance_Event(object arg1, VPNavigationSelectedChangedArg arg2)
@@ -313,7 +314,6 @@ namespace SoltaRix.Controls
                         case DrawTypeEnum.Rectangle:
                         case DrawTypeEnum.StraightLine:
                         case DrawTypeEnum.Arrow:
-                        case DrawTypeEnum.CallBack:
                         case DrawTypeEnum.VirtualLine:
                         case DrawTypeEnum.TwoDirectionArrow:
                         case DrawTypeEnum.SolidRect:
@@ -329,6 +329,11 @@ namespace SoltaRix.Controls
                                 }
                                 if (EditingMode != InkCanvasEditingMode.None) EditingMode = InkCanvasEditingMode.None;
                                 SetTextBoxFocusable(false, Cursors.Arrow);
+                            }
+                            break;
+                        case DrawTypeEnum.CallBack:
+                            {
+                                CallBackLast();
                             }
                             break;
                         case DrawTypeEnum.Clear:
@@ -1275,6 +1280,48 @@ namespace SoltaRix.Controls
         {
             strokeK.AddPoints(new StylusPoint() { X = endPoint.X, Y = endPoint.Y });
         }
+
+        #region 撤销历史
+
+        /// <summary>
+        /// 撤销历史：画布上每加入一条笔画记一条
+        /// </summary>
+        private readonly List<VPCallBackEnum> callBackList = new List<VPCallBackEnum>();
+
+        private bool isCallingBack = false;
+
+        private void Strokes_StrokesChanged(object sender, StrokeCollectionChangedEventArgs e)
+        {
+            if (isCallingBack) return;
+            foreach (var stroke in e.Added)
+            {
+                callBackList.Add(VPCallBackEnum.Stroke);
+            }
+            foreach (var stroke in e.Removed)
+            {
+                if (callBackList.Count > 0) callBackList.RemoveAt(callBackList.Count - 1);
+            }
+        }
+
+        /// <summary>
+        /// 撤销最后一次绘制：删除最后的笔画，以及以它为选择笔画的元素(实心图形、图片、文本)
+        /// </summary>
+        private void CallBackLast()
+        {
+            if (callBackList.Count == 0) return;
+            Stroke lastStroke = Strokes.Count > 0 ? Strokes[Strokes.Count - 1] : null;
+            isCallingBack = true;
+            DeleteUIElement(this, callBackList);
+            isCallingBack = false;
+            if (lastStroke != null)
+            {
+                var element = GetSelectElement(lastStroke);
+                if (element != null) Children.Remove(element);
+            }
+            lasso?.Hide();
+        }
+
+        #endregion
 
         /// <summary>
         /// 撤销操作，先删除画布上，然后删除历史记录

@@ -378,6 +378,67 @@ namespace SoltaRix.ViewModels.Visualizer
             }
         }
         /// <summary>
+        /// 图片渲染模式下保存当前画面(拍照)：把选中格的画面按扩展名编码写到 e.Path
+        /// </summary>
+        private void SaveImageStrokesEvent(object sender, SaveImageStrokesEventArg e)
+        {
+            var model = CurVisualModel ?? GetSelectedItem();
+            var frame = model?.FrameSource as BitmapSource;
+            if (frame == null || string.IsNullOrEmpty(e.Path)) return;
+            BitmapEncoder encoder;
+            switch (Path.GetExtension(e.Path).ToLower())
+            {
+                case ".png":
+                    encoder = new PngBitmapEncoder();
+                    break;
+                case ".bmp":
+                    encoder = new BmpBitmapEncoder();
+                    break;
+                case ".tif":
+                case ".tiff":
+                    encoder = new TiffBitmapEncoder();
+                    break;
+                default:
+                    encoder = new JpegBitmapEncoder();
+                    break;
+            }
+            encoder.Frames.Add(BitmapFrame.Create(frame));
+            string folder = Path.GetDirectoryName(e.Path);
+            if (!string.IsNullOrEmpty(folder) && !Directory.Exists(folder)) Directory.CreateDirectory(folder);
+            using (var stream = File.Open(e.Path, FileMode.Create))
+            {
+                encoder.Save(stream);
+            }
+        }
+
+        /// <summary>
+        /// 全屏时的控制条窗口
+        /// </summary>
+        private VPFullScreenWindow vpFullScreenWindow;
+
+        /// <summary>
+        /// 进入全屏时打开控制条窗口(拍照、最小化、退出全屏)，退出全屏时关闭
+        /// </summary>
+        private void FullScreenUCVitibilityEvent(object sender, FullScreenUCVitibilityArg e)
+        {
+            if (e.IsShow)
+            {
+                if (vpFullScreenWindow != null) return;
+                vpFullScreenWindow = new VPFullScreenWindow() { DataContext = this, Owner = Application.Current.MainWindow };
+                vpFullScreenWindow.Loaded += (s, arg) =>
+                {
+                    vpFullScreenWindow.Left = (SystemParameters.PrimaryScreenWidth - vpFullScreenWindow.ActualWidth) / 2;
+                };
+                vpFullScreenWindow.Show();
+            }
+            else if (vpFullScreenWindow != null)
+            {
+                vpFullScreenWindow.Close();
+                vpFullScreenWindow = null;
+            }
+        }
+
+        /// <summary>
         /// 删除one canv
         /// </summary>
         /// <param name="index"></param>

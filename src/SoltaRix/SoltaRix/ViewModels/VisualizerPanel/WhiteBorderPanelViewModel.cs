@@ -684,6 +684,7 @@ namespace SoltaRix.ViewModels.Visualizer
 
             StateCheckedCommand = new DelegateCommand<EventCommandParameter>(StateSet);
             SaveCommand = new DelegateCommand<object>(Save);
+            CaptureCommand = new DelegateCommand<object>(CaptureOnePage, CanCapture);
             EventAggregator<VideoLecenseChangedArg>.Instance.Event += VideoLecenseChanged;
         }
 
@@ -750,6 +751,21 @@ namespace SoltaRix.ViewModels.Visualizer
             }
         }
 
+
+        /// <summary>
+        /// 把当前白板页保存为图片，放到当前文件夹
+        /// </summary>
+        private void CaptureOnePage(object e)
+        {
+            string folder = ViewModelLocator.GetInstance().FolderViewModel.FolderParameter.CurrentFolderPath;
+            if (string.IsNullOrEmpty(folder)) return;
+            if (!System.IO.Directory.Exists(folder)) System.IO.Directory.CreateDirectory(folder);
+            EventAggregator<SaveOneWhiteBorderEventArg>.Instance.Publish(this, new SaveOneWhiteBorderEventArg()
+            {
+                Index = CurPage - 1,
+                SavePath = System.IO.Path.Combine(folder, System.DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".png")
+            });
+        }
 
         public void InitCtrSize()
         {
