@@ -1304,10 +1304,13 @@ namespace SoltaRix.Controls
         }
 
         /// <summary>
-        /// 撤销最后一次绘制：删除最后的笔画，以及以它为选择笔画的元素(实心图形、图片、文本)
+        /// 撤销最后一次绘制：删除最后的笔画，以及以它为选择笔画的元素(实心图形、图片、文本)；
+        /// 与清空一样，只作用于所在容器可见的画布(当前白板页或视频画布)
         /// </summary>
         private void CallBackLast()
         {
+            var parent = Parent as FrameworkElement;
+            if (parent == null || parent.Visibility != System.Windows.Visibility.Visible) return;
             if (callBackList.Count == 0) return;
             Stroke lastStroke = Strokes.Count > 0 ? Strokes[Strokes.Count - 1] : null;
             isCallingBack = true;
