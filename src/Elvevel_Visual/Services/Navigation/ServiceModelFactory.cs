@@ -1,6 +1,5 @@
 using SoltaRix.Enums;
 using SoltaRix.Helpers;
-using SoltaRix.Models.Crop;
 using SoltaRix.Models.Navigation;
 using SoltaRix.Models.Services;
 using SoltaRix.ViewModels;
@@ -8,7 +7,6 @@ using SoltaRix.ViewModels.NavigationBar;
 using SoltaRix.ViewModels.VideoManager;
 using System.Collections.Generic;
 using SoltaRix.Helpers.CmImage;
-using SoltaRix.Errors;
 using System;
 
 namespace SoltaRix.Services.Navigation

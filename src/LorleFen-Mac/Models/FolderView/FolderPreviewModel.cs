@@ -1,4 +1,3 @@
-using SoltaRix.ExtensionMethod;
 using SoltaRix.Models.TempFile;
 using MToolKit.MVVM.Framework;
 

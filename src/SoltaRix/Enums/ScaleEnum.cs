@@ -1,0 +1,11 @@
+namespace SoltaRix.Enums
+{
+    /// <summary>
+    /// 缩放比例
+    /// </summary>
+    public enum ScaleEnum
+    {
+        ScaleOneHundred,
+        ScaleFifteenHundred
+    }
+}

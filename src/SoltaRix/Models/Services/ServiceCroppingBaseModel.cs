@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using SoltaRix.Enums;
+using SoltaRix.Helpers.CmImage;
+
+namespace SoltaRix.Models.Services
+{
+    /// <summary>
+    /// 拍照服务的裁切信息:裁切方式、检测到的矩形和手动裁切的四个点
+    /// </summary>
+    public class ServiceCroppingBaseModel
+    {
+        #region Properties
+
+        /// <summary>
+        /// 裁切方式
+        /// </summary>
+        public CroppingEnum Cropping { get; set; }
+
+        /// <summary>
+        /// 检测到的裁切矩形
+        /// </summary>
+        public List<MRectR> ListRect { get; set; }
+
+        public double LeftTopPointX { get; set; }
+
+        public double LeftTopPointY { get; set; }
+
+        public double RightTopPointX { get; set; }
+
+        public double RightTopPointY { get; set; }
+
+        public double RightBottomPointX { get; set; }
+
+        public double RightBottomPointY { get; set; }
+
+        public double LeftBottomPointX { get; set; }
+
+        public double LeftBottomPointY { get; set; }
+
+        #endregion
+
+        #region Method
+
+        /// <summary>
+        /// 图片旋转后,把手动裁切的四个点换算到旋转后的图片上
+        /// </summary>
+        /// <param name="angle">旋转角度</param>
+        /// <param name="width">旋转前图片宽</param>
+        /// <param name="height">旋转前图片高</param>
+        public void Rotate(double angle, double width, double height)
+        {
+            double x = LeftTopPointX, y = LeftTopPointY;
+            RotatePoint(angle, ref x, ref y, width, height);
+            LeftTopPointX = x;
+            LeftTopPointY = y;
+
+            x = RightTopPointX;
+            y = RightTopPointY;
+            RotatePoint(angle, ref x, ref y, width, height);
+            RightTopPointX = x;
+            RightTopPointY = y;
+
+            x = RightBottomPointX;
+            y = RightBottomPointY;
+            RotatePoint(angle, ref x, ref y, width, height);
+            RightBottomPointX = x;
+            RightBottomPointY = y;
+
+            x = LeftBottomPointX;
+            y = LeftBottomPointY;
+            RotatePoint(angle, ref x, ref y, width, height);
+            LeftBottomPointX = x;
+            LeftBottomPointY = y;
+        }
+
+        /// <summary>
+        /// 点(x, y)随宽 w 高 h 的图片绕中心旋转 angle 度后的新坐标
+        /// </summary>
+        private static void RotatePoint(double angle, ref double x, ref double y, double w, double h)
+        {
+            var ang = -angle * Math.PI / 180.0;
+            var cosA = Math.Cos(ang);
+            var sinA = Math.Sin(ang);
+
+            var width = Math.Abs(w * cosA + h * sinA);
+            var height = Math.Abs(h * cosA - w * sinA);
+
+            var newX = (x - w * 0.5) * cosA + (y - h * 0.5) * sinA;
+            var newY = (y - h * 0.5) * cosA - (x - w * 0.5) * sinA;
+
+            x = (int)(newX + width * 0.5);
+            y = (int)(newY + height * 0.5);
+        }
+
+        #endregion
+    }
+}
