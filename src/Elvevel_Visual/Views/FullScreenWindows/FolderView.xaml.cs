@@ -1,11 +1,8 @@
 using MToolKit.MVVM.Framework;
 using System.Windows;
 using System.Windows.Controls;
-using SoltaRix.EventHandlers.LanguageEventHandler;
 using SoltaRix.EventHandlers.SubWindows;
 using SoltaRix.Helpers;
-using SoltaRix.Lang.Controllers;
-using SoltaRix.Resources;
 
 namespace SoltaRix.Views
 {

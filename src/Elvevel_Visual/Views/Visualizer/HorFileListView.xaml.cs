@@ -1,7 +1,3 @@
-using SoltaRix.EventHandlers.VideoPanel;
-using SoltaRix.Lang.Controllers;
-using SoltaRix.Scenes.Controllers;
-using SoltaRix.Resources;
 using SoltaRix.Helpers;
 using System.Threading;
 using System.Windows;

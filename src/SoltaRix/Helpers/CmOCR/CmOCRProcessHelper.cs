@@ -1,6 +1,5 @@
 using SoltaRix.Models.Navigation;
 using MToolkit.Log;
-using MToolKit.MVVM.Safety;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -6,7 +6,6 @@ using SoltaRix.Enums;
 using SoltaRix.ViewModels.NavigationBar;
 using SoltaRix.EventHandlers.NavigationBar;
 using SoltaRix.EventHandlers.ToolBar;
-using SoltaRix.Views.SubWindows.Settings;
 
 namespace SoltaRix.ViewModels.Services.ToolBar
 {

@@ -24,7 +24,6 @@ using SoltaRix.ViewModels.NavigationBar;
 using SoltaRix.ViewModels.Services.Visualizer;
 using SoltaRix.ViewModels.VideoManager;
 using MToolkit.Log;
-using MToolKit.MVVM.Controls;
 using MToolKit.MVVM.Framework;
 using CmConvertService;
 using CmConvertService.ConvertProcessCallBack;

@@ -1,12 +1,9 @@
 using SoltaRix.Enums;
 using SoltaRix.Helpers.CmImage;
 using SoltaRix.Models.ExecuteModel;
-using SoltaRix.Models.Message;
 using SoltaRix.Models.Services;
 using SoltaRix.Models.VP;
 using SoltaRix.Enums.VP;
-using SoltaRix.Services.StaticService;
-using HttpService.Helpers;
 using MToolkit.Log;
 using System;
 using System.Collections.Generic;

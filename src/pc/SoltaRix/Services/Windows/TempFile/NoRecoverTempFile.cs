@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using SoltaRix.Enums;
 using SoltaRix.Helpers;
-using SoltaRix.Interface.Navigation;
 using SoltaRix.Models.TempFile;
 using SoltaRix.Services.Navigation;
 using SoltaRix.ViewModels.NavigationBar;
