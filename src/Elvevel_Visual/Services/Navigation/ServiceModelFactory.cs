@@ -52,7 +52,7 @@ namespace SoltaRix.Services.Navigation
 
             if (navigationParameter.SelectLanguageOption != null)
             {
-                service.Language = navigationParameter.SelectLanguageOption.DisplayName;
+                service.Language = navigationParameter.SelectLanguageOption.DisplayKey;
             }
 
             service.Navigation = navigaionEunm;

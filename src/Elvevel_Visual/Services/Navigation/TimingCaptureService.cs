@@ -22,11 +22,11 @@ namespace SoltaRix.Services.Navigation
                     return;
                 if (baseNavigation.IsHotKey)
                 {
-                    ApplicationHelper.BeginInvoke(new Action(() => baseNavigation.ExcuteAction(Enums.NavigationEnum.HotKey, baseNavigation.NavigationParameter, baseNavigation.ToolBarParameter)));
+                    ApplicationHelper.BeginInvoke(new Action(() => baseNavigation.ExcuteAction(Enums.NavigationEnum.HotKey, baseNavigation.NavigationParameter, baseNavigation.ToolBarParameter, null)));
                }
                else
                 {
-                    ApplicationHelper.BeginInvoke(new Action(() => baseNavigation.ExcuteAction(baseNavigation.Navigation, baseNavigation.NavigationParameter, baseNavigation.ToolBarParameter)));
+                    ApplicationHelper.BeginInvoke(new Action(() => baseNavigation.ExcuteAction(baseNavigation.Navigation, baseNavigation.NavigationParameter, baseNavigation.ToolBarParameter, null)));
                 }
 
         }

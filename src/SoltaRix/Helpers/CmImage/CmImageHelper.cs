@@ -70,7 +70,7 @@ namespace SoltaRix.Helpers.CmImage
         /// 图片类型识别(文字/图片)
         /// </summary>
         [DllImport(CMIMAGE_DLL_PATH, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-        public static extern int mcvPictureClassification_text(IntPtr src, ref int type);
+        public static extern bool mcvPictureClassification_text(IntPtr src, ref int type);
 
         /// <summary>
         /// 色彩转换

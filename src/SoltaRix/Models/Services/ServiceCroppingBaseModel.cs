@@ -22,6 +22,28 @@ namespace SoltaRix.Models.Services
         /// </summary>
         public List<MRectR> ListRect { get; set; }
 
+        /// <summary>
+        /// 自定义(SelfDefined)裁切的四个点
+        /// </summary>
+        public double CroppingLeftTopPointX { get; set; }
+
+        public double CroppingLeftTopPointY { get; set; }
+
+        public double CroppingRightTopPointX { get; set; }
+
+        public double CroppingRightTopPointY { get; set; }
+
+        public double CroppingRightBottomPointX { get; set; }
+
+        public double CroppingRightBottomPointY { get; set; }
+
+        public double CroppingLeftBottomPointX { get; set; }
+
+        public double CroppingLeftBottomPointY { get; set; }
+
+        /// <summary>
+        /// 手动裁切的四个点
+        /// </summary>
         public double LeftTopPointX { get; set; }
 
         public double LeftTopPointY { get; set; }

@@ -1458,6 +1458,7 @@ namespace SoltaRix.ViewModels.NavigationBar
             AutoCropCheckedCommand = new DelegateCommand<EventCommandParameter>(AutoCropChecked);
 
             MACropCaptureCommand = new DelegateCommand<object>(MACropCapture);
+            DesktopDetectCaptureCommand = new DelegateCommand<object>(DesktopDetectCapture, CanCapture);
             MagicWritingCaptureCommand = new DelegateCommand<object>(MagicWritingCapture, CanCapture);
             CropScreenCommand = new DelegateCommand<object>(CropScreenCapture, CanCapture);
             CaptureTypeChangedCommand = new DelegateCommand<object>(CaptureTypeChangedClick);
@@ -1802,7 +1803,7 @@ namespace SoltaRix.ViewModels.NavigationBar
                     {
                         if (!_isCancelConvertToImagePDF)
                         {
-                            var language = commonMainViewModel.VisualMainViewModel.NavigationViewModel.NavigationParameter.SelectLanguageOption.DisplayName;
+                            var language = commonMainViewModel.VisualMainViewModel.NavigationViewModel.NavigationParameter.SelectLanguageOption.DisplayKey;
                             IocContainer.Resolve<IOcrService>().DetectOrientation(item, item, language);
                             var p = _multiPageFiles.IndexOf(item) + 1;
                             ConvertProgressCallBack(p, p);

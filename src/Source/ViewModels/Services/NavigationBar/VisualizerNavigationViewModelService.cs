@@ -49,6 +49,7 @@ using SoltaRix.Models.VideoManager;
 using SoltaRix.Models.Visualizer;
 using SoltaRix.Services.Navigation;
 using ImageCompressionEnum = CmConvertService.Enum.ImageCompressionEnum;
+using VP = SoltaRix.Enums.VP;
 
 
 #endregion
@@ -777,7 +778,7 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
                         if (!serviceModel.IsHideInList)
                         {
                             EventAggregator<FolderUpdateItemEventArg>.Instance.Publish(null, new FolderUpdateItemEventArg(folder) { ItemPath = srcP });
-                            EventAggregator<FolderEndItemProcessEventArg>.Instance.Publish(null, new FolderEndItemProcessEventArg(folder));
+                            EventAggregator<FolderEndItemProcessEventArg>.Instance.Publish(null, new FolderEndItemProcessEventArg(folder, true));
                         }
                         if (serviceModel.captureType == VP.CaptureType.StopMotion)
                             EventAggregator<SMShotCountChangedEventArg>.Instance.Publish(null, new SMShotCountChangedEventArg { ImgPath = srcP, Type = 0 });
@@ -1118,7 +1119,7 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
                     visualizerVM.IsTiming = false;
                     visualizerVM.IsImageProcess = false;
                     EventAggregator<CaptureStatusChangedEventArg>.Instance.Publish(null, new CaptureStatusChangedEventArg() { IsBegin = visualizerVM.IsTiming });
-                    EventAggregator<FolderEndItemProcessEventArg>.Instance.Publish(null, new FolderEndItemProcessEventArg(folderPreview));
+                    EventAggregator<FolderEndItemProcessEventArg>.Instance.Publish(null, new FolderEndItemProcessEventArg(folderPreview, true));
                     visualizerVM.StopVideoVisibility = Visibility.Hidden;
                     visualizerVM.StartVideoVisibility = Visibility.Visible;
                     visualizerVM.WorkerCalcel = true;

@@ -24,10 +24,11 @@ using System.Drawing.Imaging;
 using SoltaRix.Models.VideoManager;
 using SoltaRix.ViewModels;
 using Point = System.Windows.Point;
-using SubWindows = SoltaRix.Enums.SubWindows;
 
 namespace SoltaRix.Helpers.ImageManager
 {
+    using SubWindows = SoltaRix.Enums.SubWindows;
+
     public class ImageProcessHelper
     {
         private const double c_MiddlePersent = 0.5;
@@ -309,7 +310,7 @@ namespace SoltaRix.Helpers.ImageManager
                     ImageProcessHelper.ReleaseImage(imgSrcColor);
                 }
             }
-            else if (serviveModel.VideoAngle != 0 || serviveModel.SDLRotate != P4WRateEnum.None)//旋转 VP阶段暂时显示和结果保存等功能在MToolkit
+            else if (serviveModel.VideoAngle != 0 || serviveModel.SDLRotate != P4WRateEnum.Zero)//旋转 VP阶段暂时显示和结果保存等功能在MToolkit
             {
                 int angle = serviveModel.VideoAngle;
                 if (serviveModel.SDLRotate == P4WRateEnum.Ninety)
