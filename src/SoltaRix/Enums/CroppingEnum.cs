@@ -1,25 +1,25 @@
 namespace SoltaRix.Enums
 {
     /// <summary>
-    /// 裁切方式枚举
+    /// 裁切方式
     /// </summary>
     public enum CroppingEnum
     {
         None,
         Automatic,
-        AutomaticDesktop,
-        AutomaticDesktop64,
-        AutomaticMultiDesktop,
         Multi,
         BookCover,
+        AutomaticDesktop,
+        AutomaticMultiDesktop,
+        AutomaticDesktop64,
+        Portrait,
+        ManualCust,
+        SelfDefined,
         CurveFitting,
         StraightFitting,
         HalfH,
         HalfV,
         QuarterH,
-        Portrait,
-        ManualCust,
-        SelfDefined,
         Videocropping,
         VideoMultiCropping
     }

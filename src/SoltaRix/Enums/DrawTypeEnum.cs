@@ -1,30 +1,50 @@
 namespace SoltaRix.Enums
 {
     /// <summary>
-    /// 画图工具类型
+    /// 画板的绘制类型
     /// </summary>
     public enum DrawTypeEnum
     {
         None,
-        Select,
+
         Move,
+
+        Select,
+
         Pencil,
+
         HighLighterPen,
+
         DisppearPen,
-        StraightLine,
-        VirtualLine,
-        Arrow,
-        TwoDirectionArrow,
-        Rectangle,
-        SolidRect,
-        Ellipse,
-        SolidEllipse,
-        Triangle,
-        SolidTriangle,
-        InputText,
+
         Eraser,
-        Clear,
+
+        InputText,
+
+        Rectangle,
+
+        SolidRect,
+
+        Triangle,
+
+        SolidTriangle,
+
+        Ellipse,
+
+        SolidEllipse,
+
+        StraightLine,
+
+        VirtualLine,
+
+        Arrow,
+
+        TwoDirectionArrow,
+
         CallBack,
+
+        Clear,
+
         FigTrans
     }
 }

@@ -1,16 +1,25 @@
 namespace SoltaRix.Enums
 {
     /// <summary>
-    /// 文件类型(按扩展名)
+    /// 文件类型
     /// </summary>
     public enum FileTypeEnum
     {
-        None,
         Picture,
+
+        PDF,
+
         Video,
+
         Text,
+
         Word,
+
         Excel,
-        PDF
+
+        /// <summary>
+        /// 不认识的扩展名
+        /// </summary>
+        None
     }
 }

@@ -1,7 +1,7 @@
 namespace SoltaRix.Enums
 {
     /// <summary>
-    /// 拍摄方式(手动/定时)枚举
+    /// 拍摄定时方式
     /// </summary>
     public enum TimingEnum
     {

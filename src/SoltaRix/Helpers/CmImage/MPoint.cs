@@ -1,17 +1,14 @@
-using System.Runtime.InteropServices;
-
 namespace SoltaRix.Helpers.CmImage
 {
+    using System.Runtime.InteropServices;
+
     /// <summary>
-    /// CmImage 库的整数点
+    /// CmImage 点(像素坐标)
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct MPoint
     {
-        [MarshalAs(UnmanagedType.I4)]
         public int X;
-
-        [MarshalAs(UnmanagedType.I4)]
         public int Y;
 
         public MPoint(int x, int y)

@@ -1,17 +1,16 @@
-using System.Runtime.InteropServices;
-
 namespace SoltaRix.Helpers.CmImage
 {
+    using System.Runtime.InteropServices;
+
     /// <summary>
-    /// CmImage 库的旋转矩形:角度和四个顶点
+    /// CmImage 旋转矩形: 四个顶点与角度
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct MRectR
     {
-        [MarshalAs(UnmanagedType.R4)]
-        public float Angle;
-
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
         public MPoint[] Points;
+
+        public float Angle;
     }
 }

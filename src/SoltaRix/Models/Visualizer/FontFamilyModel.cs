@@ -1,27 +1,46 @@
-using System.Windows.Media;
 using MToolKit.MVVM.Framework;
+using System.Linq;
+using System.Windows.Markup;
+using System.Windows.Media;
 
 namespace SoltaRix.Models.Visualizer
 {
     /// <summary>
-    /// 文字工具的字体选项
+    /// 字体
     /// </summary>
     public class FontFamilyModel : ObservableObject
     {
         public FontFamilyModel(FontFamily family)
         {
-            Family = family;
-            DisplayName = family == null ? string.Empty : family.Source;
+            this.family = family;
+            var language = XmlLanguage.GetLanguage(System.Globalization.CultureInfo.CurrentUICulture.Name);
+            displayName = family.FamilyNames.ContainsKey(language) ? family.FamilyNames[language] : family.Source;
         }
 
-        /// <summary>
-        /// 字体
-        /// </summary>
-        public FontFamily Family { get; set; }
+        #region 属性
 
-        /// <summary>
-        /// 显示的名字
-        /// </summary>
-        public string DisplayName { get; set; }
+        private FontFamily family;
+        public FontFamily Family
+        {
+            get { return family; }
+            set
+            {
+                family = value;
+                RaisePropertyChanged("Family");
+            }
+        }
+
+        private string displayName;
+        public string DisplayName
+        {
+            get { return displayName; }
+            set
+            {
+                displayName = value;
+                RaisePropertyChanged("DisplayName");
+            }
+        }
+
+        #endregion
     }
 }

@@ -3,18 +3,33 @@ using MToolKit.MVVM.Framework;
 namespace SoltaRix.Models.Visualizer
 {
     /// <summary>
-    /// 文字工具的字号选项
+    /// 字号
     /// </summary>
     public class FontSizeModel : ObservableObject
     {
-        public FontSizeModel(int sizeValue)
+        public FontSizeModel(int size)
         {
-            SizeValue = sizeValue;
+            sizeValue = size;
         }
 
-        /// <summary>
-        /// 字号
-        /// </summary>
-        public int SizeValue { get; set; }
+        public override string ToString()
+        {
+            return SizeValue.ToString();
+        }
+
+        #region 属性
+
+        private int sizeValue;
+        public int SizeValue
+        {
+            get { return sizeValue; }
+            set
+            {
+                sizeValue = value;
+                RaisePropertyChanged("SizeValue");
+            }
+        }
+
+        #endregion
     }
 }
