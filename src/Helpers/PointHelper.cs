@@ -7,6 +7,8 @@ using SoltaRix.ViewModels;
 using System.Windows;
 using System.Runtime.InteropServices;
 using SoltaRix.Helpers.ImageManager;
+using SoltaRix.Models.Services;
+using SoltaRix.Models.TempFile;
 namespace SoltaRix.Helpers
 {
     public class PointHelper

@@ -382,6 +382,7 @@ namespace SoltaRix.ViewModels
             CopyFileCommand = new DelegateCommand<EventCommandParameter>(FolderViewModelService.CopyFile, FolderViewModelService.CanOperationFile);
             RenameFileCommand = new DelegateCommand<EventCommandParameter>(FolderViewModelService.RenameFile, FolderViewModelService.CanRenameFile);
             AttributeCommand = new DelegateCommand<EventCommandParameter>(FolderViewModelService.Attribute, FolderViewModelService.CanOperationFile);
+            PrintCommand = new DelegateCommand<EventCommandParameter>(FolderViewModelService.Print, FolderViewModelService.CanPrint);
 
             EventAggregator<NavigationSelectionChangedEventArgs>.Instance.Event +=FolderViewModelService.LoadCurrentFolder;
             EventAggregator<VideoRecordStatusChangedEventArg>.Instance.Event += FolderViewModelService.VideoRecordStatusChanged;
