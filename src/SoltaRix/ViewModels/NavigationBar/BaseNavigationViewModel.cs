@@ -9,7 +9,6 @@ using SoltaRix.Models;
 using SoltaRix.Models.FullScreenWindows;
 using SoltaRix.Models.Navigation;
 using SoltaRix.Models.Services;
-using SoltaRix.Models.SubWindows;
 using SoltaRix.Models.TempFile;
 using SoltaRix.Services;
 using SoltaRix.Services.Navigation;
@@ -255,21 +254,6 @@ namespace SoltaRix.ViewModels.NavigationBar
             {
                 imageSettingOptionModels = value;
                 RaisePropertyChanged("ImageSettingOptionModels");
-            }
-        }
-
-        private ObservableCollection<CompressionOptionModel> compressionOptionModels = new ObservableCollection<CompressionOptionModel>();
-
-        /// <summary>
-        /// 压缩方式选项
-        /// </summary>
-        public ObservableCollection<CompressionOptionModel> CompressionOptionModels
-        {
-            get { return compressionOptionModels; }
-            set
-            {
-                compressionOptionModels = value;
-                RaisePropertyChanged("CompressionOptionModels");
             }
         }
 
