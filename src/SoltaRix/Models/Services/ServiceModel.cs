@@ -7,6 +7,7 @@ using SoltaRix.Enums;
 using SoltaRix.Enums.VP;
 using SoltaRix.Helpers.CmImage;
 using SoltaRix.Models.ExecuteModel;
+using SoltaRix.Models.VP;
 
 namespace SoltaRix.Models.Services
 {
@@ -147,6 +148,11 @@ namespace SoltaRix.Models.Services
         public string MultiCroppingFileName { get; set; }
 
         public WatermarkParameterModel WatermarkParameter { get; set; }
+
+        /// <summary>
+        /// 打码区域(图片坐标)
+        /// </summary>
+        public List<MosaicModelRect> MosaicRectList { get; set; } = new List<MosaicModelRect>();
 
         public ServiceCroppingNormalModel CroppingModel { get; set; }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Windows;
 using MToolKit.MVVM.Framework;
 using SoltaRix.Enums;
 using SoltaRix.EventHandlers.VideoManager;
@@ -10,6 +11,7 @@ using SoltaRix.Models.FullScreenWindows;
 using SoltaRix.Models.Navigation;
 using SoltaRix.Models.Services;
 using SoltaRix.Models.TempFile;
+using SoltaRix.Models.VP;
 using SoltaRix.Services;
 using SoltaRix.Services.Navigation;
 using SoltaRix.ViewModels.VideoManager;
@@ -433,9 +435,41 @@ namespace SoltaRix.ViewModels.NavigationBar
             {
                 serviceModel.xDPI = VideoManager.GetCurrentDPI();
                 serviceModel.yDPI = serviceModel.xDPI;
+                serviceModel.MosaicRectList = GetMosaicRectList();
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// 预览上显示的打码框,换算成拍照分辨率下的图片坐标
+        /// </summary>
+        /// <returns></returns>
+        private List<MosaicModelRect> GetMosaicRectList()
+        {
+            var result = new List<MosaicModelRect>();
+            var videoParameter = ViewModelLocator.GetInstance().VideoViewModel.VideoParameter;
+            var resolution = VideoManager.MainDeviceScene.CurrentResolution;
+            if (videoParameter.MosaicVisibility != Visibility.Visible || videoParameter.PreviewWidth <= 0 || videoParameter.PreviewHeight <= 0)
+            {
+                return result;
+            }
+
+            double scaleW = resolution.Width / videoParameter.PreviewWidth;
+            double scaleH = resolution.Height / videoParameter.PreviewHeight;
+            foreach (var mosaic in new[] { videoParameter.MosaicModel1, videoParameter.MosaicModel2, videoParameter.MosaicModel3, videoParameter.MosaicModel4, videoParameter.MosaicModel5 })
+            {
+                result.Add(new MosaicModelRect
+                {
+                    RectVisible = mosaic.MosaicVisibility,
+                    TopLeftX = mosaic.MosaioLeftTopPointX * scaleW,
+                    TopLeftY = mosaic.MosaioLeftTopPointY * scaleH,
+                    BottomRightX = mosaic.MosaioRightBottomPointX * scaleW,
+                    BottomRightY = mosaic.MosaioRightBottomPointY * scaleH
+                });
+            }
+
+            return result;
         }
 
         /// <summary>

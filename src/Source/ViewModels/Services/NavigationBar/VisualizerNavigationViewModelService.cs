@@ -417,6 +417,7 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
                     }
                 }
             }
+            ImageProcessHelper.ImageSetForMultiMosaic(serviceModel.Src, serviceModel.MosaicRectList);
             IntPtr newImg = ImageProcessHelper.ImageSet(serviceModel.Src, serviceModel.OutputInfo.ImageSetting);
             if (newImg != IntPtr.Zero && serviceModel.Src != IntPtr.Zero)
             {
