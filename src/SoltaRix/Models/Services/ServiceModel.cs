@@ -150,9 +150,9 @@ namespace SoltaRix.Models.Services
         public WatermarkParameterModel WatermarkParameter { get; set; }
 
         /// <summary>
-        /// 打码区域(图片坐标)
+        /// 打码区域(图片坐标),拍照前由 UpdateServiceModel 填写
         /// </summary>
-        public List<MosaicModelRect> MosaicRectList { get; set; } = new List<MosaicModelRect>();
+        public List<MosaicModelRect> MosaicRectList { get; set; }
 
         public ServiceCroppingNormalModel CroppingModel { get; set; }
 

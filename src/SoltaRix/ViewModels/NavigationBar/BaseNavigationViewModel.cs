@@ -435,8 +435,9 @@ namespace SoltaRix.ViewModels.NavigationBar
             {
                 serviceModel.xDPI = VideoManager.GetCurrentDPI();
                 serviceModel.yDPI = serviceModel.xDPI;
-                serviceModel.MosaicRectList = GetMosaicRectList();
             }
+
+            serviceModel.MosaicRectList = GetMosaicRectList();
 
             return true;
         }
@@ -448,6 +449,8 @@ namespace SoltaRix.ViewModels.NavigationBar
         private List<MosaicModelRect> GetMosaicRectList()
         {
             var result = new List<MosaicModelRect>();
+            if (VideoManager == null) return result;
+
             var videoParameter = ViewModelLocator.GetInstance().VideoViewModel.VideoParameter;
             var resolution = VideoManager.MainDeviceScene.CurrentResolution;
             if (videoParameter.MosaicVisibility != Visibility.Visible || videoParameter.PreviewWidth <= 0 || videoParameter.PreviewHeight <= 0)
