@@ -15,6 +15,11 @@ namespace SoltaRix.Enums
 
         Word,
 
-        Excel
+        Excel,
+
+        /// <summary>
+        /// 不认识的扩展名
+        /// </summary>
+        None
     }
 }

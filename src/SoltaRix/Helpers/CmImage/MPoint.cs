@@ -10,5 +10,11 @@ namespace SoltaRix.Helpers.CmImage
     {
         public int X;
         public int Y;
+
+        public MPoint(int x, int y)
+        {
+            X = x;
+            Y = y;
+        }
     }
 }

@@ -19,8 +19,6 @@ using SoltaRix.Services;
 using SoltaRix.Services.Navigation;
 using SoltaRix.Services.SubWindows;
 using SoltaRix.Services.VisualizerNavigation;
-using SoltaRix.ViewModels.Broker.VisualizerCommand;
-using SoltaRix.ViewModels.Folder;
 using SoltaRix.ViewModels.Services.NavigationBar;
 using SoltaRix.ViewModels.SubWindows.CustomMessage;
 using SoltaRix.ViewModels.VideoManager;
@@ -29,7 +27,6 @@ using SoltaRix.Views.SubWindows;
 using SoltaRix.Views.SubWindows.CustomMessage;
 using CmConvertService;
 using CmConvertService.Enum;
-using CmConvertService.Helpers;
 using CmOcrService;
 using CmOcrService.Enum;
 using MToolkit.Log;
@@ -1461,6 +1458,7 @@ namespace SoltaRix.ViewModels.NavigationBar
             AutoCropCheckedCommand = new DelegateCommand<EventCommandParameter>(AutoCropChecked);
 
             MACropCaptureCommand = new DelegateCommand<object>(MACropCapture);
+            DesktopDetectCaptureCommand = new DelegateCommand<object>(DesktopDetectCapture, CanCapture);
             MagicWritingCaptureCommand = new DelegateCommand<object>(MagicWritingCapture, CanCapture);
             CropScreenCommand = new DelegateCommand<object>(CropScreenCapture, CanCapture);
             CaptureTypeChangedCommand = new DelegateCommand<object>(CaptureTypeChangedClick);
@@ -1805,7 +1803,7 @@ namespace SoltaRix.ViewModels.NavigationBar
                     {
                         if (!_isCancelConvertToImagePDF)
                         {
-                            var language = commonMainViewModel.VisualMainViewModel.NavigationViewModel.NavigationParameter.SelectLanguageOption.DisplayName;
+                            var language = commonMainViewModel.VisualMainViewModel.NavigationViewModel.NavigationParameter.SelectLanguageOption.DisplayKey;
                             IocContainer.Resolve<IOcrService>().DetectOrientation(item, item, language);
                             var p = _multiPageFiles.IndexOf(item) + 1;
                             ConvertProgressCallBack(p, p);
