@@ -21,6 +21,14 @@ namespace SoltaRix.Models.Visualizer
         {
         }
 
+        /// <summary>
+        /// 缩放、平移后画面左上角相对于格的偏移
+        /// </summary>
+        public System.Windows.Point RectOffset
+        {
+            get { return new System.Windows.Point(OffsetX - OriginalWidth * (Scale - 1) / 2, OffsetY - OriginalHeight * (Scale - 1) / 2); }
+        }
+
         #region IRenderVisualizer
 
         public override void SetAngle(int devKey, int angle)

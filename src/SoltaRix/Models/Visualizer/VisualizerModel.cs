@@ -1094,7 +1094,13 @@ namespace SoltaRix.Models.Visualizer
         {
             if (Key < 0) return;
             CamSDKHelper.camSetAssistedReading(Key, (int)filter);
+            VideoFilter = filter;
         }
+
+        /// <summary>
+        /// 当前设置的滤镜(拍照时对图片做同样的处理)
+        /// </summary>
+        public VideoFilterEnum VideoFilter { get; private set; }
 
         /// <summary>
         /// 复位缩放与平移，保留旋转角度

@@ -18,6 +18,12 @@ namespace SoltaRix.Enums.VP
         /// <summary>
         /// 鼠标状态的白边
         /// </summary>
-        Mouse
+        Mouse,
+
+        MiniSize,
+
+        FullscreenSize,
+
+        InitFinish
     }
 }
