@@ -58,7 +58,7 @@ namespace SoltaRix
         }
 
         /// <summary>
-        /// 界面加载完毕后初始化相机SDK,并发布结果
+        /// 界面加载完毕后初始化相机SDK,并在界面线程上发布结果
         /// </summary>
         private static void InitSDK(SoltaRix.Services.IVideoManagerService videoManagerService)
         {
@@ -69,7 +69,8 @@ namespace SoltaRix
             LogHelper.LogInfo("Init SDK result:" + LoadSDKRes);
             if (LoadSDKRes != 2)
             {
-                EventAggregator<DeviceInitSucessEventArg>.Instance.Publish(null, new DeviceInitSucessEventArg());
+                Current.Dispatcher.Invoke(new System.Action(() =>
+                    EventAggregator<DeviceInitSucessEventArg>.Instance.Publish(null, new DeviceInitSucessEventArg())));
             }
         }
 

@@ -18,6 +18,21 @@ namespace SoltaRix.Enums.VP
         /// <summary>
         /// 鼠标状态的白边
         /// </summary>
-        Mouse
+        Mouse,
+
+        /// <summary>
+        /// 白板面板缩到最小
+        /// </summary>
+        MiniSize,
+
+        /// <summary>
+        /// 白板面板全屏
+        /// </summary>
+        FullscreenSize,
+
+        /// <summary>
+        /// 白板面板初始化完成
+        /// </summary>
+        InitFinish
     }
 }
