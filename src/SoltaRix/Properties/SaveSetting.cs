@@ -1,7 +1,7 @@
 namespace SoltaRix.Properties
 {
     /// <summary>
-    /// 保存设置确认窗口的语言键
+    /// 确认窗口(CheckedDialog)的语言键
     /// </summary>
     public static class SaveSetting
     {
