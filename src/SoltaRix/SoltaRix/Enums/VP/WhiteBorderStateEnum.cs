@@ -20,10 +20,19 @@ namespace SoltaRix.Enums.VP
         /// </summary>
         Mouse,
 
+        /// <summary>
+        /// 白板面板缩到最小
+        /// </summary>
         MiniSize,
 
+        /// <summary>
+        /// 白板面板全屏
+        /// </summary>
         FullscreenSize,
 
+        /// <summary>
+        /// 白板面板初始化完成
+        /// </summary>
         InitFinish
     }
 }
