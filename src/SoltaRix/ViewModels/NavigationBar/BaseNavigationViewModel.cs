@@ -9,6 +9,7 @@ using SoltaRix.Helpers;
 using SoltaRix.Models;
 using SoltaRix.Models.FullScreenWindows;
 using SoltaRix.Models.Navigation;
+using SoltaRix.Models.NavigationBar;
 using SoltaRix.Models.Services;
 using SoltaRix.Models.TempFile;
 using SoltaRix.Models.VP;
@@ -122,6 +123,81 @@ namespace SoltaRix.ViewModels.NavigationBar
         public VideoManagerViewModel VideoManager
         {
             get { return ViewModelLocator.GetInstance().VideoManagerViewModel; }
+        }
+
+        private TempFileParameterModel tempFileParameter = new TempFileParameterModel();
+
+        /// <summary>
+        /// 临时文件(多页/书本)参数
+        /// </summary>
+        public TempFileParameterModel TempFileParameter
+        {
+            get { return tempFileParameter; }
+            set
+            {
+                tempFileParameter = value;
+                RaisePropertyChanged("TempFileParameter");
+            }
+        }
+
+        private bool isAutoFigTranslating;
+
+        /// <summary>
+        /// 是否正在自动图片翻译
+        /// </summary>
+        public bool IsAutoFigTranslating
+        {
+            get { return isAutoFigTranslating; }
+            set
+            {
+                isAutoFigTranslating = value;
+                RaisePropertyChanged("IsAutoFigTranslating");
+            }
+        }
+
+        private bool isShowA3InTab;
+
+        /// <summary>
+        /// 双摄像头时 A3/A4 是否显示在页签中
+        /// </summary>
+        public bool IsShowA3InTab
+        {
+            get { return isShowA3InTab; }
+            set
+            {
+                isShowA3InTab = value;
+                RaisePropertyChanged("IsShowA3InTab");
+            }
+        }
+
+        private bool isShowA3;
+
+        /// <summary>
+        /// 当前是否为 A3
+        /// </summary>
+        public bool IsShowA3
+        {
+            get { return isShowA3; }
+            set
+            {
+                isShowA3 = value;
+                RaisePropertyChanged("IsShowA3");
+            }
+        }
+
+        private bool isShowA4;
+
+        /// <summary>
+        /// 当前是否为 A4
+        /// </summary>
+        public bool IsShowA4
+        {
+            get { return isShowA4; }
+            set
+            {
+                isShowA4 = value;
+                RaisePropertyChanged("IsShowA4");
+            }
         }
 
         private bool isTiming;

@@ -685,7 +685,7 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
                                     serviceModel.Src = newImage;
                                 }
                             }
-                            if (visualizerModel.VideoFilter != VInfo.VIDEO_FILTER_TYPE.E_VFT_NORM)
+                            if (visualizerModel.VideoFilter != VideoFilterEnum.Normal)
                             {
                                 IntPtr newImage = ImageProcessHelper.Filter2Image(visualizerModel.VideoFilter, serviceModel.Src);
                                 //Replace new image
