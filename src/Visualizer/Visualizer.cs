@@ -4,34 +4,21 @@ namespace SoltaRix.ViewModels.Visualizer {
     using System.Linq;
     using System.Windows.Controls;
     using System.Windows.Input;
-    using SoltaRix.Business.Communication;
     using SoltaRix.Controls;
-    using SoltaRix.Controls.Common;
-    using SoltaRix.Controls.CustomControls.Visualizer;
     using SoltaRix.EventHandlers;
     using SoltaRix.EventHandlers.NavigationBar;
     using SoltaRix.EventHandlers.ToolBar;
     using SoltaRix.EventHandlers.VideoManager;
     using SoltaRix.EventHandlers.VisualizerPanel;
     using SoltaRix.Helpers;
-    using SoltaRix.Models.SubWindows;
     using SoltaRix.Models.Visualizer;
-    using SoltaRix.Models.VisualizerPanel;
     using MToolKit.MVVM.Framework;
     using System;
     using System.IO;
-    using SoltaRix.Log;
-    using SoltaRix.Commands.NavigationBar;
-    using SoltaRix.DataEntity.ConfigurationSection;
     using System.Collections.ObjectModel;
     using System.Windows.Interop;
-    using MToolKit.Utility;
     using System.Windows;
-    using SoltaRix.Printers;
-    using SoltaRix.FrameworkEx;
     using System.Linq.Expressions;
-    using SoltaRix.DataEntity.DataManager;
-    using SoltaRix.Jsons;
     using System.Windows.Threading;
 
 
@@ -79,6 +66,8 @@ namespace SoltaRix.ViewModels.Visualizer {
             EventAggregator<AddOneWhitePageEventArg>.Instance.Event += AddOneWhitePageEvent;
             EventAggregator<WhitePageChangedEventArg>.Instance.Event += WhitePageChangedEvent;
             EventAggregator<SaveOneWhiteBorderEventArg>.Instance.Event += SaveOneWhiteBorderEvent;
+            EventAggregator<SaveImageStrokesEventArg>.Instance.Event += SaveImageStrokesEvent;
+            EventAggregator<FullScreenUCVitibilityArg>.Instance.Event += FullScreenUCVitibilityEvent;
             EventAggregator<VDeviceShowChangedEventArg>.Instance.Event += VDeviceShowChangedEvent;
             EventAggregator<FolderStateEventArg>.Instance.Event += FolderStateEvent;
             Microsoft.Win32.SystemEvents.SessionSwitch += new Microsoft.Win32.SessionSwitchEventHandler(SystemEvents_SessionSwitch);

@@ -1,40 +1,21 @@
 using System;
-using System.Runtime.InteropServices;
-using System.Windows;
+using System.Drawing;
 
 namespace SoltaRix.Helpers
 {
     /// <summary>
-    /// 当前 Windows 的显示 DPI
+    /// 屏幕 DPI
     /// </summary>
-    public static class DpiHelper
+    public class DpiHelper
     {
-        private const int LOGPIXELSX = 88;
-        private const int LOGPIXELSY = 90;
-
-        [DllImport("user32.dll")]
-        private static extern IntPtr GetDC(IntPtr hWnd);
-
-        [DllImport("user32.dll")]
-        private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
-
-        [DllImport("gdi32.dll")]
-        private static extern int GetDeviceCaps(IntPtr hdc, int nIndex);
-
         /// <summary>
-        /// 当前 Windows 的 DPI(X 为水平,Y 为垂直;96 为 100%)
+        /// 当前屏幕的 DPI(X、Y)，96 为 100%
         /// </summary>
-        /// <returns></returns>
-        public static Point GetCurrentWindowsDPI()
+        public static System.Windows.Point GetCurrentWindowsDPI()
         {
-            IntPtr hdc = GetDC(IntPtr.Zero);
-            try
+            using (Graphics graphics = Graphics.FromHwnd(IntPtr.Zero))
             {
-                return new Point(GetDeviceCaps(hdc, LOGPIXELSX), GetDeviceCaps(hdc, LOGPIXELSY));
-            }
-            finally
-            {
-                ReleaseDC(IntPtr.Zero, hdc);
+                return new System.Windows.Point(graphics.DpiX, graphics.DpiY);
             }
         }
     }

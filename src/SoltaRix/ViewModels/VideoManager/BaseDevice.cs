@@ -4,6 +4,7 @@ namespace SoltaRix.ViewModels.VideoManager
     using System.Collections.ObjectModel;
     using System.Linq;
     using System.Runtime.InteropServices;
+    using System.Threading;
     using System.Windows;
     using System.Windows.Media;
     using System.Windows.Media.Imaging;
@@ -22,13 +23,13 @@ namespace SoltaRix.ViewModels.VideoManager
     public abstract class BaseDevice : ObservableObject, IDisposable
     {
         #region 成员变量
-        private DeviceModel currentDevice;
+        private DeviceModel currentDevice = new DeviceModel();
         private ObservableCollection<DeviceModel> deviceCollection = new ObservableCollection<DeviceModel>();
         private ObservableCollection<VideoFormatModel> videoFormatCollection = new ObservableCollection<VideoFormatModel>();
         private ObservableCollection<ResolutionModel> resolutionCollection = new ObservableCollection<ResolutionModel>();
         private VideoFormatModel currentFormat;
-        private ResolutionModel currentResolution;
-        private ResolutionModel currentPreviewResolution;
+        private ResolutionModel currentResolution = new ResolutionModel();
+        private ResolutionModel currentPreviewResolution = new ResolutionModel();
         private ImageSource videoFrame;
         private bool isVideoShow;
         private bool isFocusAvailability;
@@ -51,6 +52,8 @@ namespace SoltaRix.ViewModels.VideoManager
         protected int drawType;
 
         private IVideoManagerServiceDrawFrame drawFrame;
+        private byte[] frameData;
+        private int drawPending;
         private DispatcherPriority dispatcherPriority = DispatcherPriority.Render;
         private readonly object rgbLock = new object();
         private IntPtr rgbData = IntPtr.Zero;
@@ -82,6 +85,12 @@ namespace SoltaRix.ViewModels.VideoManager
             {
                 currentDevice = value;
                 RaisePropertyChanged("CurrentDevice");
+                if (value != null && value.Key >= 0 && !IsDeviceOpened)
+                {
+                    // 设备的格式与分辨率在打开之前就可选
+                    VideoFormatCollection = Service.InitVideoFormatCollection(value);
+                    ResolutionCollection = Service.InitResolutionCollection(value, VideoFormatCollection.FirstOrDefault());
+                }
             }
         }
 
@@ -222,6 +231,11 @@ namespace SoltaRix.ViewModels.VideoManager
         /// 保存一份RGB帧供手势/桌面检测
         /// </summary>
         public bool IsOpenRGBDraw { get; set; }
+
+        /// <summary>
+        /// 手写模式也需要RGB帧
+        /// </summary>
+        protected bool IsHandWrite { get; set; }
 
         /// <summary>
         /// 电源频率 1:50Hz 2:60Hz
@@ -397,41 +411,79 @@ namespace SoltaRix.ViewModels.VideoManager
         protected bool DrawReceivedFrame(IntPtr src, int width, int height, int size)
         {
             var app = Application.Current;
-            if (app == null || src == IntPtr.Zero)
+            if (app == null || src == IntPtr.Zero || size <= 0)
             {
                 return false;
             }
+            // 界面还在画上一帧时丢弃本帧; 回调线程不等界面线程(关闭设备时不会互相等待)
+            if (Interlocked.CompareExchange(ref drawPending, 1, 0) != 0)
+            {
+                return true;
+            }
             try
             {
-                app.Dispatcher.Invoke(new Action(() =>
+                if (frameData == null || frameData.Length != size)
                 {
-                    bool isNewSize = size != _mainParameter._lastSize || drawFrame == null;
-                    if (isNewSize)
-                    {
-                        drawFrame = DeviceOpManager.CreateDrawFrame(drawType);
-                        drawFrame.InitFrame(width, height, size, _mainParameter);
-                        _mainParameter._lastSize = size;
-                    }
-                    drawFrame.DrawFrame(src, width, height, size, _mainParameter);
-                    VideoFrame = _mainParameter._videoFrame;
-                    if (IsOpenRGBDraw)
-                    {
-                        KeepRGBFrame(width, height);
-                    }
-                    if (isNewSize)
-                    {
-                        var preview = new ResolutionModel(0, width, height, 0, 0, true, CurrentFormat);
-                        ResolutionModel previous = CurrentPreviewResolution;
-                        CurrentPreviewResolution = preview;
-                        OnFrameSizeChanged(previous, preview);
-                    }
-                }), dispatcherPriority);
+                    frameData = new byte[size];
+                }
+                Marshal.Copy(src, frameData, 0, size);
+                app.Dispatcher.BeginInvoke(new Action(() => DrawFrameData(width, height, size)), dispatcherPriority);
+            }
+            catch (Exception ex)
+            {
+                Interlocked.Exchange(ref drawPending, 0);
+                LogHelper.LogError(ex);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 在界面线程上把复制下来的帧画进位图
+        /// </summary>
+        private void DrawFrameData(int width, int height, int size)
+        {
+            GCHandle handle = GCHandle.Alloc(frameData, GCHandleType.Pinned);
+            try
+            {
+                IntPtr data = handle.AddrOfPinnedObject();
+                bool isNewSize = size != _mainParameter._lastSize || drawFrame == null;
+                if (isNewSize)
+                {
+                    drawFrame = DeviceOpManager.CreateDrawFrame(drawType);
+                    drawFrame.InitFrame(width, height, size, _mainParameter);
+                    _mainParameter._lastSize = size;
+                }
+                drawFrame.DrawFrame(data, width, height, size, _mainParameter);
+                VideoFrame = _mainParameter._videoFrame;
+                if (IsOpenRGBDraw || IsHandWrite)
+                {
+                    KeepRGBFrame(width, height);
+                }
+                OnFrameDrawn(width, height);
+                if (isNewSize)
+                {
+                    var preview = new ResolutionModel(0, width, height, 0, 0, true, CurrentFormat);
+                    ResolutionModel previous = CurrentPreviewResolution;
+                    CurrentPreviewResolution = preview;
+                    OnFrameSizeChanged(previous, preview);
+                }
             }
             catch (Exception ex)
             {
                 LogHelper.LogError(ex);
             }
-            return true;
+            finally
+            {
+                handle.Free();
+                Interlocked.Exchange(ref drawPending, 0);
+            }
+        }
+
+        /// <summary>
+        /// 一帧已画进 VideoFrame
+        /// </summary>
+        protected virtual void OnFrameDrawn(int width, int height)
+        {
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ namespace SoltaRix.ViewModels.VideoManager
 
     using MToolKit.MVVM.Framework;
     using SoltaRix.EventHandlers.VideoManager;
+    using SoltaRix.EventHandlers.VisualizerPanel;
     using SoltaRix.Helpers;
     using SoltaRix.Models.VideoManager;
 
@@ -40,6 +41,25 @@ namespace SoltaRix.ViewModels.VideoManager
             EventAggregator<VideoCuerrentDeviceChangedEventArg>.Instance.Publish(this, new VideoCuerrentDeviceChangedEventArg() { CurDeviceModel = CurrentDevice });
         }
 
+        /// <summary>
+        /// 把帧交给预览画面(列表模式)
+        /// </summary>
+        protected override void OnFrameDrawn(int width, int height)
+        {
+            if (!DeviceOpManager.IsDrawing)
+            {
+                return;
+            }
+            EventAggregator<RefreshViewEventArg>.Instance.Publish(this, new RefreshViewEventArg()
+            {
+                Key = CurrentDevice.Key,
+                DeviceType = CurrentDevice.DeviceType,
+                ImageFrame = VideoFrame,
+                ViewWidth = width,
+                ViewHeight = height
+            });
+        }
+
         protected override void OnFrameSizeChanged(ResolutionModel previous, ResolutionModel preview)
         {
             EventAggregator<ListVideoResolutionChangedEventArg>.Instance.Publish(this, new ListVideoResolutionChangedEventArg()
@@ -57,10 +77,7 @@ namespace SoltaRix.ViewModels.VideoManager
         /// </summary>
         public void SetHandWrite(bool isOpen)
         {
-            if (isOpen)
-            {
-                IsOpenRGBDraw = true;
-            }
+            IsHandWrite = isOpen;
         }
     }
 }

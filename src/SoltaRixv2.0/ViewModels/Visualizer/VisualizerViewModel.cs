@@ -20,9 +20,6 @@ using WinKeyEventArgs = System.Windows.Input.KeyEventArgs;
 using WinMouseEventArgs = System.Windows.Input.MouseEventArgs;
 using WinMouseButtonEventArgs = System.Windows.Input.MouseButtonEventArgs;
 using WinControl = System.Windows.Controls.Control;
-using DrawControl = MToolkit.Controls.Draw.DrawControl;
-using WinDocument = System.Windows.Documents.Document;
-using DrawDocument = MToolkit.Controls.Draw.Document;
 using SoltaRix.Helpers.ImageManager;
 using PreViewControl;
 using System.Threading.Tasks;
@@ -330,6 +327,7 @@ namespace SoltaRix.ViewModels.Visualizer
             if (type != CaptureType.DesktopDetect)
             {
                 ViewModelLocator.GetInstance().VideoManagerViewModel.SetCroppingStyle(curVisualModel.Key, CroppingEnum.None);
+                DesktopDetectSvcs.Instance.StopDetect();
             }
             switch (type)
             {
@@ -387,6 +385,7 @@ namespace SoltaRix.ViewModels.Visualizer
                     ResetPTZ(CurVisualModel);
                     SetManualCropping(false);
                     DeviceListOps.Instance.SetRGBDrawStatus(this.CurVisualModel.Key, true);
+                    DesktopDetectSvcs.Instance.StartDetect(this.CurVisualModel.Key);
                     break;
                 case CaptureType.ManualDetect:
                     SDLRenderSvc.SDL2_WindowResize();
