@@ -4,6 +4,7 @@ using SoltaRix.Enums.VP;
 using SoltaRix.EventHandlers;
 using SoltaRix.EventHandlers.VisualizerPanel;
 using SoltaRix.Helpers;
+using SoltaRix.Helpers.Record;
 using SoltaRix.Models;
 using SoltaRix.Models.Navigation;
 using SoltaRix.Models.NavigationBar;
