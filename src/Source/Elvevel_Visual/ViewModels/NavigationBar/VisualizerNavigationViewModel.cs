@@ -1089,7 +1089,7 @@ namespace SoltaRix.ViewModels.NavigationBar
             }
 
             //多人模式 列表视图禁止自动检测和手动美化的截图功能  
-            if (App.DevieStateEnum == Enums.CmImage.DeviceCaptureState.MultiCapture)
+            if (IsCheckedMultipleMode)
             {
                 if (IsCheckAutoCrop && (captureType == CaptureType.DesktopDetect || captureType == CaptureType.ManualDetect))
                     return false;
