@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Windows;
 using MToolKit.MVVM.Framework;
+using SoltaRix.Helpers;
 using SoltaRix.Services.Navigation;
+using SoltaRix.ViewModels.NavigationBar;
 using SoltaRix.ViewModels.Services.Visualizer;
 using SoltaRix.ViewModels.Visualizer;
 
@@ -17,7 +20,7 @@ namespace SoltaRix.ViewModels.Services
         public static bool SoftClosing { get; set; }
 
         /// <summary>
-        /// 主窗口加载完毕:设置窗口,并在后台询问清除上次遗留的临时文件
+        /// 主窗口加载完毕:设置窗口,建立临时文件夹,并在后台询问清除上次遗留的临时文件
         /// </summary>
         public static void Loaded(EventCommandParameter parameter)
         {
@@ -27,7 +30,23 @@ namespace SoltaRix.ViewModels.Services
 
             var navigationViewModels = ViewModelLocator.GetInstance().CommonMainViewModel.MainViewModel.NavigationViewModels;
             var recoverTempFile = IocContainer.Resolve<IRecoverTempFile>();
-            System.Threading.Tasks.Task.Factory.StartNew(() => recoverTempFile.DeleteTempDir(navigationViewModels));
+            CreateTempPaths(navigationViewModels);
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
+            {
+                recoverTempFile.DeleteTempDir(navigationViewModels);
+                CreateTempPaths(navigationViewModels);
+            });
+        }
+
+        /// <summary>
+        /// 各导航的临时文件夹(清除后重新建立)
+        /// </summary>
+        private static void CreateTempPaths(IEnumerable<BaseNavigationViewModel> navigationViewModels)
+        {
+            foreach (var navigationViewModel in navigationViewModels)
+            {
+                PathHelper.CreateTemplePath(navigationViewModel.Navigation);
+            }
         }
 
         /// <summary>
