@@ -246,8 +246,8 @@ namespace SoltaRix.Helpers
             var newOx = width * 0.5;
             var newOy = height * 0.5;
 
-            x = (int)(newX + newOx);
-            y = (int)(newY + newOy);
+            x = (int)Math.Round(newX + newOx);
+            y = (int)Math.Round(newY + newOy);
         }
 
         public static List<Point> RotateListPoint(List<Point> croppingRectPoints, double w, double h, double angle)
