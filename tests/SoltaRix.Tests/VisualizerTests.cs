@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using SoltaRix.Helpers;
 using SoltaRix.Helpers.CmImage;
 using SoltaRix.ViewModels.Services.Visualizer;
 using Xunit;
@@ -72,6 +73,39 @@ namespace SoltaRix.Tests
             {
                 Marshal.FreeHGlobal(ptr);
             }
+        }
+    
+
+        /// <summary>
+        /// Rotating a crop point with the picture: a 200x100 picture turned 90 degrees becomes 100x200 and its corners move clockwise.
+        /// </summary>
+        [Theory]
+        [InlineData(90, 0, 0, 100, 0)]
+        [InlineData(90, 200, 100, 0, 200)]
+        [InlineData(180, 0, 0, 200, 100)]
+        [InlineData(270, 0, 0, 0, 200)]
+        [InlineData(0, 50, 20, 50, 20)]
+        public void PointTurnsWithThePicture(double angle, double x, double y, double expectedX, double expectedY)
+        {
+            PointHelper.RotatePoint(angle, ref x, ref y, 200, 100);
+
+            Assert.Equal(expectedX, x);
+            Assert.Equal(expectedY, y);
+        }
+
+        /// <summary>
+        /// A crop rectangle whose corners lie within 10 px of each other counts as empty; one corner outside the preview counts as out of bounds.
+        /// </summary>
+        [Fact]
+        public void CropRectangleLimits()
+        {
+            var tiny = new MRectR { Points = new[] { new MPoint { X = 5, Y = 5 }, new MPoint { X = 8, Y = 5 }, new MPoint { X = 8, Y = 8 }, new MPoint { X = 5, Y = 8 } } };
+            var page = new MRectR { Points = new[] { new MPoint { X = 0, Y = 0 }, new MPoint { X = 700, Y = 0 }, new MPoint { X = 700, Y = 500 }, new MPoint { X = 0, Y = 500 } } };
+
+            Assert.True(PointHelper.IsMoreMin(tiny));
+            Assert.False(PointHelper.IsMoreMin(page));
+            Assert.True(PointHelper.IsMoreMax(page, 1, 640, 480));
+            Assert.False(PointHelper.IsMoreMax(page, 0, 640, 480));
         }
     }
 }
