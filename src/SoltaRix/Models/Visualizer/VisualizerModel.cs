@@ -35,7 +35,8 @@ namespace SoltaRix.Models.Visualizer
             };
             foreach (var rate in wRateModels)
             {
-                rate.DisplayName = LanguageHelper.CurrentPackage[rate.DisplayKey];
+                string name;
+                rate.DisplayName = LanguageHelper.CurrentPackage.TryGetValue(rate.DisplayKey, out name) ? name : rate.DisplayKey;
             }
             curRotate = wRateModels[0];
         }
