@@ -278,6 +278,8 @@ namespace SoltaRix.ViewModels.Services
 
             vm.CurrentFiles = new ObservableCollection<FolderPreviewModel>(listBox.SelectedItems.OfType<FolderPreviewModel>());
             vm.CurrentFile = vm.CurrentFiles.LastOrDefault();
+            // 按下鼠标选中文件即开始拖动：松开在画视面板或视频上时放入图片
+            ViewModelLocator.GetInstance().CommonMainViewModel.IsMouseDown = System.Windows.Input.Mouse.LeftButton == System.Windows.Input.MouseButtonState.Pressed;
 
             var print = IocContainer.Resolve<IPrint>();
             foreach (var file in vm.CurrentFiles)
