@@ -25,6 +25,7 @@ using System.Windows.Media;
 using System.Drawing.Imaging;
 using System.Windows.Automation;
 using Point = System.Windows.Point;
+using MToolkit.Controls.Draw;
 
 namespace SoltaRix.ViewModels.Visualizer
 {

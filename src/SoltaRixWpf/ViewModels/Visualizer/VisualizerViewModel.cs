@@ -27,6 +27,7 @@ using Application = System.Windows.Application;
 using System.Windows.Interop;
 using System.Windows.Input;
 using Path = System.IO.Path;
+using MToolkit.Controls.Draw;
 using MToolkit.Controls.Transforms;
 using System.Windows.Shapes;
 
