@@ -6,6 +6,7 @@ using System.Windows.Controls.Primitives;
 using SoltaRix.Controls;
 using SoltaRix.EventHandlers.SubWindows;
 using SoltaRix.Helpers;
+using SoltaRix.Properties;
 using MToolKit.MVVM.Framework;
 using Image = System.Windows.Controls.Image;
 
