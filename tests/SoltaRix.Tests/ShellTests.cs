@@ -6,6 +6,7 @@ using SoltaRix.Enums.VP;
 using SoltaRix.Helpers;
 using SoltaRix.Models;
 using SoltaRix.Services.HeaderBar;
+using SoltaRix.ViewModels.Services.SubWindows;
 using Xunit;
 
 namespace SoltaRix.Tests
@@ -119,6 +120,24 @@ namespace SoltaRix.Tests
             LastSettingHelper.LoadLastSetting();
 
             Assert.Equal(version, VersionHelper.GetVersionMode());
+        }
+
+        /// <summary>
+        /// J5: the reminder's "don't show again" box writes the build's show key (checked "1" -> 0, unchecked "0" -> 1).
+        /// </summary>
+        [Fact]
+        public void RegistrationCheckBoxWritesTheShowKey()
+        {
+            UseNewLastSettingFile();
+            File.WriteAllText(LastSettingHelper.LastSettingPath, "<LastSettings><Attribute Key_IsShowGALVALIX=\"1\" /></LastSettings>");
+            LastSettingHelper.LoadLastSetting();
+
+            RegistrationViewModelService.RegistCheck(new EventCommandParameter { Parameter = "1" });
+            Assert.Equal(0, LastSettingHelper.ReadValue<int>("Key_IsShowGALVALIX"));
+
+            RegistrationViewModelService.RegistCheck(new EventCommandParameter { Parameter = "0" });
+            Assert.Equal(1, LastSettingHelper.ReadValue<int>("Key_IsShowGALVALIX"));
+            Assert.False(LastSettingHelper.LastSettings.ContainsKey("Key_IsShowIRIS"));
         }
 
         private static void UseNewLastSettingFile()
