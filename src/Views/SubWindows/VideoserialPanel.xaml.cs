@@ -1,23 +1,15 @@
 using System.Windows;
 using System.Windows.Controls;
-using SoltaRix.Models.General;
 using System.Windows.Media.Animation;
-using SoltaRix.Configs;
 using SoltaRix.Helpers;
-using SoltaRix.Models.Media;
-using SoltaRix.Models.VideoSerial;
 using SoltaRix.ViewModels;
 using SoltaRix.ViewModels.SubWindows;
 using SoltaRix.ViewModels.VideoManager;
-using SoltaRix.Views.UVersenView;
-using MToolkit.Utils;
-using SoltaRix.Controls.Video;
 using SoltaRix.Enums.VP;
 using SoltaRix.EventHandlers.SubWindows;
 using SoltaRix.VisualizerTool.ViewModels;
 using MToolkit.Log;
 using MToolKit.MVVM.Framework;
-using SoltaRix.Controls.Pannels;
 
 namespace SoltaRix.Views.SubWindows
 {

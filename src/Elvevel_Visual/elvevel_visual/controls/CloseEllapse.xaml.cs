@@ -1,18 +1,13 @@
 using System.Windows.Controls;
 using System.Windows;
-using HttpService.Helper;
 using SoltaRix.EventHandlers;
 using MToolKit.MVVM.Framework;
 using System.Windows.Input;
-using SoltaRix.Controls.Messages;
 using System.Media;
 using SoltaRix.Helpers;
-using SoltaRix.CustomWindows;
-using WinShell;
 using CmOcrService;
 using SoltaRix.ViewModels;
 using System.Windows.Media.Effects;
-using SoltaRix.ViewModels.ToolBarSetting;
 
 namespace SoltaRix.Controls
 {

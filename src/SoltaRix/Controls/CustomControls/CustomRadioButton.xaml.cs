@@ -1,5 +1,6 @@
 using SoltaRix.EventHandlers.SubWindows;
 using SoltaRix.Helpers;
+using SoltaRix.Services;
 using MToolKit.MVVM.Framework;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,0 +1,11 @@
+using System;
+
+namespace SoltaRix.Helpers
+{
+    /// <summary>
+    /// IOProgressHandler 的事件参数
+    /// </summary>
+    public class ProgressEventArgs : EventArgs
+    {
+    }
+}
