@@ -1,15 +1,12 @@
 // Stand-in for the vendor's CmOcrService OCR engine: written from SoltaRix's callers.
 // It is a plain stand-in, as an OCR engine is not rebuilt: Recognize writes the requested output from the page
-// images WITHOUT a text layer (PDF through PDFsharp, an empty .txt for Text), and DetectOrientation copies the file.
+// images WITHOUT a text layer (PDF through the CmConvertService stand-in, an empty .txt for Text), and DetectOrientation copies the file.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Windows.Media;
-using System.Windows.Media.Imaging;
+using CmConvertService.Enum;
 using CmOcrService.Enum;
 using CmOcrService.OcrProcessCallBack;
-using PdfSharp.Drawing;
-using PdfSharp.Pdf;
 
 namespace CmOcrService.Impl
 {
@@ -79,8 +76,9 @@ namespace CmOcrService.Impl
         }
 
         /// <summary>
-        /// Writes the page images into dstPath: a PDF of the images for PDF and PDFSearchable, an empty text file for Text.
-        /// The language, the option flag and appendOcrInformation have no effect here, as nothing is recognised.
+        /// Writes the page images into dstPath: a PDF of the images for PDF and PDFSearchable (through the converter
+        /// stand-in), an empty text file for Text. The language, the option flag and appendOcrInformation have no effect
+        /// here, as nothing is recognised.
         /// </summary>
         public int Recognize(List<string> files, string dstPath, CompressionEnum compression, string language, OutTypeEnum outType,
             bool option, bool appendOcrInformation, ProgressCallBack cb)
@@ -91,59 +89,47 @@ namespace CmOcrService.Impl
                 return Failed;
             }
 
-            var streams = new List<MemoryStream>();
             try
             {
-                using (var document = new PdfDocument())
+                int result = Success;
+                if (outType == OutTypeEnum.Text)
                 {
-                    for (var i = 0; i < files.Count; i++)
+                    for (var i = 0; i < files.Count && !isCanceled; i++)
                     {
-                        if (isCanceled)
-                        {
-                            return Cancel(cb, i + 1);
-                        }
-
-                        var image = LoadImage(files[i]);
-                        if (outType != OutTypeEnum.Text)
-                        {
-                            var jpeg = EncodeJpeg(image, GetJpegQuality(compression));
-                            streams.Add(jpeg);
-                            AddPage(document, image, jpeg);
-                        }
-
-                        var pos = (i + 1) * 100 / files.Count;
-                        if (cb != null && !cb(pos, i + 1, (int)OcrState.State_Process, 0))
-                        {
-                            isCanceled = true;
-                        }
+                        Report(cb, i + 1, files.Count);
                     }
-
-                    if (isCanceled)
+                    if (!isCanceled)
                     {
-                        return Cancel(cb, files.Count);
-                    }
-
-                    CreateFolder(dstPath);
-                    if (outType == OutTypeEnum.Text)
-                    {
+                        Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(dstPath)));
                         File.WriteAllText(dstPath, string.Empty);
                     }
-                    else
+                }
+                else
+                {
+                    var converter = new CmConvertService.lmpl.CmConvertService();
+                    result = converter.ConvertToPdf(files, dstPath, GetImageCompression(compression), (page, pageCount) =>
                     {
-                        document.Save(dstPath);
-                    }
+                        if (!Report(cb, page, files.Count))
+                        {
+                            converter.CancelConvert();
+                        }
+                    });
                 }
 
-                cb?.Invoke(100, files.Count, (int)OcrState.State_Finish, 0);
-                return Success;
+                if (isCanceled)
+                {
+                    cb?.Invoke(0, files.Count, (int)OcrState.State_Cancel, 0);
+                    return Canceled;
+                }
+                if (result == Success)
+                {
+                    cb?.Invoke(100, files.Count, (int)OcrState.State_Finish, 0);
+                }
+                return result;
             }
             catch (Exception)
             {
                 return Failed;
-            }
-            finally
-            {
-                streams.ForEach(s => s.Dispose());
             }
         }
 
@@ -183,97 +169,32 @@ namespace CmOcrService.Impl
         #region Helpers
 
         /// <summary>
-        /// Reports the cancel through the callback and returns the cancel code.
+        /// Reports a page done; a false from the callback or CancelRecognize() cancels the recognition.
         /// </summary>
-        private static int Cancel(ProgressCallBack cb, int page)
+        private bool Report(ProgressCallBack cb, int page, int pageCount)
         {
-            cb?.Invoke(0, page, (int)OcrState.State_Cancel, 0);
-            return Canceled;
-        }
-
-        /// <summary>
-        /// Adds a page sized to the image and draws the JPEG over all of it.
-        /// </summary>
-        private static void AddPage(PdfDocument document, BitmapSource image, MemoryStream jpeg)
-        {
-            var page = document.AddPage();
-            page.Width = XUnit.FromPoint(ToPoints(image.PixelWidth, image.DpiX));
-            page.Height = XUnit.FromPoint(ToPoints(image.PixelHeight, image.DpiY));
-            using (var graphics = XGraphics.FromPdfPage(page))
-            using (var pageImage = XImage.FromStream(jpeg))
+            if (cb != null && !cb(page * 100 / pageCount, page, (int)OcrState.State_Process, 0))
             {
-                graphics.DrawImage(pageImage, 0, 0, page.Width.Point, page.Height.Point);
+                isCanceled = true;
             }
+            return !isCanceled;
         }
 
         /// <summary>
-        /// Reads the first frame of an image file fully into memory.
+        /// The converter's compression for an OCR compression setting.
         /// </summary>
-        private static BitmapSource LoadImage(string file)
-        {
-            using (var stream = File.OpenRead(file))
-            {
-                var decoder = BitmapDecoder.Create(stream, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.OnLoad);
-                var frame = decoder.Frames[0];
-                frame.Freeze();
-                return frame;
-            }
-        }
-
-        /// <summary>
-        /// Encodes the image as a JPEG of the given quality.
-        /// </summary>
-        private static MemoryStream EncodeJpeg(BitmapSource image, int quality)
-        {
-            BitmapSource source = image;
-            if (source.Format != PixelFormats.Bgr24 && source.Format != PixelFormats.Gray8)
-            {
-                source = new FormatConvertedBitmap(image, PixelFormats.Bgr24, null, 0);
-            }
-
-            var encoder = new JpegBitmapEncoder { QualityLevel = quality };
-            encoder.Frames.Add(BitmapFrame.Create(source));
-            var stream = new MemoryStream();
-            encoder.Save(stream);
-            stream.Position = 0;
-            return stream;
-        }
-
-        /// <summary>
-        /// The JPEG quality for a compression setting: the stronger the compression, the lower the quality.
-        /// </summary>
-        private static int GetJpegQuality(CompressionEnum compression)
+        private static ImageCompressionEnum GetImageCompression(CompressionEnum compression)
         {
             switch (compression)
             {
                 case CompressionEnum.Low:
-                    return 90;
+                    return ImageCompressionEnum.Low;
                 case CompressionEnum.High:
-                    return 50;
+                    return ImageCompressionEnum.High;
                 case CompressionEnum.Disable_IHQC:
-                    return 85;
+                    return ImageCompressionEnum.Default;
                 default:
-                    return 75;
-            }
-        }
-
-        /// <summary>
-        /// A length in pixels at the given resolution, in PDF points (1/72 inch).
-        /// </summary>
-        private static double ToPoints(int pixels, double dpi)
-        {
-            return pixels * 72.0 / (dpi > 0 ? dpi : 96.0);
-        }
-
-        /// <summary>
-        /// Creates the folder of a file path when it does not exist.
-        /// </summary>
-        private static void CreateFolder(string path)
-        {
-            var folder = Path.GetDirectoryName(Path.GetFullPath(path));
-            if (!string.IsNullOrEmpty(folder))
-            {
-                Directory.CreateDirectory(folder);
+                    return ImageCompressionEnum.Standard;
             }
         }
 

@@ -31,32 +31,6 @@ namespace SoltaRix.Models.Visualizer
 
         #region IRenderVisualizer
 
-        public override void SetAngle(int devKey, int angle)
-        {
-            VideoScaleX = 1;
-            VideoScaleY = 1;
-            Rotate = angle;
-        }
-
-        public override void Mirror(int devKey)
-        {
-            Rotate = 0;
-            VideoScaleY = 1;
-            VideoScaleX = -1;
-        }
-
-        public override void Flip(int devKey)
-        {
-            Rotate = 0;
-            VideoScaleX = 1;
-            VideoScaleY = -1;
-        }
-
-        public override void RefreshView(ImageSource imageSource)
-        {
-            FrameSource = imageSource;
-        }
-
         /// <summary>
         /// 软件缩放：type 2/-2 工具栏放大/缩小一步，1/-1 滚轮(currentScale 为倍率)，0 手势(currentScale 为倍率)
         /// </summary>

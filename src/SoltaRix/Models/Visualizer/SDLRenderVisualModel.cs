@@ -31,35 +31,6 @@ namespace SoltaRix.Models.Visualizer
 
         #region IRenderVisualizer
 
-        public override void SetAngle(int devKey, int angle)
-        {
-            VideoScaleX = 1;
-            VideoScaleY = 1;
-            Rotate = angle;
-        }
-
-        public override void Mirror(int devKey)
-        {
-            Rotate = 0;
-            VideoScaleY = 1;
-            VideoScaleX = -1;
-        }
-
-        public override void Flip(int devKey)
-        {
-            Rotate = 0;
-            VideoScaleX = 1;
-            VideoScaleY = -1;
-        }
-
-        /// <summary>
-        /// SDL 直接渲染设备画面；帧只留给鸟瞰图
-        /// </summary>
-        public override void RefreshView(ImageSource imageSource)
-        {
-            FrameSource = imageSource;
-        }
-
         public override double SoftZoom(int type, int devKey, ref double currentScale)
         {
             double factor = type == 2 ? 1.1 : type == -2 ? 0.9 : currentScale;

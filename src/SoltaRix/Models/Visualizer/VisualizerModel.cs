@@ -1172,13 +1172,34 @@ namespace SoltaRix.Models.Visualizer
 
         #region IRenderVisualizer
 
-        public abstract void SetAngle(int devKey, int angle);
+        public void SetAngle(int devKey, int angle)
+        {
+            VideoScaleX = 1;
+            VideoScaleY = 1;
+            Rotate = angle;
+        }
 
-        public abstract void Mirror(int devKey);
+        public void Mirror(int devKey)
+        {
+            Rotate = 0;
+            VideoScaleY = 1;
+            VideoScaleX = -1;
+        }
 
-        public abstract void Flip(int devKey);
+        public void Flip(int devKey)
+        {
+            Rotate = 0;
+            VideoScaleX = 1;
+            VideoScaleY = -1;
+        }
 
-        public abstract void RefreshView(ImageSource imageSource);
+        /// <summary>
+        /// 图片渲染显示帧；SDL 直接渲染设备画面，帧只留给鸟瞰图
+        /// </summary>
+        public void RefreshView(ImageSource imageSource)
+        {
+            FrameSource = imageSource;
+        }
 
         public abstract double SoftZoom(int type, int devKey, ref double currentScale);
 
