@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
@@ -486,6 +487,12 @@ namespace SoltaRix.ViewModels.NavigationBar
         public bool UpdateServiceModel(ref ServiceModel serviceModel)
         {
             if (serviceModel == null) return false;
+
+            if (string.IsNullOrEmpty(FolderParameter.CurrentFolderPath))
+            {
+                // 还没有保存过文件夹时,用设置里“恢复默认”的文件夹
+                FolderParameter.CurrentFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), App.SoftwareModel.Soft_Name + "\\UserFiles");
+            }
 
             if (string.IsNullOrEmpty(serviceModel.CurrentNavigationFolderPath))
             {

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using MToolKit.MVVM.Framework;
+using SoltaRix.Helpers;
 using SoltaRix.ViewModels.Services.NavigationBar;
 
 namespace SoltaRix.ViewModels.NavigationBar
@@ -150,6 +151,7 @@ namespace SoltaRix.ViewModels.NavigationBar
             VideoNavigationViewModelService.InitailizedPrefix(this);
             VideoNavigationViewModelService.InitailizedOutputFormat(this);
             VideoNavigationViewModelService.InitailizedNameFormat(this);
+            FolderParameter.CurrentFolderPath = LastSettingHelper.ReadValue<string>("Video_Path");
         }
 
         protected override void InitializedCommand()

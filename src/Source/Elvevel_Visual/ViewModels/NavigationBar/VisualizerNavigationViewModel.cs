@@ -1164,6 +1164,7 @@ namespace SoltaRix.ViewModels.NavigationBar
                 }
             }
 
+            FolderParameter.CurrentFolderPath = LastSettingHelper.ReadValue<string>("Visualizer_Path");
             VisualizerParameter.IsCaptureWithAnnotation = LastSettingHelper.ReadValue<bool>("Visualizer_IsCaptureWithAnnotation");
             VisualizerParameter.IsEnableMic = LastSettingHelper.ReadValue<bool>("Visualizer", "Visualizer_IsEnableMic");
 
