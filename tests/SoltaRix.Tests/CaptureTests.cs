@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Text.RegularExpressions;
 using SoltaRix.Enums;
@@ -150,6 +151,29 @@ namespace SoltaRix.Tests
             File.WriteAllText(Path.Combine(folder, "scan(1).jpg"), string.Empty);
 
             Assert.Equal(Path.Combine(folder, "scan(2).jpg"), PathHelper.CreateNewNameIsExistSameFileName(path));
+        }
+
+        /// <summary>
+        /// Region geometry: two sloped lines meet where both equations hold; a vertical line is met at its x.
+        /// </summary>
+        [Fact]
+        public void LinesIntersect()
+        {
+            var sloped = RegionHelper.GetIntersection(new PointF(0, 0), new PointF(10, 10), new PointF(0, 10), new PointF(10, 0));
+            var vertical = RegionHelper.GetIntersection(new PointF(0, 0), new PointF(2, 4), new PointF(3, -5), new PointF(3, 5));
+
+            Assert.Equal(new PointF(5, 5), sloped);
+            Assert.Equal(new PointF(3, 6), vertical);
+        }
+
+        /// <summary>
+        /// Region geometry: parallel lines (sloped or both vertical) have no intersection and give (0, 0).
+        /// </summary>
+        [Fact]
+        public void ParallelLinesGiveOrigin()
+        {
+            Assert.Equal(new PointF(0, 0), RegionHelper.GetIntersection(new PointF(0, 0), new PointF(1, 1), new PointF(0, 2), new PointF(1, 3)));
+            Assert.Equal(new PointF(0, 0), RegionHelper.GetIntersection(new PointF(1, 0), new PointF(1, 5), new PointF(4, 0), new PointF(4, 5)));
         }
     }
 }
