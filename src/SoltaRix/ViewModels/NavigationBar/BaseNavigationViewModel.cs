@@ -397,15 +397,15 @@ namespace SoltaRix.ViewModels.NavigationBar
         }
 
         /// <summary>
-        /// 初始化导航的参数模型
+        /// 初始化导航的视频、文件夹、全屏和临时文件参数及分组(导航参数和工具栏参数由各导航设置)
         /// </summary>
         public void InitModel()
         {
-            NavigationParameter = new NavigationParameterModel();
-            ToolBarParameter = new ToolBarParameterModel();
             VideoParameter = new VideoParameterModel();
             FolderParameter = new FolderParameterModel();
             FullScreenParameter = new FullScreenParameter();
+            TempFileParameter = new TempFileParameterModel();
+            GroupTypes = new ObservableCollection<NavigationGroupType>();
         }
 
         /// <summary>
