@@ -401,7 +401,7 @@ namespace SoltaRix.ViewModels.Services
                 return;
             videoManageVm.RegisterDeviceChanged();
             videoManageVm.RegisterKeyRecept();
-            videoManageVm.RegisterKeyRecept(state => EventAggregator<TempFileScanCaptureEventArg>.Instance.Publish(null, new TempFileScanCaptureEventArg()));
+            videoManageVm.RegisterKeyRecept(state => ApplicationHelper.BeginInvoke(() => EventAggregator<TempFileScanCaptureEventArg>.Instance.Publish(null, new TempFileScanCaptureEventArg())));
             try
             {
                 SetDeviceStatus(videoManageVm, mainVm);
