@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
@@ -396,15 +397,15 @@ namespace SoltaRix.ViewModels.NavigationBar
         }
 
         /// <summary>
-        /// 初始化导航的参数模型
+        /// 初始化导航的视频、文件夹、全屏和临时文件参数及分组(导航参数和工具栏参数由各导航设置)
         /// </summary>
         public void InitModel()
         {
-            NavigationParameter = new NavigationParameterModel();
-            ToolBarParameter = new ToolBarParameterModel();
             VideoParameter = new VideoParameterModel();
             FolderParameter = new FolderParameterModel();
             FullScreenParameter = new FullScreenParameter();
+            TempFileParameter = new TempFileParameterModel();
+            GroupTypes = new ObservableCollection<NavigationGroupType>();
         }
 
         /// <summary>
@@ -486,6 +487,12 @@ namespace SoltaRix.ViewModels.NavigationBar
         public bool UpdateServiceModel(ref ServiceModel serviceModel)
         {
             if (serviceModel == null) return false;
+
+            if (string.IsNullOrEmpty(FolderParameter.CurrentFolderPath))
+            {
+                // 还没有保存过文件夹时,用设置里“恢复默认”的文件夹
+                FolderParameter.CurrentFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), App.SoftwareModel.Soft_Name + "\\UserFiles");
+            }
 
             if (string.IsNullOrEmpty(serviceModel.CurrentNavigationFolderPath))
             {
