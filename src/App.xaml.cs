@@ -53,6 +53,11 @@ namespace SoltaRix
 
         public static System.Threading.EventWaitHandle StartSing { get; } = new System.Threading.EventWaitHandle(false, System.Threading.EventResetMode.ManualReset);
 
+        /// <summary>
+        /// SDK初始化返回(LoadSDKRes已赋值)后置位
+        /// </summary>
+        public static System.Threading.EventWaitHandle InitSDKSing { get; } = new System.Threading.EventWaitHandle(false, System.Threading.EventResetMode.ManualReset);
+
         public static VisualizerTool.Enums.WifiMode WifiMode { get; set; }
 
         public static System.Collections.Generic.List<VisualizerTool.NetDevInfo> WifiDevInfos { get; set; } = new System.Collections.Generic.List<VisualizerTool.NetDevInfo>();
@@ -130,6 +135,7 @@ namespace SoltaRix
             }
 
             Helpers.LastSettingHelper.LoadLastSetting();
+            DevieStateEnum = Helpers.LastSettingHelper.ReadValue<Enums.VP.DevieStateEnum>("Key_DeviceStateModel");
             var locator = ViewModelLocator.GetInstance();
             Helpers.LanguageSetHelper.LoadCurrentLanguage(System.Globalization.CultureInfo.CurrentUICulture.Name.ToLower());
             Helpers.SkinHelper.LoadSkin();
@@ -156,6 +162,7 @@ namespace SoltaRix
             IsOnInitSDK = true;
             LoadSDKRes = videoManagerService.InitService(ReadDeviceState());
             IsOnInitSDK = false;
+            InitSDKSing.Set();
             LogHelper.LogInfo("Init SDK result:" + LoadSDKRes);
             if (LoadSDKRes != 2)
             {

@@ -112,6 +112,8 @@ namespace SoltaRix.Services
                     }
                     if (!App.IsClosing)
                     {
+                        //SDK初始化返回之前不操作设备,也不读取授权结果
+                        App.InitSDKSing.WaitOne();
                         VideoManagerViewModel vm = ViewModelLocator.GetInstance().VideoManagerViewModel;
                         switch (model.ModelEnum)
                         {

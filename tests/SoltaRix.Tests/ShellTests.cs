@@ -1,5 +1,11 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Text.RegularExpressions;
 using MToolKit.MVVM.Framework;
 using SoltaRix.Enums;
 using SoltaRix.Enums.VP;
@@ -51,7 +57,8 @@ namespace SoltaRix.Tests
 
         /// <summary>
         /// J1: a missing or unreadable value gives the type's default; a key written "name:default" gives that default
-        /// until it is written, and is saved under its name (an XML attribute name can't hold ':').
+        /// until it is written, and is saved under its name (an XML attribute name can't hold ':'). On a first run the
+        /// camera mode is USB and the pen has its colour.
         /// </summary>
         [Fact]
         public void LastSettingsDefaults()
@@ -59,6 +66,8 @@ namespace SoltaRix.Tests
             UseNewLastSettingFile();
             LastSettingHelper.WriteValue("Key_PreHeight", "not a number");
 
+            Assert.Equal(DevieStateEnum.USB, LastSettingHelper.ReadValue<DevieStateEnum>("Key_DeviceStateModel"));
+            Assert.Equal("#FFFF0000", LastSettingHelper.ReadValue<string>("Visualizer_LineColor:#FFFF0000"));
             Assert.Equal(0, LastSettingHelper.ReadValue<int>("Key_IsLoaded"));
             Assert.Null(LastSettingHelper.ReadValue<string>("Key_PreMacAddress"));
             Assert.Equal(0, LastSettingHelper.ReadValue<int>("Key_PreHeight"));
@@ -138,6 +147,36 @@ namespace SoltaRix.Tests
             RegistrationViewModelService.RegistCheck(new EventCommandParameter { Parameter = "0" });
             Assert.Equal(1, LastSettingHelper.ReadValue<int>("Key_IsShowGALVALIX"));
             Assert.False(LastSettingHelper.LastSettings.ContainsKey("Key_IsShowIRIS"));
+        }
+
+        /// <summary>
+        /// J25/J29: every file-type image that DefaultThumbnails and FileHelper load by pack URI
+        /// (/ShopResource;component/Images/...) lies in the ShopResource assembly beside the program.
+        /// </summary>
+        [Fact]
+        public void FileTypeImagesLieInTheShopResourceAssembly()
+        {
+            var baseDir = AppDomain.CurrentDomain.BaseDirectory;
+            var assembly = Assembly.LoadFrom(Path.Combine(baseDir, "ShopResource.dll"));
+            var names = new HashSet<string>();
+            using (var reader = new ResourceReader(assembly.GetManifestResourceStream("ShopResource.g.resources")))
+            {
+                foreach (DictionaryEntry entry in reader)
+                {
+                    names.Add((string)entry.Key);
+                }
+            }
+
+            var src = Path.Combine(baseDir, "..", "..", "..", "..", "..", "src");
+            var thumbnails = File.ReadAllText(Path.Combine(src, "SoltaRix", "Consts", "FilePreviewConsts.cs"));
+            var schemes = File.ReadAllText(Path.Combine(src, "B_Code", "TaldenixShop", "Helpers", "FileHelper.cs"));
+            var paths = Regex.Matches(thumbnails, @"ShopResource;component/(Images/FilePreview/[\w.]+)").Cast<Match>()
+                .Concat(Regex.Matches(schemes, @"relativeFile \+ ""([\w.]+)""").Cast<Match>())
+                .Select(m => m.Groups[1].Value.StartsWith("Images/") ? m.Groups[1].Value : "Images/Schemes/" + m.Groups[1].Value)
+                .ToList();
+
+            Assert.Equal(20, paths.Count);
+            Assert.All(paths, path => Assert.Contains(path.ToLowerInvariant(), names));
         }
 
         private static void UseNewLastSettingFile()

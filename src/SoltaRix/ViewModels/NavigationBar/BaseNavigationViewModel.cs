@@ -387,6 +387,14 @@ namespace SoltaRix.ViewModels.NavigationBar
             }
         }
 
+        /// <summary>
+        /// 还没有保存过文件夹时的文件夹(设置里“恢复默认”的文件夹)
+        /// </summary>
+        public static string DefaultFolderPath
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), App.SoftwareModel.Soft_Name + "\\UserFiles"); }
+        }
+
         #endregion
 
         #region Method
@@ -490,8 +498,7 @@ namespace SoltaRix.ViewModels.NavigationBar
 
             if (string.IsNullOrEmpty(FolderParameter.CurrentFolderPath))
             {
-                // 还没有保存过文件夹时,用设置里“恢复默认”的文件夹
-                FolderParameter.CurrentFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), App.SoftwareModel.Soft_Name + "\\UserFiles");
+                FolderParameter.CurrentFolderPath = DefaultFolderPath;
             }
 
             if (string.IsNullOrEmpty(serviceModel.CurrentNavigationFolderPath))

@@ -152,6 +152,8 @@ namespace SoltaRix.ViewModels.NavigationBar
             VideoNavigationViewModelService.InitailizedOutputFormat(this);
             VideoNavigationViewModelService.InitailizedNameFormat(this);
             FolderParameter.CurrentFolderPath = LastSettingHelper.ReadValue<string>("Video_Path");
+            if (string.IsNullOrEmpty(FolderParameter.CurrentFolderPath))
+                FolderParameter.CurrentFolderPath = DefaultFolderPath;
         }
 
         protected override void InitializedCommand()

@@ -1970,7 +1970,7 @@ namespace SoltaRix.ViewModels.ToolBar
             var thickness = LastSettingHelper.ReadValue<double>("Visualizer_LineWeight");
             LogHelper.LogInfo("Get thickness :" + thickness);
             ToolBarParameter.ThicknessValue = thickness > 30 ? 30 : thickness;
-            ToolBarParameter.ThickColor = LastSettingHelper.ReadValue<string>("Visualizer_LineColor");
+            ToolBarParameter.ThickColor = LastSettingHelper.ReadValue<string>("Visualizer_LineColor:#FFFF0000");
             ToolBarParameter.LastSettingEraserSize = LastSettingHelper.ReadValue<double>("Visualizer_EraserWeight");
 
             #region 初始化放大镜

@@ -1165,6 +1165,8 @@ namespace SoltaRix.ViewModels.NavigationBar
             }
 
             FolderParameter.CurrentFolderPath = LastSettingHelper.ReadValue<string>("Visualizer_Path");
+            if (string.IsNullOrEmpty(FolderParameter.CurrentFolderPath))
+                FolderParameter.CurrentFolderPath = DefaultFolderPath;
             VisualizerParameter.IsCaptureWithAnnotation = LastSettingHelper.ReadValue<bool>("Visualizer_IsCaptureWithAnnotation");
             VisualizerParameter.IsEnableMic = LastSettingHelper.ReadValue<bool>("Visualizer", "Visualizer_IsEnableMic");
 
@@ -1240,7 +1242,7 @@ namespace SoltaRix.ViewModels.NavigationBar
             double thickness = LastSettingHelper.ReadValue<double>("Visualizer_LineWeight");
             LogHelper.LogInfo("Get thickness :" + thickness);
             ToolBarParameter.ThicknessValue = thickness > 30 ? 30 : thickness;
-            ToolBarParameter.ThickColor = LastSettingHelper.ReadValue<string>("Visualizer_LineColor");
+            ToolBarParameter.ThickColor = LastSettingHelper.ReadValue<string>("Visualizer_LineColor:#FFFF0000");
             ToolBarParameter.LastSettingEraserSize = LastSettingHelper.ReadValue<double>("Visualizer_EraserWeight");
             ToolBarParameter.IsOpenMagnifier = LastSettingHelper.ReadValue<bool>("Visualizer_IsOpenMagnifier");
             var magnifierScale = LastSettingHelper.ReadValue<ThreeStatusScaleEnum>("Visualizer_MagnifierScale");
