@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SoltaRix.Enums;
+using SoltaRix.Helpers;
 using SoltaRix.Helpers.CmImage;
 
 namespace SoltaRix.Models.Services
@@ -73,46 +74,27 @@ namespace SoltaRix.Models.Services
         public void Rotate(double angle, double width, double height)
         {
             double x = LeftTopPointX, y = LeftTopPointY;
-            RotatePoint(angle, ref x, ref y, width, height);
+            PointHelper.RotatePoint(angle, ref x, ref y, width, height);
             LeftTopPointX = x;
             LeftTopPointY = y;
 
             x = RightTopPointX;
             y = RightTopPointY;
-            RotatePoint(angle, ref x, ref y, width, height);
+            PointHelper.RotatePoint(angle, ref x, ref y, width, height);
             RightTopPointX = x;
             RightTopPointY = y;
 
             x = RightBottomPointX;
             y = RightBottomPointY;
-            RotatePoint(angle, ref x, ref y, width, height);
+            PointHelper.RotatePoint(angle, ref x, ref y, width, height);
             RightBottomPointX = x;
             RightBottomPointY = y;
 
             x = LeftBottomPointX;
             y = LeftBottomPointY;
-            RotatePoint(angle, ref x, ref y, width, height);
+            PointHelper.RotatePoint(angle, ref x, ref y, width, height);
             LeftBottomPointX = x;
             LeftBottomPointY = y;
-        }
-
-        /// <summary>
-        /// 点(x, y)随宽 w 高 h 的图片绕中心旋转 angle 度后的新坐标
-        /// </summary>
-        private static void RotatePoint(double angle, ref double x, ref double y, double w, double h)
-        {
-            var ang = -angle * Math.PI / 180.0;
-            var cosA = Math.Cos(ang);
-            var sinA = Math.Sin(ang);
-
-            var width = Math.Abs(w * cosA + h * sinA);
-            var height = Math.Abs(h * cosA - w * sinA);
-
-            var newX = (x - w * 0.5) * cosA + (y - h * 0.5) * sinA;
-            var newY = (y - h * 0.5) * cosA - (x - w * 0.5) * sinA;
-
-            x = (int)(newX + width * 0.5);
-            y = (int)(newY + height * 0.5);
         }
 
         #endregion
