@@ -277,7 +277,6 @@ namespace SoltaRix.ViewModels.Services
             if (listBox == null) return;
 
             vm.CurrentFiles = new ObservableCollection<FolderPreviewModel>(listBox.SelectedItems.OfType<FolderPreviewModel>());
-            vm.CurrentFile = vm.CurrentFiles.LastOrDefault();
             // 按下鼠标选中文件即开始拖动：松开在画视面板或视频上时放入图片
             ViewModelLocator.GetInstance().CommonMainViewModel.IsMouseDown = System.Windows.Input.Mouse.LeftButton == System.Windows.Input.MouseButtonState.Pressed;
 
