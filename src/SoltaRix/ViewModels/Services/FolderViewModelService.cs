@@ -277,8 +277,6 @@ namespace SoltaRix.ViewModels.Services
             if (listBox == null) return;
 
             vm.CurrentFiles = new ObservableCollection<FolderPreviewModel>(listBox.SelectedItems.OfType<FolderPreviewModel>());
-            // 按下鼠标选中文件即开始拖动：松开在画视面板或视频上时放入图片
-            ViewModelLocator.GetInstance().CommonMainViewModel.IsMouseDown = System.Windows.Input.Mouse.LeftButton == System.Windows.Input.MouseButtonState.Pressed;
 
             var print = IocContainer.Resolve<IPrint>();
             foreach (var file in vm.CurrentFiles)
@@ -288,6 +286,16 @@ namespace SoltaRix.ViewModels.Services
             }
 
             EventAggregator<FolderSelectedChangedEventArg>.Instance.Publish(null, new FolderSelectedChangedEventArg { CurrentFile = vm.CurrentFile });
+
+            // 按下鼠标选中文件即开始拖动：放在画视面板(ItemsGrid 的 Drop)上时放入图片
+            if (Mouse.LeftButton == MouseButtonState.Pressed && listBox.IsMouseOver)
+            {
+                var main = ViewModelLocator.GetInstance().CommonMainViewModel;
+                vm.SetCursorCommand.Execute(param);
+                main.IsMouseDown = true;
+                DragDrop.DoDragDrop(listBox, new DataObject(DataFormats.FileDrop, SelectedPaths().ToArray()), DragDropEffects.Copy);
+                main.IsMouseDown = false;
+            }
         }
 
         /// <summary>

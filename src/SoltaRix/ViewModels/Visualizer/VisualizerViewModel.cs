@@ -536,7 +536,7 @@ namespace SoltaRix.ViewModels.Visualizer
                             }
 
                             ImageGrid imageGrid = new ImageGrid();
-                            inkCanvas.AddImage(imageGrid, bitmap, newImageWidth, newImageHeight, bitmap.Width, bitmap.Height, Mouse.GetPosition(inkCanvas), 0);
+                            inkCanvas.AddImage(imageGrid, bitmap, newImageWidth, newImageHeight, bitmap.Width, bitmap.Height, inkCanvas.PointFromScreen(new System.Windows.Point(System.Windows.Forms.Control.MousePosition.X, System.Windows.Forms.Control.MousePosition.Y)), 0);
                             ViewModelLocator.GetInstance().ToolBarViewModel.SetSelectType();
                             inkCanvas.SetSelectElement(imageGrid);
                         }
