@@ -50,7 +50,7 @@ namespace SoltaRix.ViewModels.Services
             var vm = ViewModelLocator.GetInstance().FolderViewModel;
             if (e.FolderParameter != null)
             {
-                vm.FolderParameter = e.FolderParameter;
+                vm.FolderParameter.CurrentFolderPath = e.FolderParameter.CurrentFolderPath;
             }
 
             LoadingFolder(vm, true);
@@ -68,7 +68,7 @@ namespace SoltaRix.ViewModels.Services
                 var navigationVm = ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.NavigationViewModel;
                 if (navigationVm != null)
                 {
-                    vm.FolderParameter = navigationVm.FolderParameter;
+                    vm.FolderParameter.CurrentFolderPath = navigationVm.FolderParameter.CurrentFolderPath;
                 }
             }
 
