@@ -100,5 +100,16 @@ namespace SoltaRix.Views
             }
         }
 
+        /// <summary>
+        /// 拖动手动裁切框的一角：位置双向绑定到格的 CroppingModel，不超出画面
+        /// </summary>
+        private void CropThumb_DragDelta(object sender, DragDeltaEventArgs e)
+        {
+            Thumb thumb = sender as Thumb;
+            Canvas canvas = thumb.Parent as Canvas;
+            Canvas.SetLeft(thumb, Math.Max(0, Math.Min(canvas.Width, Canvas.GetLeft(thumb) + e.HorizontalChange)));
+            Canvas.SetTop(thumb, Math.Max(0, Math.Min(canvas.Height, Canvas.GetTop(thumb) + e.VerticalChange)));
+        }
+
     }
 }

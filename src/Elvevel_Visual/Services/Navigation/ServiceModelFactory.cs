@@ -99,6 +99,20 @@ namespace SoltaRix.Services.Navigation
             {
                 GetCroppingRect(serviceModel, videoManagerVm);
             }
+
+            if (serviceModel.IsManualCropping)
+            {
+                //手动裁切:用户在画视格上放置的裁切框
+                var frame = ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.VisualizerViewModel.CurVisualModel.CroppingModel;
+                serviceModel.CroppingModel.LeftTopPointX = frame.LeftTopPointX;
+                serviceModel.CroppingModel.LeftTopPointY = frame.LeftTopPointY;
+                serviceModel.CroppingModel.RightTopPointX = frame.RightTopPointX;
+                serviceModel.CroppingModel.RightTopPointY = frame.RightTopPointY;
+                serviceModel.CroppingModel.RightBottomPointX = frame.RightBottomPointX;
+                serviceModel.CroppingModel.RightBottomPointY = frame.RightBottomPointY;
+                serviceModel.CroppingModel.LeftBottomPointX = frame.LeftBottomPointX;
+                serviceModel.CroppingModel.LeftBottomPointY = frame.LeftBottomPointY;
+            }
         }
         public void SetSubCroppingRect(ServiceModel serviceModel, bool IsNeedCroping, ref bool isSuccess)
         {

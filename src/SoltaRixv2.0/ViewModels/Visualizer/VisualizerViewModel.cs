@@ -435,6 +435,15 @@ namespace SoltaRix.ViewModels.Visualizer
         {
             if (CurVisualModel == null) return;
             CurVisualModel.CroppingModel.IsShow = isShow;
+            if (isShow)
+            {
+                //裁切框初始为画面中间的 4/5
+                VisualCroppingModel crop = CurVisualModel.CroppingModel;
+                crop.LeftTopPointX = crop.LeftBottomPointX = CurVisualModel.OriginalWidth / 10;
+                crop.RightTopPointX = crop.RightBottomPointX = CurVisualModel.OriginalWidth * 9 / 10;
+                crop.LeftTopPointY = crop.RightTopPointY = CurVisualModel.OriginalHeight / 10;
+                crop.LeftBottomPointY = crop.RightBottomPointY = CurVisualModel.OriginalHeight * 9 / 10;
+            }
         }
         #endregion
         private void CaptureTypeChangedEvent(object sender, CaptureTypeChangedEventArg e)
