@@ -50,7 +50,7 @@ namespace SoltaRix.ViewModels.Services
             var vm = ViewModelLocator.GetInstance().FolderViewModel;
             if (e.FolderParameter != null)
             {
-                vm.FolderParameter = e.FolderParameter;
+                vm.FolderParameter.CurrentFolderPath = e.FolderParameter.CurrentFolderPath;
             }
 
             LoadingFolder(vm, true);
@@ -68,7 +68,7 @@ namespace SoltaRix.ViewModels.Services
                 var navigationVm = ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.NavigationViewModel;
                 if (navigationVm != null)
                 {
-                    vm.FolderParameter = navigationVm.FolderParameter;
+                    vm.FolderParameter.CurrentFolderPath = navigationVm.FolderParameter.CurrentFolderPath;
                 }
             }
 
@@ -277,9 +277,6 @@ namespace SoltaRix.ViewModels.Services
             if (listBox == null) return;
 
             vm.CurrentFiles = new ObservableCollection<FolderPreviewModel>(listBox.SelectedItems.OfType<FolderPreviewModel>());
-            vm.CurrentFile = vm.CurrentFiles.LastOrDefault();
-            // 按下鼠标选中文件即开始拖动：松开在画视面板或视频上时放入图片
-            ViewModelLocator.GetInstance().CommonMainViewModel.IsMouseDown = System.Windows.Input.Mouse.LeftButton == System.Windows.Input.MouseButtonState.Pressed;
 
             var print = IocContainer.Resolve<IPrint>();
             foreach (var file in vm.CurrentFiles)
@@ -289,6 +286,16 @@ namespace SoltaRix.ViewModels.Services
             }
 
             EventAggregator<FolderSelectedChangedEventArg>.Instance.Publish(null, new FolderSelectedChangedEventArg { CurrentFile = vm.CurrentFile });
+
+            // 按下鼠标选中文件即开始拖动：放在画视面板(ItemsGrid 的 Drop)上时放入图片
+            if (Mouse.LeftButton == MouseButtonState.Pressed && listBox.IsMouseOver)
+            {
+                var main = ViewModelLocator.GetInstance().CommonMainViewModel;
+                vm.SetCursorCommand.Execute(param);
+                main.IsMouseDown = true;
+                DragDrop.DoDragDrop(listBox, new DataObject(DataFormats.FileDrop, SelectedPaths().ToArray()), DragDropEffects.Copy);
+                main.IsMouseDown = false;
+            }
         }
 
         /// <summary>
