@@ -355,6 +355,7 @@ namespace SoltaRix.ViewModels.Visualizer
             {
                 draw.Background = (VisualBrush)brush;
             }
+            drawCanvas.Background = Brushes.Transparent;//画布透明，显示页的底色
             draw.Child = drawCanvas;
             draw.SetBinding(Border.WidthProperty, new Binding("ActualWidth") { ElementName = "ItemsGrid" });
             draw.SetBinding(Border.HeightProperty, new Binding("ActualHeight") { ElementName = "ItemsGrid" });
