@@ -602,6 +602,7 @@ namespace SoltaRix.ViewModels.Visualizer
             AreaCaptureRoutEventArg areaCapture = parameter.EventArgs as AreaCaptureRoutEventArg;
             if (areaCapture is null) return;
             ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.NavigationViewModel.Capture(CaptureType.AeraCapture, areaCapture.Rect);
+            CloseAreaCapture(parameter);//截图后关闭区域框
         }
 
         public void CaptureCanvas(Int32Rect rect, bool isAreaCapture, string imgPath)
