@@ -55,7 +55,14 @@ namespace SoltaRix.ViewModels.Visualizer
                 RaisePropertyChanged("SubLogoVisible");
             }
         }
-        internal static bool IsNormalSize { get; set; }
+        /// <summary>
+        /// 窗口是否为还原大小(与 CustomResizeWindow.IsMaximized 同一状态，全屏时据此决定是否先最大化)
+        /// </summary>
+        internal static bool IsNormalSize
+        {
+            get { return !SoltaRix.Controls.CustomControls.CustomResizeWindow.IsMaximized; }
+            set { SoltaRix.Controls.CustomControls.CustomResizeWindow.IsMaximized = !value; }
+        }
         private string visualizerText;
         public string VisualizerText
         {
@@ -338,6 +345,19 @@ namespace SoltaRix.ViewModels.Visualizer
             EventAggregator<WBPanelStateChangedEventArg>.Instance.Event += WBPanelState_Event;
             EventAggregator<SwitchDeviceEventArgs>.Instance.Event += SwtichDevice_Event;
             EventAggregator<SoltaRix.EventHandlers.HeaderBar.AutoUpdateEventArg>.Instance.Event += AutoUpdate_Event;
+            EventAggregator<SoltaRix.EventHandlers.MaxSizeChangedArg>.Instance.Event += MaxSizeChanged_Event;
+        }
+
+        /// <summary>
+        /// 导航栏全屏时最大化主窗口
+        /// </summary>
+        private void MaxSizeChanged_Event(object sender, SoltaRix.EventHandlers.MaxSizeChangedArg e)
+        {
+            var mainWin = ViewModelLocator.GetInstance().CommonMainViewModel.mainWin;
+            if (mainWin != null)
+            {
+                MaxSize(mainWin);
+            }
         }
 
         protected override void RegisterLanguageHandle()
