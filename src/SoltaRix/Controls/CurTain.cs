@@ -39,7 +39,9 @@ namespace SoltaRix.Controls
             };
             IsVisibleChanged += (s, e) =>
             {
-                if (IsVisible) SetCoverHeight(ActualHeight);
+                if (!IsVisible) return;
+                if (ActualHeight > 0) SetCoverHeight(ActualHeight);
+                else cover.Height = double.NaN;//尚未排版，等 SizeChanged 给出高度再盖满
             };
         }
 

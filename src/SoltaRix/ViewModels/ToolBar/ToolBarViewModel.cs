@@ -1603,6 +1603,7 @@ namespace SoltaRix.ViewModels.ToolBar
             InkcanvasSelectCheckedCommand = new DelegateCommand<EventCommandParameter>(InkcanvasSelectChecked);
             FreezeVedioCommand = new DelegateCommand<EventCommandParameter>(LockVedio);
             EraserCommand = new DelegateCommand<EventCommandParameter>(Eraser);
+            CalllBackCommand = new DelegateCommand<EventCommandParameter>(CalllBack);
             UnFreezeVedioCommand = new DelegateCommand<EventCommandParameter>(UnFreezeVedio);
             MagnifierScaleCommnad = new DelegateCommand<object>(MagnifierScale);
             MagnifierCheckedCommand = new DelegateCommand<EventCommandParameter>(MagnifierChecked);
@@ -1660,6 +1661,7 @@ namespace SoltaRix.ViewModels.ToolBar
             PencilText = package["Key_Visualizer_Pencil"];
             InputTextText = package["Key_Visualizer_Input_Text"];
             EraserText = LanguageSetHelper.GetLanguage("Key_Visualizer_Eraser");
+            BackText = package["Key_BackTip"];
             ChangA3A4Text = "A3/A4";
 
             SelectTooltip = package["CHOICEKEY"];
@@ -1716,6 +1718,7 @@ namespace SoltaRix.ViewModels.ToolBar
             var selector = parameter as RadioButton;
             var curTainType = (CurTainType)selector.Tag;
             ToolBarParameter.CurTainType = curTainType;
+            ToolBarParameter.IsCurTain = true;
             EventAggregator<CurTainStatusChangedEventArg>.Instance.Publish(this,
                                    new CurTainStatusChangedEventArg()
                                    {
@@ -2144,6 +2147,7 @@ namespace SoltaRix.ViewModels.ToolBar
             var selector = e as RadioButton;
             var screenMaskType = (MaskEnum)selector.Tag;
             ToolBarParameter.MaskType = screenMaskType;
+            ToolBarParameter.IsCheckedMask = true;
             EventAggregator<MaskStatusChangedEventArg>.Instance.Publish(
                  null,
                  new MaskStatusChangedEventArg()
