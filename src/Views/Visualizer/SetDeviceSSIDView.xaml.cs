@@ -13,6 +13,8 @@ namespace SoltaRix.Views.Visualizer
         public SetDeviceSSIDView()
         {
             InitializeComponent();
+            //WebBrowser.Source 不是依赖属性,加载后按 ViewModel 的地址导航
+            this.Loaded += (s, e) => this.Browser.Navigate((this.DataContext as SetDeviceSSIDViewModel).Url);
         }
     }
 }
