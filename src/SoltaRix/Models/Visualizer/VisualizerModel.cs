@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Drawing;
 using System.Windows;
 using System.Windows.Controls.Primitives;
@@ -1073,6 +1074,9 @@ namespace SoltaRix.Models.Visualizer
             if (!IsVideoModel || Key < 0) return;
             CamSDKHelper.camSetVideoParameter(Key, 0, 13, (int)frequency, 2);
             Frequency = frequency;
+            //设备重置后 DeviceListOps 以设备的 Frequency 恢复频率
+            var device = DeviceListOps.Instance.DeviceList.FirstOrDefault(o => o.CurrentDevice?.Key == Key);
+            if (device != null) device.Frequency = (int)frequency;
         }
 
         /// <summary>
