@@ -1119,14 +1119,13 @@ namespace SoltaRix.Models.Visualizer
         }
 
         /// <summary>
-        /// 打开/关闭画中画时重新打开副摄像头
+        /// 全屏切换或分辨率变更后复位画面(不改变本格所选的设备 SDevie)
         /// </summary>
         /// <param name="device">主设备</param>
         /// <param name="isFullScreen">是否全屏</param>
         public void InitilizationSubCamera(MainDevice device, bool isFullScreen)
         {
             if (device == null || device.CurrentDevice == null) return;
-            SDevie = device.CurrentDevice;
             SetViewOpmation(device.CurrentDevice.Key);
         }
 
