@@ -83,12 +83,12 @@ namespace SoltaRix.ViewModels.Visualizer
                         else if (type == 4)
                         {
                             angle = 0;
-                            item.Mirror(devkey);
+                            item.Flip(devkey);
                         }
                         else if (type == 5)
                         {
                             angle = 0;
-                            item.Flip(devkey);
+                            item.Mirror(devkey);
                         }
 
                         item.Rotate = angle;
