@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using MToolKit.MVVM.Framework;
 using SoltaRix.Enums;
 using SoltaRix.Enums.VP;
@@ -92,6 +93,20 @@ namespace SoltaRix.Tests
 
             LastSettingHelper.WriteValue("Key_SelectedLanguageKey", "FR-FR");
             Assert.Equal("en-us", LanguageSetHelper.LoadCurrentLanguage("xx-yy"));
+        }
+
+        /// <summary>
+        /// J3: the settings dialog lists a second package beside en-us, and it holds every key of en-us, so the
+        /// switch to it runs and the view models find each text they read.
+        /// </summary>
+        [Fact]
+        public void SecondLanguageIsListedWithEveryEnglishKey()
+        {
+            var listed = new NormalLanguage().GetLanguageCollection(true);
+
+            Assert.Contains(listed, l => l.Key == "de-de");
+            Assert.Equal(LanguageHelper.languages["en-us"].Package.Keys.OrderBy(k => k),
+                LanguageHelper.languages["de-de"].Package.Keys.OrderBy(k => k));
         }
 
         /// <summary>
