@@ -617,6 +617,8 @@ namespace SoltaRix.ViewModels.Visualizer
                             LogHelper.LogInfo("Start clear task for quit...");
                             commonMainVm.VisualMainViewModel.WriteLastsetting();
                             LastSettingHelper.UnloadLastSetting();                            
+                            //清除画视的临时图片
+                            SoltaRix.ViewModels.Services.NavigationBar.VisualizerNavigationViewModelService.DeleteTempFile();
                             var d = ViewModels.VideoManager.DeviceListOps.Instance.DeviceList.FirstOrDefault();
                             if (d != null && d.IsHaveBookDevice)
                             {//关闭所有灯光                               
