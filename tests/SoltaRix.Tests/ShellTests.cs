@@ -104,6 +104,20 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
+        /// J3: the settings dialog lists a second package beside en-us, and it holds every key of en-us, so the
+        /// switch to it runs and the view models find each text they read.
+        /// </summary>
+        [Fact]
+        public void SecondLanguageIsListedWithEveryEnglishKey()
+        {
+            var listed = new NormalLanguage().GetLanguageCollection(true);
+
+            Assert.Contains(listed, l => l.Key == "de-de");
+            Assert.Equal(LanguageHelper.languages["en-us"].Package.Keys.OrderBy(k => k),
+                LanguageHelper.languages["de-de"].Package.Keys.OrderBy(k => k));
+        }
+
+        /// <summary>
         /// J3: the OCR language that goes with an interface language.
         /// </summary>
         [Theory]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Drawing;
 using System.Windows;
 using System.Windows.Controls.Primitives;
@@ -1073,6 +1074,9 @@ namespace SoltaRix.Models.Visualizer
             if (!IsVideoModel || Key < 0) return;
             CamSDKHelper.camSetVideoParameter(Key, 0, 13, (int)frequency, 2);
             Frequency = frequency;
+            //设备重置后 DeviceListOps 以设备的 Frequency 恢复频率
+            var device = DeviceListOps.Instance.DeviceList.FirstOrDefault(o => o.CurrentDevice?.Key == Key);
+            if (device != null) device.Frequency = (int)frequency;
         }
 
         /// <summary>
@@ -1115,14 +1119,13 @@ namespace SoltaRix.Models.Visualizer
         }
 
         /// <summary>
-        /// 打开/关闭画中画时重新打开副摄像头
+        /// 全屏切换或分辨率变更后复位画面(不改变本格所选的设备 SDevie)
         /// </summary>
         /// <param name="device">主设备</param>
         /// <param name="isFullScreen">是否全屏</param>
         public void InitilizationSubCamera(MainDevice device, bool isFullScreen)
         {
             if (device == null || device.CurrentDevice == null) return;
-            SDevie = device.CurrentDevice;
             SetViewOpmation(device.CurrentDevice.Key);
         }
 
