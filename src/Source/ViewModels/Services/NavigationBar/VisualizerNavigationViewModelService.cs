@@ -1237,6 +1237,10 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
         {
             try
             {
+                //多页拍照的临时图片(VisualizerNavigationViewModel 存于 MultiPages)
+                string multiPagePath = Path.Combine(PathHelper.GetTempFolderPath(), "MultiPages");
+                if (Directory.Exists(multiPagePath))
+                    Directory.Delete(multiPagePath, true);
                 string dirPath = Path.Combine(PathHelper.GetTempFolderPath(), NavigationEnum.Visualizer.ToString());
                 Directory.Delete(dirPath, true);
             }
