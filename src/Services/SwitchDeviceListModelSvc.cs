@@ -120,6 +120,7 @@ namespace SoltaRix.Services
                                 break;
                             case DeviceListModelEnum.Normal:
                                 DeviceListOps.Instance.UnInit(vm);
+                                DeviceListOps.Instance.ReSetPreDevices(vm);
                                 break;
                         }
 

@@ -517,7 +517,11 @@ namespace SoltaRix.ViewModels
             VideoViewModel = ViewModelLocator.GetInstance().VideoViewModel;  
             FolderViewModel = ViewModelLocator.GetInstance().FolderViewModel;
             NavigationViewModels.Add(ViewModelLocator.GetInstance().VisualizerNavigationViewModel);
+            NavigationViewModels.Add(ViewModelLocator.GetInstance().VideoNavigationViewModel);
             SelectedNavigation = NavigationViewModels[0];
+            //以画视模式启动
+            IsVisualizer = true;
+            IsNormal = false;
 
             LogHelper.LogInfo(@"Load VisualizerUI...");
         }

@@ -32,6 +32,9 @@ namespace SoltaRix.ViewModels.Services
             if (mainVm == null)
                 return;
             SelectionChangedEventArgs eventArg = obj.EventArgs as SelectionChangedEventArgs;
+            //列表加载时自己选中第一项,不是用户切换模式
+            if (eventArg == null || eventArg.RemovedItems.Count == 0)
+                return;
             PushEvent(mainVm,eventArg);
         }
 

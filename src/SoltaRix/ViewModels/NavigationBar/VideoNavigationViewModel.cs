@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using MToolKit.MVVM.Framework;
 using SoltaRix.Helpers;
+using SoltaRix.Models.Services;
+using SoltaRix.Models.TempFile;
+using SoltaRix.ViewModels.Services;
 using SoltaRix.ViewModels.Services.NavigationBar;
 
 namespace SoltaRix.ViewModels.NavigationBar
@@ -140,6 +144,21 @@ namespace SoltaRix.ViewModels.NavigationBar
         /// </summary>
         public ICommand StopVideoCommand { get; set; }
 
+        /// <summary>
+        /// 拍照:手动时拍一张,定时时开始定时拍照(参数为本视图模型)
+        /// </summary>
+        public ICommand CaptureCommand { get; set; }
+
+        /// <summary>
+        /// 停止定时拍照
+        /// </summary>
+        public ICommand StopTimingCommand { get; set; }
+
+        /// <summary>
+        /// 色彩模式改变(参数为本视图模型)
+        /// </summary>
+        public ICommand ImageSettingChangedCommand { get; set; }
+
         #endregion
 
         #region Method
@@ -158,6 +177,19 @@ namespace SoltaRix.ViewModels.NavigationBar
         {
             StartVideoCommand = new DelegateCommand<object>(VideoNavigationViewModelService.StartVideo, VideoNavigationViewModelService.CanVideo);
             StopVideoCommand = new DelegateCommand<object>(VideoNavigationViewModelService.StopVideo, VideoNavigationViewModelService.CanStopVideo);
+            CaptureCommand = new DelegateCommand<object>(o => ScanCapture(), o => CaptureButtonCanIsEnable());
+            StopTimingCommand = new DelegateCommand<object>(o => MainViewModelService.StopAutoCaptureTiming(), o => IsTiming && StopTimingButtonIsEnable);
+            ImageSettingChangedCommand = new DelegateCommand<EventCommandParameter>(VideoNavigationViewModelService.ImageSettingChanged);
+        }
+
+        public override bool CaptureM(ServiceModel serviceModel, List<BasePageModel> pageModels)
+        {
+            return VideoNavigationViewModelService.CaptureM(serviceModel, this);
+        }
+
+        public override void AfterCapture(ServiceModel serviceModel, List<BasePageModel> pageModels)
+        {
+            VideoNavigationViewModelService.AfterCapture(serviceModel, this);
         }
 
         protected override void RegisterLanguageHandle()

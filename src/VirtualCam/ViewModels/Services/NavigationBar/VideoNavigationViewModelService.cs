@@ -10,13 +10,16 @@ using SoltaRix.ViewModels.NavigationBar;
 using SoltaRix.ViewModels.VideoManager;
 using MToolKit.MVVM.Framework;
 using MToolkit.Log;
+using SoltaRix.Helpers.CmImage;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Input;
 
 namespace SoltaRix.ViewModels.Services.NavigationBar
@@ -81,6 +84,12 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
             {
                 ImageSettingMode = ImageSettingEnum.FullColor,
                 DisplayKey = "COLORKEY"
+            });
+            videoVm.ImageSettingOptionModels.Add(new ImageSettingOptionModel()
+            {
+                ImageSettingMode = ImageSettingEnum.Mosaic,
+                DisplayKey = "Mosaic",
+                DisplayName = "Mosaic"
             });
 
             var currentImageSettingModel =
@@ -518,6 +527,70 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
 
             return videoVm.IsBeingSaved == false && videoVm.IsCanStop == true;
         }
+        #endregion
+
+        #region 拍照
+
+        /// <summary>
+        /// 色彩模式改变:用户选择时通知视频区(打码框等);下拉框加载时自己选中不算
+        /// </summary>
+        /// <param name="obj"></param>
+        public static void ImageSettingChanged(EventCommandParameter obj)
+        {
+            var videoVm = obj.Parameter as VideoNavigationViewModel;
+            var eventArg = obj.EventArgs as SelectionChangedEventArgs;
+            if (videoVm == null || eventArg == null || eventArg.RemovedItems.Count == 0)
+                return;
+            EventAggregator<ImageSettingChangedEventArg>.Instance.Publish(videoVm, new ImageSettingChangedEventArg()
+            {
+                ImageSetting = videoVm.NavigationParameter.ImageSetting.ImageSettingMode
+            });
+        }
+
+        /// <summary>
+        /// 拍照:常规模式打开的主摄像头拍一张到临时文件
+        /// </summary>
+        internal static bool CaptureM(ServiceModel serviceModel, VideoNavigationViewModel videoVm)
+        {
+            return videoVm.VideoManager.Capture(serviceModel.SrcPath);
+        }
+
+        /// <summary>
+        /// 拍照后:旋转、打码、色彩处理(同画视的处理),存为JPG并加入文件列表
+        /// </summary>
+        internal static void AfterCapture(ServiceModel serviceModel, VideoNavigationViewModel videoVm)
+        {
+            try
+            {
+                serviceModel.Src = CmImageHelper.mcvLoadImage(serviceModel.SrcPath, 0, 0);
+                if (serviceModel.Src == IntPtr.Zero)
+                    return;
+                VisualizerNavigationViewModelService.ProcessImage(serviceModel);
+
+                //视频导航的输出格式是录像的,照片存为JPG
+                serviceModel.OutputInfo.OutputFormat = OutputFormatEnum.JPG;
+                string newPath = PathHelper.CreateDstTemleFilePath(serviceModel);
+                IocContainer.Resolve<IImageOutputFormat>().ImageOutputFormatWithNewPath(serviceModel.Src, newPath,
+                    serviceModel.OutputInfo.OutputFormat, serviceModel.xDPI, serviceModel.yDPI);
+                string destPath = PathHelper.GetFinalFilePath(serviceModel, false, false);
+                if (!File.Exists(destPath))
+                    FileHelper.Move(newPath, destPath);
+
+                var item_key = PathHelper.GetItemKey();
+                EventAggregator<FolderAddItemEventArg>.Instance.Publish(null,
+                    new FolderAddItemEventArg(item_key) { ItemPath = destPath, IsImage = true, IsProcess = true });
+                EventAggregator<FolderEndItemProcessEventArg>.Instance.Publish(null, new FolderEndItemProcessEventArg(item_key, true));
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex);
+            }
+            finally
+            {
+                serviceModel.Dispose();
+            }
+        }
+
         #endregion
 
         public static void FolderTooSmall(object sender, FolderTooSmallEventArg ergs)
