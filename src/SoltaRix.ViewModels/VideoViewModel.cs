@@ -765,6 +765,7 @@ namespace SoltaRix.ViewModels
             EventAggregator<ScanChangedEventArg>.Instance.Event += VideoViewModelService.ScanChanged;
             EventAggregator<VideoBeforeOptionEventArgs>.Instance.Event += VideoViewModelService.VideoBeforeOption;
             EventAggregator<AddMosaicChangedEventArgs>.Instance.Event += VideoViewModelService.AddMosaicChanged;
+            EventAggregator<SubCameraChangedEventArgs>.Instance.Event += VideoViewModelService.SubCameraChanged;
             EventAggregator<SelectWordTypeChangedEventArg>.Instance.Event += VideoViewModelService.SelectWordTypeChanged;
             EventAggregator<TranslatorFullEventArg>.Instance.Event += TranslatorFullEvent;
         }

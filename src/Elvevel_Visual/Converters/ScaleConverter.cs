@@ -9,7 +9,7 @@ namespace SoltaRix.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var d = Double.Parse(value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
+            var d = System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
             var d2 = Double.Parse(parameter.ToString(), System.Globalization.CultureInfo.InvariantCulture);
             return d * d2;
         }

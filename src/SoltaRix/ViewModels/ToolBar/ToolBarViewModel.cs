@@ -1,5 +1,6 @@
 using SoltaRix.EventHandlers.VisualizerPanel;
 using SoltaRix.EventHandlers.VideoManager;
+using SoltaRix.EventHandlers.NavigationBar;
 using SoltaRix.Models.Navigation;
 using SoltaRix.Models.SubWindows;
 using SoltaRix.Models.Visualizer;
@@ -1631,6 +1632,8 @@ namespace SoltaRix.ViewModels.ToolBar
             EventAggregator<VDeviceShowChangedEventArg>.Instance.Event += VDeviceShowChangedEvent;
             //视频授权发生变化
             EventAggregator<VideoLecenseChangedArg>.Instance.Event += VideoLecenseChanged;
+            //切换导航时显示所选导航的工具栏参数
+            EventAggregator<NavigationSelectionChangedEventArgs>.Instance.Event += NavigationSelectionChanged;
         }
 
 
@@ -1697,6 +1700,16 @@ namespace SoltaRix.ViewModels.ToolBar
             RotateText = LanguageHelper.CurrentPackage["ROTATEKEY"];
            
         }
+        /// <summary>
+        /// 导航切换:工具栏显示所选导航的工具栏参数(画视模式为画视导航的,常规模式为视频导航的)
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void NavigationSelectionChanged(object sender, NavigationSelectionChangedEventArgs e)
+        {
+            ToolBarParameter = e.ToolBarParameter;
+        }
+
         /// <summary>
         /// 视频授权变化时画面遮挡处理
         /// </summary>

@@ -416,6 +416,24 @@ namespace SoltaRix.ViewModels.Services
 
         }
 
+        /// <summary>
+        /// 工具栏打开/关闭副摄像头:视频区显示/隐藏副摄像头画面
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        public static void SubCameraChanged(object sender, SubCameraChangedEventArgs e)
+        {
+            VideoViewModel vm = ViewModelLocator.GetInstance().VideoViewModel;
+            if (e.Visibility == Visibility.Visible)
+            {
+                vm.VideoParameter.ShowSubCamera(vm.VideoManagerViewModel, ViewModelLocator.GetInstance().ToolBarViewModel.ToolBarParameter.Angle);
+            }
+            else
+            {
+                vm.VideoParameter.SubCameraVisibility = Visibility.Collapsed;
+            }
+        }
+
         public static void Loaded(EventCommandParameter obj)
         {
             VideoViewModel vm = ViewModelLocator.GetInstance().VideoViewModel;

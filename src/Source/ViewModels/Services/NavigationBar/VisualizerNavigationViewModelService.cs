@@ -421,8 +421,12 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
             IntPtr newImg = ImageProcessHelper.ImageSet(serviceModel.Src, serviceModel.OutputInfo.ImageSetting);
             if (newImg != IntPtr.Zero && serviceModel.Src != IntPtr.Zero)
             {
-                CmImageHelper.mcvReleaseImage(serviceModel.Src);
-                serviceModel.Src = newImg;
+                //打码时 ImageSet 返回的就是原图,不释放
+                if (newImg != serviceModel.Src)
+                {
+                    CmImageHelper.mcvReleaseImage(serviceModel.Src);
+                    serviceModel.Src = newImg;
+                }
 
                 #region  write DPI to image
                 CmImageHelper.mcvSaveImage(serviceModel.SrcPath, serviceModel.Src, serviceModel.xDPI, serviceModel.yDPI, 75, false);
