@@ -150,7 +150,7 @@ namespace SoltaRix.ViewModels.NavigationBar
         public ICommand CaptureCommand { get; set; }
 
         /// <summary>
-        /// 停止定时拍照
+        /// 停止定时拍照(录像时不可用:录像也占用 IsTiming)
         /// </summary>
         public ICommand StopTimingCommand { get; set; }
 
@@ -178,7 +178,7 @@ namespace SoltaRix.ViewModels.NavigationBar
             StartVideoCommand = new DelegateCommand<object>(VideoNavigationViewModelService.StartVideo, VideoNavigationViewModelService.CanVideo);
             StopVideoCommand = new DelegateCommand<object>(VideoNavigationViewModelService.StopVideo, VideoNavigationViewModelService.CanStopVideo);
             CaptureCommand = new DelegateCommand<object>(o => ScanCapture(), o => CaptureButtonCanIsEnable());
-            StopTimingCommand = new DelegateCommand<object>(o => MainViewModelService.StopAutoCaptureTiming(), o => IsTiming && StopTimingButtonIsEnable);
+            StopTimingCommand = new DelegateCommand<object>(o => MainViewModelService.StopAutoCaptureTiming(), o => IsTiming && StopTimingButtonIsEnable && StopVideoVisibility != Visibility.Visible);
             ImageSettingChangedCommand = new DelegateCommand<EventCommandParameter>(VideoNavigationViewModelService.ImageSettingChanged);
         }
 
