@@ -1710,6 +1710,9 @@ namespace SoltaRix.ViewModels.ToolBar
         private void NavigationSelectionChanged(object sender, NavigationSelectionChangedEventArgs e)
         {
             ToolBarParameter = e.ToolBarParameter;
+            //画视的工具栏参数(消隐时间、画笔等)在启动时即初始化,不等设备列表
+            if (e.Navigation == NavigationEnum.Visualizer)
+                InitVisualParam();
         }
 
         /// <summary>

@@ -1137,6 +1137,12 @@ namespace SoltaRix.ViewModels.NavigationBar
             ToolBarParameter.BackVisibility = System.Windows.Visibility.Visible;
             ToolBarParameter.FullWindowVisibility = System.Windows.Visibility.Collapsed;
             ToolBarParameter.ChangA3A4Visibility = Visibility.Collapsed;
+            //旋转、缩放、灯光作用于常规模式的视频区和主设备,画视模式下不显示(画视的旋转缩放在各画面的菜单里)
+            ToolBarParameter.LeftRotateVisibility = Visibility.Collapsed;
+            ToolBarParameter.RightRotateVisibility = Visibility.Collapsed;
+            ToolBarParameter.ZoomInVisibility = Visibility.Collapsed;
+            ToolBarParameter.ZoomOutVisibility = Visibility.Collapsed;
+            ToolBarParameter.LightCtrlVisible = Visibility.Collapsed;
             ImageProcessThread = new BackgroundWorker();
             ImageProcessThread.DoWork += VisualizerNavigationViewModelService.ImageProcessThread_DoWork;
             ImageProcessThread.WorkerSupportsCancellation = true;
