@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using SoltaRix.Helpers;
 using SoltaRix.Helpers.CmImage;
+using SoltaRix.Models.Services;
 using SoltaRix.ViewModels.Services.Visualizer;
 using Xunit;
 
@@ -77,7 +78,8 @@ namespace SoltaRix.Tests
     
 
         /// <summary>
-        /// Rotating a crop point with the picture: a 200x100 picture turned 90 degrees becomes 100x200 and its corners move clockwise.
+        /// J26: the manual crop's corners turn with the picture (the capture's CroppingModel.Rotate): a 200x100 picture turned
+        /// 90 degrees becomes 100x200 and its corners move clockwise, landing on whole pixels.
         /// </summary>
         [Theory]
         [InlineData(90, 0, 0, 100, 0)]
@@ -87,10 +89,12 @@ namespace SoltaRix.Tests
         [InlineData(0, 50, 20, 50, 20)]
         public void PointTurnsWithThePicture(double angle, double x, double y, double expectedX, double expectedY)
         {
-            PointHelper.RotatePoint(angle, ref x, ref y, 200, 100);
+            var crop = new ServiceCroppingNormalModel { LeftTopPointX = x, LeftTopPointY = y };
 
-            Assert.Equal(expectedX, x);
-            Assert.Equal(expectedY, y);
+            crop.Rotate(angle, 200, 100);
+
+            Assert.Equal(expectedX, crop.LeftTopPointX);
+            Assert.Equal(expectedY, crop.LeftTopPointY);
         }
 
         /// <summary>
