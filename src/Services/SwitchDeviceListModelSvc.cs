@@ -122,7 +122,10 @@ namespace SoltaRix.Services
                                 break;
                             case DeviceListModelEnum.Normal:
                                 DeviceListOps.Instance.UnInit(vm);
+                                //常规模式打开主摄像头,主摄像头的授权标志保持不变
+                                bool isMainCameraEnable = vm.IsMainCameraEnable;
                                 DeviceListOps.Instance.ReSetPreDevices(vm);
+                                vm.IsMainCameraEnable = isMainCameraEnable;
                                 break;
                         }
 

@@ -704,6 +704,7 @@ namespace SoltaRix.ViewModels
         {
             ViewModelLocator locator = ViewModelLocator.GetInstance();
             this.VideoManagerViewModel = locator.VideoManagerViewModel;
+            MinScale = 0.1;
             Scale = 0.1;
             Rotate = 0;
             this.ViewMode = ViewMode.VideoMode;

@@ -1710,9 +1710,6 @@ namespace SoltaRix.ViewModels.ToolBar
         private void NavigationSelectionChanged(object sender, NavigationSelectionChangedEventArgs e)
         {
             ToolBarParameter = e.ToolBarParameter;
-            //画视的工具栏参数(消隐时间、画笔等)在启动时即初始化,不等设备列表
-            if (e.Navigation == NavigationEnum.Visualizer)
-                InitVisualParam();
         }
 
         /// <summary>
@@ -1773,6 +1770,10 @@ namespace SoltaRix.ViewModels.ToolBar
         /// <param name="parameter"></param>
         private void DisappearTimeSelectionChanged(EventCommandParameter parameter)
         {
+            //只有用户换选消隐时间才切换为消隐笔(初始化或切换导航换了工具栏参数时下拉框自己改变选择)
+            var args = parameter.EventArgs as SelectionChangedEventArgs;
+            if (args == null || args.AddedItems.Count == 0 || args.RemovedItems.Count == 0)
+                return;
             ToolBarParameter.DrawType = DrawTypeEnum.DisppearPen;
             EventAggregator<DarwTypeEventArg>.Instance.Publish(null, new DarwTypeEventArg()
             {
@@ -1986,7 +1987,7 @@ namespace SoltaRix.ViewModels.ToolBar
             if (LastSettingHelper.ReadValue<DrawTypeEnum>("Visualizer_SelectBtn") != DrawTypeEnum.Select)
                 ToolBarParameter.DrawType = LastSettingHelper.ReadValue<DrawTypeEnum>("Visualizer_SelectBtn");
 
-            var thickness = LastSettingHelper.ReadValue<double>("Visualizer_LineWeight");
+            var thickness = LastSettingHelper.ReadValue<double>("Visualizer_LineWeight:5");
             LogHelper.LogInfo("Get thickness :" + thickness);
             ToolBarParameter.ThicknessValue = thickness > 30 ? 30 : thickness;
             ToolBarParameter.ThickColor = LastSettingHelper.ReadValue<string>("Visualizer_LineColor:#FFFF0000");

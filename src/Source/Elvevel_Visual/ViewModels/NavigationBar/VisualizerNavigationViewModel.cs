@@ -1245,7 +1245,7 @@ namespace SoltaRix.ViewModels.NavigationBar
         {
             if (LastSettingHelper.ReadValue<DrawTypeEnum>("Visualizer_SelectBtn") != DrawTypeEnum.Select)
             ToolBarParameter.DrawType = LastSettingHelper.ReadValue<DrawTypeEnum>("Visualizer_SelectBtn");
-            double thickness = LastSettingHelper.ReadValue<double>("Visualizer_LineWeight");
+            double thickness = LastSettingHelper.ReadValue<double>("Visualizer_LineWeight:5");
             LogHelper.LogInfo("Get thickness :" + thickness);
             ToolBarParameter.ThicknessValue = thickness > 30 ? 30 : thickness;
             ToolBarParameter.ThickColor = LastSettingHelper.ReadValue<string>("Visualizer_LineColor:#FFFF0000");
