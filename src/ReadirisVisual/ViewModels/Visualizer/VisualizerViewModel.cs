@@ -179,6 +179,7 @@ namespace SoltaRix.ViewModels.Visualizer
                 var curDevice = DeviceListOps.Instance.DeviceList.FirstOrDefault<MainDevice>(o => o.CurrentDevice.Key == sitem.Key);
                 if (curDevice == null || curDevice.CurrentDevice == null) return;
                 sitem.SDevie = curDevice.CurrentDevice;
+                sitem.IsSupportFrequency = curDevice.IsSupportFrequency;
                 if (VisualizerModels.Count == 1)
                 {
                     CurVisualModel = sitem;
