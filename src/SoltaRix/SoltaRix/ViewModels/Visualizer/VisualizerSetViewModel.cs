@@ -1307,7 +1307,7 @@ namespace SoltaRix.ViewModels.Visualizer
             NameFormatForVideo = NameFormatOptionModels.FirstOrDefault();
             NameFormatForDocument = NameFormatOptionModels.FirstOrDefault();
 
-            string path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), App.SoftwareModel.Soft_Name + "\\UserFiles");
+            string path = BaseNavigationViewModel.DefaultFolderPath;
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
