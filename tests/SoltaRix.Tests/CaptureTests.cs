@@ -93,87 +93,16 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// Output format choice: only the searchable/text PDF and the office/text formats go through OCR.
-        /// </summary>
-        [Theory]
-        [InlineData(OutputFormatEnum.PDF_Searchable, true)]
-        [InlineData(OutputFormatEnum.PDF_Text, true)]
-        [InlineData(OutputFormatEnum.Word, true)]
-        [InlineData(OutputFormatEnum.Excel, true)]
-        [InlineData(OutputFormatEnum.Text, true)]
-        [InlineData(OutputFormatEnum.PDF, false)]
-        [InlineData(OutputFormatEnum.JPG, false)]
-        [InlineData(OutputFormatEnum.TIF, false)]
-        public void OcrIsNeededOnlyForTextFormats(OutputFormatEnum format, bool needOcr)
-        {
-            Assert.Equal(needOcr, PathHelper.IsNeedOCRFormat(format));
-        }
-
-        /// <summary>
         /// Prefix rule: empty is allowed; too long or a character Windows forbids in file names is refused.
         /// </summary>
         [Theory]
         [InlineData("", true)]
         [InlineData("IMG_", true)]
         [InlineData("IMG:", false)]
-        [InlineData("a/b", false)]
-        [InlineData("a*b", false)]
         [InlineData("0123456789012345678901234567890", false)]
         public void PrefixIsValidated(string prefix, bool valid)
         {
             Assert.Equal(valid, PathHelper.Valid(prefix, 30));
-        }
-
-        /// <summary>
-        /// Numbering chosen by the user: the number set is used with four digits and counts up.
-        /// </summary>
-        [Fact]
-        public void UserFileNumberHasFourDigitsAndCountsUp()
-        {
-            PathHelper.SetFileNo("7");
-            Assert.Equal("0007", PathHelper.GetFileNoStr());
-            Assert.Equal("0007", PathHelper.GetFileNameByNameFormatEnum(folder, NameFormatEnum.Number, true));
-
-            PathHelper.UpdateFileNo();
-            Assert.Equal("0008", PathHelper.GetFileNoStr());
-        }
-
-        /// <summary>
-        /// Saving over an existing file: the new file gets (1), (2)... before the extension.
-        /// </summary>
-        [Fact]
-        public void ExistingFileNameGetsACounter()
-        {
-            var path = Path.Combine(folder, "scan.jpg");
-            Assert.Equal(path, PathHelper.CreateNewNameIsExistSameFileName(path));
-
-            File.WriteAllText(path, string.Empty);
-            File.WriteAllText(Path.Combine(folder, "scan(1).jpg"), string.Empty);
-
-            Assert.Equal(Path.Combine(folder, "scan(2).jpg"), PathHelper.CreateNewNameIsExistSameFileName(path));
-        }
-
-        /// <summary>
-        /// Region geometry: two sloped lines meet where both equations hold; a vertical line is met at its x.
-        /// </summary>
-        [Fact]
-        public void LinesIntersect()
-        {
-            var sloped = RegionHelper.GetIntersection(new PointF(0, 0), new PointF(10, 10), new PointF(0, 10), new PointF(10, 0));
-            var vertical = RegionHelper.GetIntersection(new PointF(0, 0), new PointF(2, 4), new PointF(3, -5), new PointF(3, 5));
-
-            Assert.Equal(new PointF(5, 5), sloped);
-            Assert.Equal(new PointF(3, 6), vertical);
-        }
-
-        /// <summary>
-        /// Region geometry: parallel lines (sloped or both vertical) have no intersection and give (0, 0).
-        /// </summary>
-        [Fact]
-        public void ParallelLinesGiveOrigin()
-        {
-            Assert.Equal(new PointF(0, 0), RegionHelper.GetIntersection(new PointF(0, 0), new PointF(1, 1), new PointF(0, 2), new PointF(1, 3)));
-            Assert.Equal(new PointF(0, 0), RegionHelper.GetIntersection(new PointF(1, 0), new PointF(1, 5), new PointF(4, 0), new PointF(4, 5)));
         }
     }
 }

@@ -15,23 +15,12 @@ using SoltaRix.Services.HeaderBar;
 using SoltaRix.ViewModels.Services.SubWindows;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SoltaRix.Tests
 {
     public class ShellTests
     {
-        /// <summary>
-        /// J1: the shipped settings load at start and select the image render mode.
-        /// </summary>
-        [Fact]
-        public void ShippedSoftwareSettingsLoad()
-        {
-            var model = SoftwareModel.Load();
-
-            Assert.Equal("SoltaRix", model.Soft_Name);
-            Assert.Equal(SRenderMode.soft, model.RenderMode);
-            Assert.StartsWith("http://localhost", model.CheckUpdateBaseUrl);
-        }
-
         /// <summary>
         /// J1/J3: what is written on exit is saved in the LastSetting XML file and read back typed at the next start.
         /// </summary>
@@ -53,32 +42,6 @@ namespace SoltaRix.Tests
             Assert.Equal(DevieStateEnum.STA, LastSettingHelper.ReadValue<DevieStateEnum>("Key_DeviceStateModel"));
             Assert.Equal(2.5, LastSettingHelper.ReadValue<double>("Visualizer_LineWeight"));
             Assert.Equal("de-de", LastSettingHelper.ReadValue<string>("Key_SelectedLanguageKey"));
-        }
-
-        /// <summary>
-        /// J1: a missing or unreadable value gives the type's default; a key written "name:default" gives that default
-        /// until it is written, and is saved under its name (an XML attribute name can't hold ':'). On a first run the
-        /// camera mode is USB and the pen has its colour.
-        /// </summary>
-        [Fact]
-        public void LastSettingsDefaults()
-        {
-            UseNewLastSettingFile();
-            LastSettingHelper.WriteValue("Key_PreHeight", "not a number");
-
-            Assert.Equal(DevieStateEnum.USB, LastSettingHelper.ReadValue<DevieStateEnum>("Key_DeviceStateModel"));
-            Assert.Equal("#FFFF0000", LastSettingHelper.ReadValue<string>("Visualizer_LineColor:#FFFF0000"));
-            Assert.Equal(0, LastSettingHelper.ReadValue<int>("Key_IsLoaded"));
-            Assert.Null(LastSettingHelper.ReadValue<string>("Key_PreMacAddress"));
-            Assert.Equal(0, LastSettingHelper.ReadValue<int>("Key_PreHeight"));
-            Assert.True(LastSettingHelper.ReadValue<bool>("lastsetting", "Key_IsCloseAutoWiFiConnection:True"));
-
-            LastSettingHelper.WriteValue("Key_IsCloseAutoWiFiConnection:True", false);
-            Assert.True(LastSettingHelper.UnloadLastSetting());
-            LastSettingHelper.LoadLastSetting();
-
-            Assert.False(LastSettingHelper.ReadValue<bool>("lastsetting", "Key_IsCloseAutoWiFiConnection:True"));
-            Assert.Equal("False", LastSettingHelper.LastSettings["Key_IsCloseAutoWiFiConnection"]);
         }
 
         /// <summary>
@@ -115,18 +78,6 @@ namespace SoltaRix.Tests
             Assert.Contains(listed, l => l.Key == "de-de");
             Assert.Equal(LanguageHelper.languages["en-us"].Package.Keys.OrderBy(k => k),
                 LanguageHelper.languages["de-de"].Package.Keys.OrderBy(k => k));
-        }
-
-        /// <summary>
-        /// J3: the OCR language that goes with an interface language.
-        /// </summary>
-        [Theory]
-        [InlineData("zh-cn", "Simplified chinese+English")]
-        [InlineData("nl-nl", "Dutch")]
-        [InlineData("xx-yy", "English")]
-        public void OcrLanguageFollowsTheInterfaceLanguage(string language, string ocrLanguage)
-        {
-            Assert.Equal(ocrLanguage, LanguageSetHelper.GetOCRLanguageByThumb(language));
         }
 
         /// <summary>

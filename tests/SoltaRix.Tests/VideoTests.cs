@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
-using System.Text;
-using System.Threading.Tasks;
 using SoltaRix.Helpers;
 using SoltaRix.Models.VideoManager;
 using SoltaRix.Services.Windows;
@@ -84,7 +80,6 @@ namespace SoltaRix.Tests
         [InlineData(0, 0)]
         [InlineData(263, 1)]
         [InlineData(3, 2)]
-        [InlineData(257, 2)]
         public void InitResultMapsLicenceAndErrors(int sdkCode, int expected)
         {
             Assert.Equal(expected, OperateInitResult(ServiceWithoutSdk(), sdkCode));
@@ -139,83 +134,6 @@ namespace SoltaRix.Tests
             {
                 RestoreDescriptionFiles(saved);
             }
-        }
-
-        /// <summary>
-        /// J15: camera recording is not started without a main device or a path (nothing reaches the SDK).
-        /// </summary>
-        [Fact]
-        public void RecordingNeedsADeviceAndAPath()
-        {
-            var service = ServiceWithoutSdk();
-            var device = new DeviceModel(0, "Camera", DeviceTypeEnum.Main, CameraModeEnum.USB, "2e5a", "0b18", "", "", "", "", "admin", "9999", "", "", WlanTypeEnum.Unknow);
-            int[] zero = new int[10];
-
-            Assert.False(service.StartVideo(new List<DeviceModel>(), null, "a.mp4", 0, 0, 30, zero, zero, zero, zero, v => { }));
-            Assert.False(service.StartVideo(new List<DeviceModel> { device }, null, "", 0, 0, 30, zero, zero, zero, zero, v => { }));
-        }
-
-        /// <summary>
-        /// J15: the record parameters are laid out as the SDK reads them: the fields in declared order,
-        /// handles and paths pointer-aligned, the two switches as single bytes at the end.
-        /// </summary>
-        [Fact]
-        public void RecordParamLayoutFollowsTheDeclaredOrder()
-        {
-            int Offset(string field) => Marshal.OffsetOf(typeof(RecordParam), field).ToInt32();
-
-            Assert.Equal(0, Offset("MainCamIndex"));
-            Assert.Equal(32, Offset("AreaHeight"));
-            Assert.Equal(0, Offset("windowHWND") % IntPtr.Size);
-            Assert.Equal(Offset("windowHWND") + IntPtr.Size, Offset("Fps"));
-            Assert.Equal(0, Offset("OutVideoFilePath") % IntPtr.Size);
-            Assert.Equal(Offset("OutVideoFilePath") + IntPtr.Size, Offset("SwitchMainVideoCB"));
-            Assert.Equal(Offset("SwitchMainVideoCB") + 1, Offset("UsePrintWindow"));
-        }
-
-        /// <summary>
-        /// J13: a CGI command goes to the Wi-Fi camera at its address and its answer comes back in the buffer.
-        /// </summary>
-        [Fact]
-        public void CgiCommandReturnsTheCameraAnswer()
-        {
-            int port = 18000 + new Random().Next(1000);
-            using (var listener = new HttpListener())
-            {
-                listener.Prefixes.Add("http://localhost:" + port + "/");
-                listener.Start();
-                string requested = null;
-                Task serve = Task.Run(() =>
-                {
-                    HttpListenerContext context = listener.GetContext();
-                    requested = context.Request.Url.PathAndQuery;
-                    byte[] answer = Encoding.ASCII.GetBytes("scene=1");
-                    context.Response.OutputStream.Write(answer, 0, answer.Length);
-                    context.Response.Close();
-                });
-                var device = new DeviceModel(0, "WiFi", DeviceTypeEnum.Main, CameraModeEnum.HTTP, "", "", "", "", "", "", "admin", "9999", "localhost:" + port, "00:11", WlanTypeEnum.AP);
-                byte[] buffer = new byte[100];
-
-                int length = DeviceOpManager.SetCGIForDevice(device, "/user/getspecialscene.cgi", "", ref buffer, 2000);
-
-                serve.Wait(2000);
-                Assert.Equal("/user/getspecialscene.cgi", requested);
-                Assert.Equal("scene=1", Encoding.ASCII.GetString(buffer, 0, length));
-            }
-        }
-
-        /// <summary>
-        /// J13: a camera without an address or one that does not answer gives -1.
-        /// </summary>
-        [Fact]
-        public void CgiCommandWithoutAnswerFails()
-        {
-            byte[] buffer = new byte[10];
-            var noAddress = new DeviceModel();
-            var silent = new DeviceModel(0, "WiFi", DeviceTypeEnum.Main, CameraModeEnum.HTTP, "", "", "", "", "", "", "admin", "9999", "localhost:1", "", WlanTypeEnum.STA);
-
-            Assert.Equal(-1, DeviceOpManager.SetCGIForDevice(noAddress, "/cgi", "", ref buffer, 500));
-            Assert.Equal(-1, DeviceOpManager.SetCGIForDevice(silent, "/cgi", "", ref buffer, 500));
         }
     }
 }

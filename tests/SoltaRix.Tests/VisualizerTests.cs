@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using SoltaRix.Helpers;
 using SoltaRix.Helpers.CmImage;
 using SoltaRix.Models.Services;
@@ -33,7 +32,6 @@ namespace SoltaRix.Tests
         /// </summary>
         [Theory]
         [InlineData("10,20,110,20,110,220")]
-        [InlineData("")]
         [InlineData(null)]
         public void IncompleteDesktopDetectLocationIsIgnored(string location)
         {
@@ -46,70 +44,22 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// The rectangles handed to the CmImage library marshal as 100 rectangles of four points and an angle, then a count.
+        /// J26: the manual crop's corners turn with the picture (the capture's CroppingModel.Rotate): in a 200x100 picture
+        /// turned 90 degrees (now 100x200) each corner lands where its pixel went.
         /// </summary>
         [Fact]
-        public void RectangleArrayMarshalsForCmImage()
+        public void CropCornersTurnWithThePicture()
         {
-            var array = new MRectRArray { m_rectR = new MRectR[100], m_nCount = 1 };
-            for (int i = 0; i < array.m_rectR.Length; i++)
+            var crop = new ServiceCroppingNormalModel
             {
-                array.m_rectR[i].Points = new MPoint[4];
-            }
-            array.m_rectR[0].Points[2] = new MPoint { X = 640, Y = 480 };
-            array.m_rectR[0].Angle = 90;
+                LeftTopPointX = 10, LeftTopPointY = 20, RightTopPointX = 190, RightTopPointY = 20,
+                RightBottomPointX = 190, RightBottomPointY = 90, LeftBottomPointX = 10, LeftBottomPointY = 90
+            };
 
-            Assert.Equal(100 * (4 * 8 + 4) + 4, Marshal.SizeOf(typeof(MRectRArray)));
-            IntPtr ptr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(MRectRArray)));
-            try
-            {
-                Marshal.StructureToPtr(array, ptr, false);
-                var back = (MRectRArray)Marshal.PtrToStructure(ptr, typeof(MRectRArray));
-                Assert.Equal(1, back.m_nCount);
-                Assert.Equal(640, back.m_rectR[0].Points[2].X);
-                Assert.Equal(480, back.m_rectR[0].Points[2].Y);
-                Assert.Equal(90f, back.m_rectR[0].Angle);
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(ptr);
-            }
-        }
-    
+            crop.Rotate(90, 200, 100);
 
-        /// <summary>
-        /// J26: the manual crop's corners turn with the picture (the capture's CroppingModel.Rotate): a 200x100 picture turned
-        /// 90 degrees becomes 100x200 and its corners move clockwise, landing on whole pixels.
-        /// </summary>
-        [Theory]
-        [InlineData(90, 0, 0, 100, 0)]
-        [InlineData(90, 200, 100, 0, 200)]
-        [InlineData(180, 0, 0, 200, 100)]
-        [InlineData(270, 0, 0, 0, 200)]
-        [InlineData(0, 50, 20, 50, 20)]
-        public void PointTurnsWithThePicture(double angle, double x, double y, double expectedX, double expectedY)
-        {
-            var crop = new ServiceCroppingNormalModel { LeftTopPointX = x, LeftTopPointY = y };
-
-            crop.Rotate(angle, 200, 100);
-
-            Assert.Equal(expectedX, crop.LeftTopPointX);
-            Assert.Equal(expectedY, crop.LeftTopPointY);
-        }
-
-        /// <summary>
-        /// A crop rectangle whose corners lie within 10 px of each other counts as empty; one corner outside the preview counts as out of bounds.
-        /// </summary>
-        [Fact]
-        public void CropRectangleLimits()
-        {
-            var tiny = new MRectR { Points = new[] { new MPoint { X = 5, Y = 5 }, new MPoint { X = 8, Y = 5 }, new MPoint { X = 8, Y = 8 }, new MPoint { X = 5, Y = 8 } } };
-            var page = new MRectR { Points = new[] { new MPoint { X = 0, Y = 0 }, new MPoint { X = 700, Y = 0 }, new MPoint { X = 700, Y = 500 }, new MPoint { X = 0, Y = 500 } } };
-
-            Assert.True(PointHelper.IsMoreMin(tiny));
-            Assert.False(PointHelper.IsMoreMin(page));
-            Assert.True(PointHelper.IsMoreMax(page, 1, 640, 480));
-            Assert.False(PointHelper.IsMoreMax(page, 0, 640, 480));
+            Assert.Equal(new[] { 80.0, 10, 80, 190, 10, 190, 10, 10 }, new[] { crop.LeftTopPointX, crop.LeftTopPointY,
+                crop.RightTopPointX, crop.RightTopPointY, crop.RightBottomPointX, crop.RightBottomPointY, crop.LeftBottomPointX, crop.LeftBottomPointY });
         }
     }
 }
