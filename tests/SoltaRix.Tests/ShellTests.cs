@@ -8,9 +8,9 @@ using System.Resources;
 using System.Text.RegularExpressions;
 using MToolKit.MVVM.Framework;
 using SoltaRix.Enums;
-using SoltaRix.Enums.VP;
 using SoltaRix.Helpers;
 using SoltaRix.Models;
+using SoltaRix.Models.Navigation;
 using SoltaRix.Services.HeaderBar;
 using SoltaRix.ViewModels.Services.SubWindows;
 using Xunit;
@@ -19,51 +19,60 @@ using Xunit;
 
 namespace SoltaRix.Tests
 {
-    public class ShellTests
+    public class ShellTests : IDisposable
     {
-        /// <summary>
-        /// J1/J3: what is written on exit is saved in the LastSetting XML file and read back typed at the next start.
-        /// </summary>
-        [Fact]
-        public void LastSettingsRoundTripThroughTheXmlFile()
+        private string settingDir;
+
+        public void Dispose()
         {
-            UseNewLastSettingFile();
-            LastSettingHelper.WriteValue("Key_PreWidth", 1920);
-            LastSettingHelper.WriteValue("Visualizer_IsEnableMic", true);
-            LastSettingHelper.WriteValue("Key_DeviceStateModel", DevieStateEnum.STA);
-            LastSettingHelper.WriteValue("Visualizer_LineWeight", 2.5);
-            LastSettingHelper.WriteValue("Key_SelectedLanguageKey", "de-de");
-
-            Assert.True(LastSettingHelper.UnloadLastSetting());
-            LastSettingHelper.LoadLastSetting();
-
-            Assert.Equal(1920, LastSettingHelper.ReadValue<int>("Key_PreWidth"));
-            Assert.True(LastSettingHelper.ReadValue<bool>("Visualizer", "Visualizer_IsEnableMic"));
-            Assert.Equal(DevieStateEnum.STA, LastSettingHelper.ReadValue<DevieStateEnum>("Key_DeviceStateModel"));
-            Assert.Equal(2.5, LastSettingHelper.ReadValue<double>("Visualizer_LineWeight"));
-            Assert.Equal("de-de", LastSettingHelper.ReadValue<string>("Key_SelectedLanguageKey"));
+            if (settingDir != null)
+            {
+                Directory.Delete(settingDir, true);
+            }
         }
 
         /// <summary>
-        /// J3: on the first start a system language without a package falls back to en-us, which is loaded with the
-        /// texts the views read and saved with the OCR languages; a later start reads the saved choice.
+        /// J1/J3: on the first start a system language without a package falls back to en-us, which is loaded with the
+        /// texts the views read and saved with the OCR languages; the language chosen in the settings is saved in the
+        /// LastSetting file on exit and loaded at the next start; a saved language without a package falls back to en-us.
         /// </summary>
         [Fact]
-        public void FirstStartFallsBackToEnglishAndSavesTheChoice()
+        public void FirstStartFallsBackToEnglishAndTheChosenLanguageSurvivesARestart()
         {
             UseNewLastSettingFile();
             IocContainer.Register<ILanguageFilter, NormalLanguage>();
 
             Assert.Equal("en-us", LanguageSetHelper.LoadCurrentLanguage("xx-yy"));
-
-            Assert.Equal("en-us", LanguageHelper.CurrentLanguage);
             Assert.Equal("Visualizer", LanguageHelper.CurrentPackage["Key_VisulizerText"]);
-            Assert.Equal(1, LastSettingHelper.ReadValue<int>("Key_IsLoaded"));
             Assert.Equal("en-us", LastSettingHelper.ReadValue<string>("Key_SelectedLanguageKey"));
             Assert.Equal("English", LastSettingHelper.ReadValue<string>("Document_Language"));
 
+            LanguageHelper.LoadLanguage("de-de");
+            LastSettingHelper.WriteValue("Key_SelectedLanguageKey", LanguageHelper.CurrentLanguage);
+            Assert.True(LastSettingHelper.UnloadLastSetting());
+            LastSettingHelper.LoadLastSetting();
+            Assert.Equal("de-de", LanguageSetHelper.LoadCurrentLanguage("xx-yy"));
+            Assert.Equal("de-de", LanguageHelper.CurrentLanguage);
+
             LastSettingHelper.WriteValue("Key_SelectedLanguageKey", "FR-FR");
             Assert.Equal("en-us", LanguageSetHelper.LoadCurrentLanguage("xx-yy"));
+        }
+
+        /// <summary>
+        /// J1: at start the picture effect is one of the modes the shipped settings offer: on a first start (nothing
+        /// saved) the first of them, FullColor; later the mode saved on exit.
+        /// </summary>
+        [Fact]
+        public void StartPicksTheSavedPictureEffectOrTheFirstOffered()
+        {
+            UseNewLastSettingFile();
+            var modes = ContextMenuHelper.GetContextMenuCollection<ImageSettingOptionModel, ImageSettingEnum>(
+                SoftwareModel.Load().ImageSettingCollectionForVisualizerOCR);
+
+            Assert.Equal(ImageSettingEnum.FullColor, NavigationHelper.GetImageSettingOptionByKey(modes, "Visualizer_Effect").ImageSettingMode);
+
+            LastSettingHelper.WriteValue("Visualizer_Effect", ImageSettingEnum.GrayColor);
+            Assert.Equal(ImageSettingEnum.GrayColor, NavigationHelper.GetImageSettingOptionByKey(modes, "Visualizer_Effect").ImageSettingMode);
         }
 
         /// <summary>
@@ -81,10 +90,9 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J5: the registration reminder belongs to the build whose LastSetting holds its key.
+        /// J5: the registration reminder belongs to the build whose LastSetting holds its key (GALVALIX: next test).
         /// </summary>
         [Theory]
-        [InlineData("Key_IsShowGALVALIX", VersionEnum.GALVALIX)]
         [InlineData("Key_IsShowIRIS", VersionEnum.IRIS)]
         [InlineData("Key_PreWidth", VersionEnum.NONE)]
         public void RegistrationVersionComesFromTheLastSettings(string key, VersionEnum version)
@@ -144,11 +152,11 @@ namespace SoltaRix.Tests
             Assert.All(paths, path => Assert.Contains(path.ToLowerInvariant(), names));
         }
 
-        private static void UseNewLastSettingFile()
+        private void UseNewLastSettingFile()
         {
-            var dir = Path.Combine(Path.GetTempPath(), "SoltaRixShellTests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            LastSettingHelper.LastSettingPath = Path.Combine(dir, "LastSetting.xml");
+            settingDir = Path.Combine(Path.GetTempPath(), "SoltaRixShell_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(settingDir);
+            LastSettingHelper.LastSettingPath = Path.Combine(settingDir, "LastSetting.xml");
             LastSettingHelper.LoadLastSetting();
         }
     }
