@@ -1,11 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Text;
+using MToolKit.MVVM.Framework;
+using SoltaRix.EventHandlers.NavigationBar;
 using SoltaRix.Helpers;
 using SoltaRix.Models.VideoManager;
 using SoltaRix.Services.Windows;
+using SoltaRix.ViewModels.Services.ToolBar;
 using SoltaRix.ViewModels.VideoManager;
 using Xunit;
 
@@ -13,6 +18,8 @@ namespace SoltaRix.Tests
 {
     public class VideoTests
     {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
         /// <summary>
         /// The service's constructor hands the image key to the camera SDK, which is not on this machine:
         /// the service logic is reached on an instance made without it.
@@ -23,58 +30,8 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// The description file as the helper checks it (file name) and as XmlDocument reads it (URI); on Windows both are one file.
-        /// </summary>
-        private static string[] DescriptionFiles()
-        {
-            string path = ResolutionHelper.ResolutionPath;
-            string uriPath = new Uri(path).LocalPath;
-            return uriPath == path ? new[] { path } : new[] { path, uriPath };
-        }
-
-        private static Dictionary<string, string> WriteDescriptionFiles(string content)
-        {
-            var saved = new Dictionary<string, string>();
-            foreach (string file in DescriptionFiles())
-            {
-                saved[file] = File.Exists(file) ? File.ReadAllText(file) : null;
-                if (content == null)
-                {
-                    File.Delete(file);
-                }
-                else
-                {
-                    Directory.CreateDirectory(Path.GetDirectoryName(file));
-                    File.WriteAllText(file, content);
-                }
-            }
-            return saved;
-        }
-
-        private static void RestoreDescriptionFiles(Dictionary<string, string> saved)
-        {
-            foreach (var file in saved)
-            {
-                if (file.Value == null)
-                {
-                    File.Delete(file.Key);
-                }
-                else
-                {
-                    File.WriteAllText(file.Key, file.Value);
-                }
-            }
-            ResolutionHelper.ResolutionTranslate = null;
-        }
-
-        private static int OperateInitResult(VideoManagerService service, int err)
-        {
-            MethodInfo method = typeof(VideoManagerService).GetMethod("OperateInitResult", BindingFlags.Instance | BindingFlags.NonPublic);
-            return (int)method.Invoke(service, new object[] { err });
-        }
-
-        /// <summary>
-        /// J7: the SDK init code becomes the start result: 0 ok, 263 (no licence) 1, any other error 2.
+        /// J7: the SDK init code (InitService at start, ReloadSDK) becomes the start result that decides whether
+        /// the preview opens: 0 ok, 263 (no licence) 1, any other error 2.
         /// </summary>
         [Theory]
         [InlineData(0, 0)]
@@ -82,11 +39,14 @@ namespace SoltaRix.Tests
         [InlineData(3, 2)]
         public void InitResultMapsLicenceAndErrors(int sdkCode, int expected)
         {
-            Assert.Equal(expected, OperateInitResult(ServiceWithoutSdk(), sdkCode));
+            MethodInfo operateInitResult = typeof(VideoManagerService).GetMethod("OperateInitResult", Private);
+
+            Assert.Equal(expected, (int)operateInitResult.Invoke(ServiceWithoutSdk(), new object[] { sdkCode }));
         }
 
         /// <summary>
-        /// J8: devices (and microphones) with the same name are told apart by a running number; unique names stay.
+        /// J8/J15: devices and microphones with the same name are told apart by a running number; unique names stay
+        /// (called once over the whole list, as the microphone list does).
         /// </summary>
         [Fact]
         public void SameDeviceNamesAreNumbered()
@@ -99,41 +59,104 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J9: a resolution shows the text of resolutiondescription.xml for its size, otherwise "width x height".
+        /// J8 hot-plug: a device change that the SDK reports while the device list is being rebuilt is ignored.
         /// </summary>
         [Fact]
-        public void ResolutionDescriptionComesFromTheDescriptionFile()
+        public void DeviceChangeDuringARebuildIsIgnored()
         {
-            var saved = WriteDescriptionFiles("<?xml version=\"1.0\"?><Resolutions><Resolution Width=\"3264\" Height=\"2448\" Description=\"8M\" /><Resolution Width=\"bad\" Height=\"1\" Description=\"x\" /></Resolutions>");
+            var viewModel = (VideoManagerViewModel)FormatterServices.GetUninitializedObject(typeof(VideoManagerViewModel));
+            MethodInfo onDeviceListChanged = typeof(VideoManagerViewModel).GetMethod("OnDeviceListChanged", Private);
+            DeviceOpManager.isUpdateVideoManager = true;
             try
             {
-                Assert.True(ResolutionHelper.LoadResolutions());
+                Assert.False((bool)onDeviceListChanged.Invoke(viewModel, new object[] { 1, new StringBuilder("Camera") }));
+            }
+            finally
+            {
+                DeviceOpManager.isUpdateVideoManager = false;
+            }
+        }
+
+        /// <summary>
+        /// J9: the resolution list (DisplayMemberPath Description) shows the text of resolutiondescription.xml for
+        /// a size, read on first use, otherwise "width x height"; a broken entry doesn't lose the others.
+        /// </summary>
+        [Fact]
+        public void ResolutionShowsItsDescriptionOrItsSize()
+        {
+            // The helper checks the file by name and XmlDocument reads it as a URI: one file on Windows, two here.
+            string path = ResolutionHelper.ResolutionPath;
+            var saved = new[] { path, new Uri(path).LocalPath }.Distinct().ToDictionary(f => f, f => File.Exists(f) ? File.ReadAllText(f) : null);
+            try
+            {
+                foreach (string file in saved.Keys)
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(file));
+                    File.WriteAllText(file, "<?xml version=\"1.0\"?><Resolutions><Resolution Width=\"bad\" Height=\"1\" Description=\"x\" />"
+                        + "<Resolution Width=\"3264\" Height=\"2448\" Description=\"8M\" /></Resolutions>");
+                }
+                ResolutionHelper.ResolutionTranslate = null;
 
                 Assert.Equal("8M", new ResolutionModel(0, 3264, 2448, 5, 15, true, null).Description);
                 Assert.Equal("640x480", new ResolutionModel(1, 640, 480, 5, 30, true, null).Description);
             }
             finally
             {
-                RestoreDescriptionFiles(saved);
+                foreach (var file in saved)
+                {
+                    if (file.Value == null)
+                    {
+                        File.Delete(file.Key);
+                    }
+                    else
+                    {
+                        File.WriteAllText(file.Key, file.Value);
+                    }
+                }
+                ResolutionHelper.ResolutionTranslate = null;
             }
         }
 
         /// <summary>
-        /// J9: without a description file every resolution reads "width x height".
+        /// J13: Wi-Fi discovery collects the device numbers that the SDK calls back with until its end mark -1.
         /// </summary>
         [Fact]
-        public void MissingDescriptionFileLeavesPlainSizes()
+        public void DiscoveryCollectsDevicesUntilTheEndMark()
         {
-            var saved = WriteDescriptionFiles(null);
+            VideoManagerService service = ServiceWithoutSdk();
+            var found = new List<int>();
+            typeof(VideoManagerService).GetField("_cacheDeviceList", Private).SetValue(service, found);
+            MethodInfo discoverType = typeof(VideoManagerService).GetMethod("DiscoverType", Private);
+
+            discoverType.Invoke(service, new object[] { 2, IntPtr.Zero });
+            Assert.False((bool)typeof(VideoManagerService).GetField("_isDiscoverOver", Private).GetValue(service));
+            discoverType.Invoke(service, new object[] { -1, IntPtr.Zero });
+
+            Assert.Equal(new[] { 2 }, found);
+            Assert.True((bool)typeof(VideoManagerService).GetField("_isDiscoverOver", Private).GetValue(service));
+        }
+
+        /// <summary>
+        /// J11/J32: the tool bar's zoom buttons ask the video view to enlarge ("Zoom in", ZoomOut) or shrink
+        /// ("Zoom out", ZoomIn) the picture.
+        /// </summary>
+        [Fact]
+        public void ToolBarZoomButtonsEnlargeOrShrinkThePicture()
+        {
+            var requests = new List<bool>();
+            Action<object, VideoSizeChangedEventArgs> handler = (sender, e) => requests.Add(e.IsEnlarge);
+            EventAggregator<VideoSizeChangedEventArgs>.Instance.Event += handler;
             try
             {
-                Assert.False(ResolutionHelper.LoadResolutions());
-                Assert.Equal("1920x1080", new ResolutionModel(0, 1920, 1080, 5, 30, true, null).Description);
+                ToolBarViewModelService.ZoomOut(null);
+                ToolBarViewModelService.ZoomIn(null);
             }
             finally
             {
-                RestoreDescriptionFiles(saved);
+                EventAggregator<VideoSizeChangedEventArgs>.Instance.Event -= handler;
             }
+
+            Assert.Equal(new[] { true, false }, requests);
         }
     }
 }
