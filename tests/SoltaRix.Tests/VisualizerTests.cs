@@ -1,8 +1,13 @@
 using System;
 using System.Collections.Generic;
-using SoltaRix.Helpers;
+using System.Reflection;
+using MToolKit.MVVM.Framework;
+using PreViewControl;
+using SDL2;
+using SoltaRix.EventHandlers.ToolBar;
 using SoltaRix.Helpers.CmImage;
 using SoltaRix.Models.Services;
+using SoltaRix.ViewModels.Services.ToolBar;
 using SoltaRix.ViewModels.Services.Visualizer;
 using Xunit;
 
@@ -11,36 +16,45 @@ namespace SoltaRix.Tests
     public class VisualizerTests
     {
         /// <summary>
-        /// SDL2 render service: the detected desktop "x1,y1,...,x4,y4" becomes one rectangle of four corners in picture pixels.
+        /// J16 desktop detection, SDL2 render setting: DesktopDetectSvcs hands the detection library's answer (a 1024-char
+        /// buffer) to the render service. A buffer with no corners draws nothing; "x1,y1,...,x4,y4" draws a closed outline
+        /// scaled to the view and keeps one rectangle of four corners in picture pixels.
         /// </summary>
         [Fact]
-        public void DesktopDetectLocationBecomesOneRectangle()
+        public void DetectedDesktopIsOutlinedInTheView()
         {
             var svc = new SDL2RenderVisualizerSvc();
             var rects = new List<MRectR>();
+            var outlines = (Dictionary<int, SDL.SDL_Point[]>)typeof(SDLRenderSvc)
+                .GetField("desktopOutlines", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
-            svc.OpenSetDesktopDetect(0, 0.5, 0.5, "10,20,110,20,110,220,10,220", ref rects);
+            svc.OpenSetDesktopDetect(7, 0.5, 2, new string('\0', 1024), ref rects);
+            Assert.Empty(rects);
+            Assert.False(outlines.ContainsKey(7));
+
+            svc.OpenSetDesktopDetect(7, 0.5, 2, "10,20,110,20,110,220,10,220".PadRight(1024, '\0'), ref rects);
 
             var rect = Assert.Single(rects);
-            Assert.Equal(0, rect.Angle);
-            Assert.Equal(new[] { 10, 110, 110, 10 }, Array.ConvertAll(rect.Points, p => p.X));
-            Assert.Equal(new[] { 20, 20, 220, 220 }, Array.ConvertAll(rect.Points, p => p.Y));
+            Assert.Equal(new[] { "10,20", "110,20", "110,220", "10,220" }, Array.ConvertAll(rect.Points, p => p.X + "," + p.Y));
+            Assert.Equal(new[] { "5,40", "55,40", "55,440", "5,440", "5,40" }, Array.ConvertAll(outlines[7], p => p.x + "," + p.y));
+            SDLRenderSvc.SDL2_CloseDesktopDetect(7);
         }
 
         /// <summary>
-        /// A location with fewer than four corners, or none, leaves the caller's rectangles as they were.
+        /// J20 magnifier: the tool bar's x2/x3/x4 button hands its CommandParameter text to ToolBarViewModelService.MagnifierScale,
+        /// which publishes the lens scale the visualizer shows.
         /// </summary>
-        [Theory]
-        [InlineData("10,20,110,20,110,220")]
-        [InlineData(null)]
-        public void IncompleteDesktopDetectLocationIsIgnored(string location)
+        [Fact]
+        public void MagnifierButtonPublishesItsScale()
         {
-            var svc = new SDL2RenderVisualizerSvc();
-            var rects = new List<MRectR>();
+            int scale = 0;
+            Action<object, VideoMagnifierScaleEventArg> handler = (s, e) => scale = e.MagnifierScale;
+            EventAggregator<VideoMagnifierScaleEventArg>.Instance.Event += handler;
 
-            svc.OpenSetDesktopDetect(0, 1, 1, location, ref rects);
+            ToolBarViewModelService.MagnifierScale("3");
 
-            Assert.Empty(rects);
+            EventAggregator<VideoMagnifierScaleEventArg>.Instance.Event -= handler;
+            Assert.Equal(3, scale);
         }
 
         /// <summary>
