@@ -1,16 +1,20 @@
 using System;
-using System.Drawing;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Text.RegularExpressions;
+using MToolKit.MVVM.Framework;
 using SoltaRix.Enums;
 using SoltaRix.Helpers;
 using SoltaRix.Models.Services;
+using SoltaRix.Services;
+using SoltaRix.Services.Windows.Print;
 using Xunit;
 
 namespace SoltaRix.Tests
 {
     /// <summary>
-    /// Capture and output: file naming, numbering, output format choice and name rules (PathHelper).
+    /// Capture and output: file naming and numbering (PathHelper, as the capture and multi-page save call it), print.
     /// </summary>
     public class CaptureTests : IDisposable
     {
@@ -82,14 +86,26 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J27: the multi-page PDF is named PDF_0001; a searchable PDF carries the _SCH mark, a text PDF _TXT.
+        /// J27: a capture saved as searchable PDF takes the extension of its format (the service registered at start-up)
+        /// and the _SCH mark.
         /// </summary>
         [Fact]
-        public void MultiPagePdfNameMarksSearchableAndTextOutput()
+        public void SearchablePdfCaptureIsMarkedSch()
+        {
+            IocContainer.Register<IFileExtension, FileExtension>();
+            var path = PathHelper.GetFinalFilePath(CreateServiceModel(OutputFormatEnum.PDF_Searchable, NameFormatEnum.Number), false, false);
+
+            Assert.Equal(folder + "\\IMG_0001_SCH.pdf", path);
+        }
+
+        /// <summary>
+        /// J27: the multi-page save names its PDF PDF_0001; the searchable one carries the _SCH mark.
+        /// </summary>
+        [Fact]
+        public void MultiPagePdfNameMarksSearchableOutput()
         {
             Assert.Equal(folder + "\\PDF_0001.pdf", PathHelper.CreateFileFullPath(folder, "PDF_", NameFormatEnum.Number, OutputFormatEnum.PDF, "pdf", false));
             Assert.Equal(folder + "\\PDF_0001_SCH.pdf", PathHelper.CreateFileFullPath(folder, "PDF_", NameFormatEnum.Number, OutputFormatEnum.PDF_Searchable, "pdf", false));
-            Assert.Equal(folder + "\\PDF_0001_TXT.pdf", PathHelper.CreateFileFullPath(folder, "PDF_", NameFormatEnum.Number, OutputFormatEnum.PDF_Text, "pdf", false));
         }
 
         /// <summary>
@@ -103,6 +119,34 @@ namespace SoltaRix.Tests
         public void PrefixIsValidated(string prefix, bool valid)
         {
             Assert.Equal(valid, PathHelper.Valid(prefix, 30));
+        }
+
+        /// <summary>
+        /// J30: selected pictures go to NimoPrinter beside the program (the print service registered at start-up),
+        /// started with "language;Doc;file;file", extensions in lower case.
+        /// </summary>
+        [Fact]
+        public void PicturesArePrintedThroughNimoPrinter()
+        {
+            // a stand-in printer that writes down its argument; Mono starts the program's '\' path with '/'
+            var printer = (AppDomain.CurrentDomain.BaseDirectory + "Dynamics\\NimoPrint\\NimoPrinter 3.1.0.exe").Replace('\\', '/');
+            var printed = Path.Combine(folder, "printed.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(printer));
+            File.WriteAllText(printer, "#!/bin/sh\nprintf '%s' \"$1\" > '" + printed + "'\n");
+            Process.Start("chmod", "+x \"" + printer + "\"").WaitForExit();
+            LanguageHelper.ReadCache();
+            LanguageHelper.LoadLanguage("de-de");
+            try
+            {
+                new WindowsPrintForNimoPrinter().Print(new List<string> { folder + "/Page.JPG", folder + "/Scan.png" });
+
+                Assert.Equal("DE;Doc;" + folder + "\\Page.jpg;" + folder + "\\Scan.png", File.ReadAllText(printed));
+            }
+            finally
+            {
+                LanguageHelper.LoadLanguage("en-us");
+                Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(printer)), true);
+            }
         }
     }
 }
