@@ -59,11 +59,11 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J1: at start the picture effect is one of the modes the shipped settings offer: on a first start (nothing
-        /// saved) the first of them, FullColor; later the mode saved on exit.
+        /// J1/J3: at start the picture effect and the colour mode are modes the shipped settings offer: on a first start
+        /// (nothing saved) the first of them, FullColor; later the mode saved on exit, any of the five the settings dialog offers.
         /// </summary>
         [Fact]
-        public void StartPicksTheSavedPictureEffectOrTheFirstOffered()
+        public void StartPicksTheSavedColourModeOrTheFirstOffered()
         {
             UseNewLastSettingFile();
             var modes = ContextMenuHelper.GetContextMenuCollection<ImageSettingOptionModel, ImageSettingEnum>(
@@ -71,8 +71,9 @@ namespace SoltaRix.Tests
 
             Assert.Equal(ImageSettingEnum.FullColor, NavigationHelper.GetImageSettingOptionByKey(modes, "Visualizer_Effect").ImageSettingMode);
 
-            LastSettingHelper.WriteValue("Visualizer_Effect", ImageSettingEnum.GrayColor);
-            Assert.Equal(ImageSettingEnum.GrayColor, NavigationHelper.GetImageSettingOptionByKey(modes, "Visualizer_Effect").ImageSettingMode);
+            LastSettingHelper.WriteValue("Visualizer_DocumentSetting_ColorMode", ImageSettingEnum.BlackAndWhiteDocument);
+            Assert.Equal(ImageSettingEnum.BlackAndWhiteDocument,
+                NavigationHelper.GetImageSettingOptionByKey(modes, "Visualizer_DocumentSetting_ColorMode").ImageSettingMode);
         }
 
         /// <summary>

@@ -1984,8 +1984,8 @@ namespace SoltaRix.ViewModels.ToolBar
             InitDisappearings();
             ToolBarParameter.CurDisappearinTime = DisappearTimeModels.FirstOrDefault();
 
-            if (LastSettingHelper.ReadValue<DrawTypeEnum>("Visualizer_SelectBtn") != DrawTypeEnum.Select)
-                ToolBarParameter.DrawType = LastSettingHelper.ReadValue<DrawTypeEnum>("Visualizer_SelectBtn");
+            if (LastSettingHelper.ReadValue<DrawTypeEnum>("Visualizer_SelectBtn:Move") != DrawTypeEnum.Select)
+                ToolBarParameter.DrawType = LastSettingHelper.ReadValue<DrawTypeEnum>("Visualizer_SelectBtn:Move");
 
             var thickness = LastSettingHelper.ReadValue<double>("Visualizer_LineWeight:5");
             LogHelper.LogInfo("Get thickness :" + thickness);
@@ -2511,7 +2511,7 @@ namespace SoltaRix.ViewModels.ToolBar
                 DrawType = drawType,
                 DrawColor = new SolidColorBrush((Color)ColorConverter.ConvertFromString(ToolBarParameter.ThickColor)),
                 DrawSize = (double)ToolBarParameter.ThicknessValue,
-                DisappearTime = ToolBarParameter.CurDisappearinTime.TimeValue
+                DisappearTime = (ToolBarParameter.CurDisappearinTime ?? CreateDisapearingModel(DisappearinTimeEnum.Three)).TimeValue
             });
 
         }
@@ -2634,7 +2634,7 @@ namespace SoltaRix.ViewModels.ToolBar
                     IsBold = ToolBarParameter.IsFontBold,
                     IsItalics = ToolBarParameter.IsFontItalics,
                     IsUnderLine = ToolBarParameter.IsFontUnderLine,
-                    DisappearTime = ToolBarParameter.CurDisappearinTime.TimeValue,
+                    DisappearTime = (ToolBarParameter.CurDisappearinTime ?? CreateDisapearingModel(DisappearinTimeEnum.Three)).TimeValue,
                     DrawParameter = setDrawParameter
                 });
             }
@@ -2677,7 +2677,7 @@ namespace SoltaRix.ViewModels.ToolBar
                 DrawType = drawType,
                 DrawColor = new SolidColorBrush((Color)ColorConverter.ConvertFromString(ToolBarParameter.ThickColor)),
                 DrawSize = ToolBarParameter.ThicknessValue,
-                DisappearTime = ToolBarParameter.CurDisappearinTime.TimeValue
+                DisappearTime = (ToolBarParameter.CurDisappearinTime ?? CreateDisapearingModel(DisappearinTimeEnum.Three)).TimeValue
             });
         }
 

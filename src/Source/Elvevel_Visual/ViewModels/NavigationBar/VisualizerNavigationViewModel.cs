@@ -1243,8 +1243,8 @@ namespace SoltaRix.ViewModels.NavigationBar
 
         private void InitToolBarParam()
         {
-            if (LastSettingHelper.ReadValue<DrawTypeEnum>("Visualizer_SelectBtn") != DrawTypeEnum.Select)
-            ToolBarParameter.DrawType = LastSettingHelper.ReadValue<DrawTypeEnum>("Visualizer_SelectBtn");
+            if (LastSettingHelper.ReadValue<DrawTypeEnum>("Visualizer_SelectBtn:Move") != DrawTypeEnum.Select)
+            ToolBarParameter.DrawType = LastSettingHelper.ReadValue<DrawTypeEnum>("Visualizer_SelectBtn:Move");
             double thickness = LastSettingHelper.ReadValue<double>("Visualizer_LineWeight:5");
             LogHelper.LogInfo("Get thickness :" + thickness);
             ToolBarParameter.ThicknessValue = thickness > 30 ? 30 : thickness;
