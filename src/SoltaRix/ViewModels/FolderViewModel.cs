@@ -161,6 +161,7 @@ namespace SoltaRix.ViewModels
         }
 
         public ICommand ListSelectedChangedCommand { set; get; }
+        public ICommand DragFileCommand { set; get; }
         public ICommand CopyFileCommand { set; get; }
         public ICommand MouseDoubleCommand { set; get; }
         public ICommand RenameFileCommand { get; set; }
@@ -377,6 +378,7 @@ namespace SoltaRix.ViewModels
             EnterKeyCommand = new DelegateCommand<EventCommandParameter>(FolderViewModelService.EnterKeyCommand);
             DeleteFileCommand = new DelegateCommand<EventCommandParameter>(FolderViewModelService.DeleteFile, FolderViewModelService.CanOperationFile);
             ListSelectedChangedCommand = new DelegateCommand<EventCommandParameter>(FolderViewModelService.ListSelectedChanged);
+            DragFileCommand = new DelegateCommand<EventCommandParameter>(FolderViewModelService.DragFile);
             MouseDoubleCommand = new DelegateCommand<EventCommandParameter>(FolderViewModelService.MouseDouble);
             OpenFileCommand = new DelegateCommand<EventCommandParameter>(FolderViewModelService.OpenFile);
             CopyFileCommand = new DelegateCommand<EventCommandParameter>(FolderViewModelService.CopyFile, FolderViewModelService.CanOperationFile);

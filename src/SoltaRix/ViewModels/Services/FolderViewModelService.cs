@@ -286,16 +286,22 @@ namespace SoltaRix.ViewModels.Services
             }
 
             EventAggregator<FolderSelectedChangedEventArg>.Instance.Publish(null, new FolderSelectedChangedEventArg { CurrentFile = vm.CurrentFile });
+        }
 
-            // 按下鼠标选中文件即开始拖动：放在画视面板(ItemsGrid 的 Drop)上时放入图片
-            if (Mouse.LeftButton == MouseButtonState.Pressed && listBox.IsMouseOver)
-            {
-                var main = ViewModelLocator.GetInstance().CommonMainViewModel;
-                vm.SetCursorCommand.Execute(param);
-                main.IsMouseDown = true;
-                DragDrop.DoDragDrop(listBox, new DataObject(DataFormats.FileDrop, SelectedPaths().ToArray()), DragDropEffects.Copy);
-                main.IsMouseDown = false;
-            }
+        /// <summary>
+        /// 按下列表项(选中与否)拖动即开始拖动文件：放在画视面板(ItemsGrid 的 Drop)上时放入图片
+        /// </summary>
+        public static void DragFile(EventCommandParameter param)
+        {
+            var listBox = param.Sender as ListBox;
+            // 按下列表项时列表捕获鼠标(滚动条、重命名框不会)
+            if (listBox == null || Mouse.LeftButton != MouseButtonState.Pressed || !listBox.IsMouseCaptured) return;
+
+            var main = ViewModelLocator.GetInstance().CommonMainViewModel;
+            ViewModelLocator.GetInstance().FolderViewModel.SetCursorCommand.Execute(param);
+            main.IsMouseDown = true;
+            DragDrop.DoDragDrop(listBox, new DataObject(DataFormats.FileDrop, SelectedPaths().ToArray()), DragDropEffects.Copy);
+            main.IsMouseDown = false;
         }
 
         /// <summary>
@@ -352,7 +358,7 @@ namespace SoltaRix.ViewModels.Services
         /// </summary>
         public static void Hidden(EventCommandParameter param)
         {
-            ViewModelLocator.GetInstance().FolderViewModel.Visibility = Visibility.Collapsed;
+            ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.VisualizerViewModel.IsShowFolderChecked = false;
         }
 
         /// <summary>

@@ -1342,7 +1342,7 @@ namespace SoltaRix.ViewModels.Visualizer
             vViewModel.DocPDFCompression = CurPDFDocCompression;
             vViewModel.DocPDFSearchCompression = CurPDFSearchDocCompression;
 
-            vViewModel.OutputFormat = OutputFormat;
+            vViewModel.OutputFormat = ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.NavigationViewModel.OutputFormatOptionModels.FirstOrDefault(o => o.OutputFormatMode == OutputFormat.OutputFormatMode);
             vViewModel.OutputFormatForVideo = CurVideoOutPutFormat;
             vViewModel.CurSMCompression = CurSMCompression;
             vViewModel.StopMotionOutputFormat = CurSMOutPutFormat;
@@ -1444,7 +1444,7 @@ namespace SoltaRix.ViewModels.Visualizer
             if (cViewModel == null) return;
 
             VisualizerNavigationViewModel vNavigationViewModel = cViewModel.VisualMainViewModel.NavigationViewModel;
-            vNavigationViewModel.VisualizerParameter.OutputFormat = this.OutputFormat;
+            vNavigationViewModel.VisualizerParameter.OutputFormat = vNavigationViewModel.OutputFormatOptionModels.FirstOrDefault(o => o.OutputFormatMode == this.OutputFormat.OutputFormatMode);
         }
 
         private void VdieoNameFormatChanged(EventCommandParameter parameter)

@@ -700,6 +700,28 @@ namespace SoltaRix.ViewModels.NavigationBar
                 RaisePropertyChanged("CropTypeText");
             }
         }
+
+        private string autoCropText;
+        public string AutoCropText
+        {
+            get { return autoCropText; }
+            set
+            {
+                autoCropText = value;
+                RaisePropertyChanged("AutoCropText");
+            }
+        }
+
+        private string manualCropText;
+        public string ManualCropText
+        {
+            get { return manualCropText; }
+            set
+            {
+                manualCropText = value;
+                RaisePropertyChanged("ManualCropText");
+            }
+        }
         private CaptureType captureType { get; set; }
 
         private bool isShowCropStatue;
@@ -851,6 +873,9 @@ namespace SoltaRix.ViewModels.NavigationBar
 
         internal void OutputFormatChanged(object obj)
         {
+            var setViewModel = ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.SetViewModel;
+            if (setViewModel == null) return;
+            setViewModel.OutputFormat = setViewModel.OutputFormatOptionModels.FirstOrDefault(o => o.OutputFormatMode == VisualizerParameter.OutputFormat.OutputFormatMode);
         }
 
         internal void OutputFormatChangedForVideo(object obj)
@@ -1598,6 +1623,8 @@ namespace SoltaRix.ViewModels.NavigationBar
             StopMotionShotText = LanguageSetHelper.GetLanguage("StopMotionShotText");
             ExportText = LanguageSetHelper.GetLanguage("EXPORTTIPTITLEKEY");
             CropTypeText = LanguageSetHelper.GetLanguage("CUTMANUALKEY");
+            AutoCropText = LanguageSetHelper.GetLanguage("Key_AutoCropText");
+            ManualCropText = LanguageSetHelper.GetLanguage("CUTMANUALKEY");
             RecordingTip= LanguageHelper.CurrentPackage["Key_Recording"];
             UpdateOptionDisplayName(OutputFormatOptionModels);
             UpdateOptionDisplayName(OutputFormatOptionModelsForVideo);
