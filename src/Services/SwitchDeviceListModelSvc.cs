@@ -122,10 +122,9 @@ namespace SoltaRix.Services
                                 break;
                             case DeviceListModelEnum.Normal:
                                 DeviceListOps.Instance.UnInit(vm);
-                                //常规模式打开主摄像头,主摄像头的授权标志保持不变
-                                bool isMainCameraEnable = vm.IsMainCameraEnable;
+                                //常规模式打开主摄像头,主摄像头的授权标志取自授权结果
                                 DeviceListOps.Instance.ReSetPreDevices(vm);
-                                vm.IsMainCameraEnable = isMainCameraEnable;
+                                vm.IsMainCameraEnable = vm.IsMainCameraEnable && vm.IsLicense;
                                 break;
                         }
 

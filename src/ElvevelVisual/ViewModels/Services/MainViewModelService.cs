@@ -403,6 +403,7 @@ namespace SoltaRix.ViewModels.Services
             if (IsLoad)
                 return;
             videoManageVm.RegisterDeviceChanged();
+            videoManageVm.InitAudio(true);
             videoManageVm.RegisterKeyRecept();
             videoManageVm.RegisterKeyRecept(state => ApplicationHelper.BeginInvoke(() => EventAggregator<TempFileScanCaptureEventArg>.Instance.Publish(null, new TempFileScanCaptureEventArg())));
             try

@@ -334,6 +334,7 @@ namespace SoltaRix.ViewModels.Visualizer
             Helpers.LastSettingHelper.WriteValue("Key_DeviceStateModel", App.DevieStateEnum);
             Helpers.LastSettingHelper.WriteValue("Key_SelectedLanguageKey", LanguageHelper.CurrentLanguage);
             VisualizerNavigationViewModelService.WriteLastSetting(NavigationViewModel);
+            VideoNavigationViewModelService.WriteLastSetting();
             //画视导航的工具栏参数(常规模式下工具栏显示的是视频导航的)
             var toolBaxVm = NavigationViewModel;
             Helpers.LastSettingHelper.WriteValue("Visualizer_LineWeight", toolBaxVm.ToolBarParameter.ThicknessValue);

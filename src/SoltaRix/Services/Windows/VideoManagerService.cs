@@ -261,16 +261,16 @@ namespace SoltaRix.Services.Windows
                     strMac,
                     (WlanTypeEnum)wlanType
                     ));
-
-                DissimilateSameNmae4Collection(deviceCollection.Count, (int index) =>
-                {
-                    return deviceCollection[index].DeviceName;
-                },
-                (int index, string name2) =>
-                {
-                    deviceCollection[index].DeviceName = name2;
-                });
             }
+
+            DissimilateSameNmae4Collection(deviceCollection.Count, (int index) =>
+            {
+                return deviceCollection[index].DeviceName;
+            },
+            (int index, string name2) =>
+            {
+                deviceCollection[index].DeviceName = name2;
+            });
 
             return deviceCollection;
         }

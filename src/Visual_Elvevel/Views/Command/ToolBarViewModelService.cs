@@ -180,6 +180,8 @@ namespace SoltaRix.ViewModels.Services.ToolBar
             UserControl view = parameter.Parameter as UserControl;
             ToolBarViewModel model = view.DataContext as ToolBarViewModel;
             BaseNavigationViewModel vm = ViewModelLocator.GetInstance().CommonMainViewModel.MainViewModel.SelectedNavigation;
+            //另一个工具栏(常规模式下隐藏的画视工具栏)已打开副摄像头
+            if (model.VideoManagerViewModel.SubDevice.IsDeviceOpened) return;
 
             if (!model.VideoManagerViewModel.SubDevice.OpenCamera(640, 480, 0))
             {
@@ -192,6 +194,7 @@ namespace SoltaRix.ViewModels.Services.ToolBar
             }
             else
             {
+                vm.ToolBarParameter.IsOpenSubCamera = true;
                 EventAggregator<SubCameraChangedEventArgs>.Instance.Publish(null, new SubCameraChangedEventArgs() { Visibility = Visibility.Visible });
             }
         }
@@ -203,6 +206,7 @@ namespace SoltaRix.ViewModels.Services.ToolBar
             BaseNavigationViewModel vm = ViewModelLocator.GetInstance().CommonMainViewModel.MainViewModel.SelectedNavigation;
 
             model.VideoManagerViewModel.SubDevice.CloseSubCamera(false);
+            vm.ToolBarParameter.IsOpenSubCamera = false;
 
             EventAggregator<SubCameraChangedEventArgs>.Instance.Publish(null, new SubCameraChangedEventArgs() { Visibility = Visibility.Collapsed });
         }
