@@ -54,6 +54,7 @@ namespace SoltaRix.Controls
             {
                 adornerPro = new LassoAdornerPro(canvas);
                 SetMask();
+                mask.SizeChanged += (s, a) => SetMask();
                 adornerPro.LocaltionChangedEvent += AdornerPro_LocaltionChangedEvent;
             }
         }
@@ -79,7 +80,7 @@ namespace SoltaRix.Controls
             };
             RectangleGeometry masks = new RectangleGeometry
             {
-                Rect = new Rect { X = 0, Y = 0, Width = mask .Width, Height = mask.Height }
+                Rect = new Rect { X = 0, Y = 0, Width = mask.ActualWidth, Height = mask.ActualHeight }
             };
             geometryGroup.Children.Add(rect);
             geometryGroup.Children.Add(masks);

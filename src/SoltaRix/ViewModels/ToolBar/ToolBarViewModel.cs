@@ -2098,6 +2098,8 @@ namespace SoltaRix.ViewModels.ToolBar
                     this.ToolBarParameter.MidMagnifierScale = false;
                     break;
             }
+            //镜片按保存的倍率放大(x2/x3/x4)
+            ToolBarViewModelService.MagnifierScale((int)magnifierScale + 2);
         }
 
         /// <summary>
@@ -2301,6 +2303,9 @@ namespace SoltaRix.ViewModels.ToolBar
         /// <param name="parameter"></param>
         private void FontFamilySelectChanged(EventCommandParameter parameter)
         {
+            //初始化时下拉框自己选中当前字体,只有用户换选字体才设置
+            if (((SelectionChangedEventArgs)parameter.EventArgs).RemovedItems.Count == 0)
+                return;
             SetFont(new object());
         }
         /// <summary>
@@ -2830,7 +2835,7 @@ namespace SoltaRix.ViewModels.ToolBar
 
             this.FreezeVideoText= LanguageSetHelper.GetLanguage("Key_Visualizer_UnFreezeVideo");
             DeviceOpManager.PauseDevice(
-                ViewModelLocator.GetInstance().VideoManagerViewModel.MainDeviceScene,
+                DeviceListOps.Instance.CurSelectedDevice,
                 false);
 
 
@@ -2847,7 +2852,7 @@ namespace SoltaRix.ViewModels.ToolBar
 
             this.FreezeVideoText= LanguageSetHelper.GetLanguage("Key_Visualizer_FreezeVideo");
             DeviceOpManager.PauseDevice(
-                ViewModelLocator.GetInstance().VideoManagerViewModel.MainDeviceScene,
+                DeviceListOps.Instance.CurSelectedDevice,
                 true);
 
         }

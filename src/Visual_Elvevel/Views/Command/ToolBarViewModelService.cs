@@ -163,7 +163,9 @@ namespace SoltaRix.ViewModels.Services.ToolBar
             UserControl view = parameter.Parameter as UserControl;
             ToolBarViewModel model = view.DataContext as ToolBarViewModel;
 
-            ViewModels.VideoManager.DeviceOpManager.Focus(ViewModelLocator.GetInstance().VideoManagerViewModel.MainDeviceScene, "");
+            ViewModels.VideoManager.DeviceOpManager.Focus(ViewModelLocator.GetInstance().CommonMainViewModel.MainViewModel.IsVisualizer
+                ? ViewModels.VideoManager.DeviceListOps.Instance.CurSelectedDevice
+                : (ViewModels.VideoManager.BaseDevice)ViewModelLocator.GetInstance().VideoManagerViewModel.MainDeviceScene, "");
         }
 
         #endregion

@@ -793,10 +793,10 @@ namespace SoltaRix.ViewModels.Services
 
                 SetCureentNavigation(vm, e.Navigation);
                 vm.IsCancelSubCamera = e.Navigation == NavigationEnum.Visitor ? true : false;
+                e.ToolBarParameter.SubCameraVisibility = ViewModelLocator.GetInstance().ISubCamaraEnable.GetSubCamaraVisibility(e.Navigation);
                 e.VideoParameter.SubCameraVisibility = vm.VideoParameter.SubCameraVisibility;
                 vm.VideoParameter = e.VideoParameter;
                 vm.ToolBarParameter = e.ToolBarParameter;
-                vm.ToolBarParameter.SubCameraVisibility = ViewModelLocator.GetInstance().ISubCamaraEnable.GetSubCamaraVisibility(e.Navigation);
                 vm.NavigationParameter = e.NavigationParameter;
                 CroppingChanged(e.NavigationParameter.Cropping.CroppingMode, vm);
                 ShowFinger(e.NavigationParameter.RemoveFinger, vm);
