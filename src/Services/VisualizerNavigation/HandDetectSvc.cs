@@ -140,6 +140,15 @@ namespace SoltaRix.Services.VisualizerNavigation
        private void Timer_Tick(object sender, EventArgs e)
        {
            LogHelper.LogInfo("timer is on scale centerx:" + centerX.ToString() + ",centery:" + centerY.ToString());
+           foreach (var item in ViewModelLocator.GetInstance().VisualizerViewModel.VisualizerModels.SelectMany(o => o.SubItems).Where(o => o.IsVideoModel && o.Key == deviceKey && !o.IsOneToOne))
+           {
+               //同滚轮放大一步(限于 MinScale..MaxScale)，再平移使检测到的中心(预览画面的像素)留在原处
+               double preScale = item.Scale, step = 1.1;
+               item.SoftZoom(1, deviceKey, ref step);
+               double offsetX = (centerX * item.OriginalWidth / RenderWinWidth - item.OriginalWidth / 2) * (preScale - item.Scale);
+               double offsetY = (centerY * item.OriginalHeight / RenderWinHeight - item.OriginalHeight / 2) * (preScale - item.Scale);
+               item.OffsetView(true, ref offsetX, ref offsetY);
+           }
            count++;
            if (count >= 20)
            {

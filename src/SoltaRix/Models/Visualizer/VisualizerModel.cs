@@ -1040,6 +1040,20 @@ namespace SoltaRix.Models.Visualizer
             }
         }
 
+        private PointCollection desktopDetectPoints;
+        /// <summary>
+        /// 桌面检测到的四边形(图片渲染，预览画面的像素坐标)，未检测时为空
+        /// </summary>
+        public PointCollection DesktopDetectPoints
+        {
+            get { return desktopDetectPoints; }
+            set
+            {
+                desktopDetectPoints = value;
+                RaisePropertyChanged("DesktopDetectPoints");
+            }
+        }
+
         #endregion
 
         #region 设备参数

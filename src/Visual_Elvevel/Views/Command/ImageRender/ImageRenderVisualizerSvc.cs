@@ -1,6 +1,7 @@
 namespace SoltaRix.ViewModels.Services.Visualizer
 {
     #region using System
+    using System.Linq;
     using MToolKit.MVVM.Framework;
 
     /// <summary>
@@ -70,6 +71,7 @@ namespace SoltaRix.ViewModels.Services.Visualizer
         /// <param name="devKey">The devKey<see cref="int"/></param>
         public void CloseDesktopDetect(int devKey)
         {
+            SetDesktopDetectPoints(devKey, null);
         }
 
         /// <summary>
@@ -82,6 +84,38 @@ namespace SoltaRix.ViewModels.Services.Visualizer
         /// <param name="mRectRs">The mRectRs<see cref="List{MRectR}"/></param>
         public void OpenSetDesktopDetect(int devKey, double scaleX, double scaleY, string points, ref System.Collections.Generic.List<Helpers.CmImage.MRectR> mRectRs)
         {
+            string[] arr = (points ?? string.Empty).Split(',');
+            if (arr.Length < 8)
+            {
+                return;
+            }
+            // 0.左上角 ，1.右上角，  2. 右下脚，3. 左下脚；预览画面的像素坐标，格内的检测框与画面同样缩放
+            Helpers.CmImage.MPoint[] corners = new Helpers.CmImage.MPoint[4];
+            for (int i = 0; i < 4; i++)
+            {
+                int x, y;
+                int.TryParse(arr[2 * i], out x);
+                int.TryParse(arr[2 * i + 1], out y);
+                corners[i] = new Helpers.CmImage.MPoint(x, y);
+            }
+            mRectRs = new System.Collections.Generic.List<Helpers.CmImage.MRectR>() { new Helpers.CmImage.MRectR() { Angle = 0, Points = corners } };
+            System.Windows.Media.PointCollection outline = new System.Windows.Media.PointCollection(corners.Select(p => new System.Windows.Point(p.X, p.Y)));
+            outline.Freeze();
+            SetDesktopDetectPoints(devKey, outline);
+        }
+
+        /// <summary>
+        /// 在设备 devKey 的格上画出(points 为空时清除)桌面检测框
+        /// </summary>
+        private void SetDesktopDetectPoints(int devKey, System.Windows.Media.PointCollection points)
+        {
+            System.Windows.Application.Current.Dispatcher.Invoke(() =>
+            {
+                foreach (var item in ViewModelLocator.GetInstance().VisualizerViewModel.VisualizerModels.SelectMany(o => o.SubItems).Where(o => o.IsVideoModel && o.Key == devKey))
+                {
+                    item.DesktopDetectPoints = points;
+                }
+            });
         }
 
         public Models.Visualizer.VisualizerModel CreateVisualizer(bool isVideo = false)
