@@ -109,13 +109,13 @@ namespace SoltaRix.ViewModels.Services.Visualizer
         /// </summary>
         private void SetDesktopDetectPoints(int devKey, System.Windows.Media.PointCollection points)
         {
-            System.Windows.Application.Current.Dispatcher.Invoke(() =>
+            System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(() =>
             {
                 foreach (var item in ViewModelLocator.GetInstance().VisualizerViewModel.VisualizerModels.SelectMany(o => o.SubItems).Where(o => o.IsVideoModel && o.Key == devKey))
                 {
                     item.DesktopDetectPoints = points;
                 }
-            });
+            }));
         }
 
         public Models.Visualizer.VisualizerModel CreateVisualizer(bool isVideo = false)
