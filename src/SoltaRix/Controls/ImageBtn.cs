@@ -66,7 +66,6 @@ namespace SoltaRix.Controls
 
         public ImageBtn()
         {
-            Template = new ControlTemplate(typeof(Button)) { VisualTree = new FrameworkElementFactory(typeof(ContentPresenter)) };
             Content = image;
             MouseEnter += (s, e) => UpdateImage();
             MouseLeave += (s, e) => UpdateImage();

@@ -53,6 +53,7 @@ namespace SoltaRix.Controls
             if (adornerPro == null)
             {
                 adornerPro = new LassoAdornerPro(canvas);
+                SetPanel();
                 SetMask();
                 mask.SizeChanged += (s, a) => SetMask();
                 adornerPro.LocaltionChangedEvent += AdornerPro_LocaltionChangedEvent;

@@ -867,7 +867,7 @@ namespace SoltaRix.Services.Windows
             param.MainHeight = ImageHeightArray[0];
             param.MainCamRotate = -1;
             param.ViceCamIndex = -1;
-            if (deviceList.Count > 1 && deviceList[1] != null && deviceList[1].Key >= 0)
+            if (deviceList.Count > 1 && deviceList[1] != null && deviceList[1].Key >= 0 && ImageWidthArray[1] > 0)
             {
                 param.ViceCamIndex = deviceList[1].Key;
                 param.VicePosX = offsetXArray[1];

@@ -1668,6 +1668,7 @@ namespace SoltaRix.ViewModels.ToolBar
             ChangA3A4Text = "A3/A4";
 
             SelectTooltip = package["CHOICEKEY"];
+            FullScreenText = package["Key_FullScreenText"];
             ClearTooltip = LanguageSetHelper.GetLanguage("BOOKCLEANUPKEY");
             CanvasMoveTooltip = LanguageSetHelper.GetLanguage("Key_Visualizer_Move");
             PIPToolTip = LanguageHelper.CurrentPackage["Key_PIPToolTip"];
@@ -2252,6 +2253,7 @@ namespace SoltaRix.ViewModels.ToolBar
                     }
                     ToolBarParameter.GridLength = GridLength.Auto;
                     ToolBarParameter.GridVerticalAlignment = VerticalAlignment.Stretch;
+                    ToolBarMainVisibility = Visibility.Visible;
                 }
             }
         }

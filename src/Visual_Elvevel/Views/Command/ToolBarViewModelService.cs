@@ -208,7 +208,9 @@ namespace SoltaRix.ViewModels.Services.ToolBar
             BaseNavigationViewModel vm = ViewModelLocator.GetInstance().CommonMainViewModel.MainViewModel.SelectedNavigation;
 
             model.VideoManagerViewModel.SubDevice.CloseSubCamera(false);
-            vm.ToolBarParameter.IsOpenSubCamera = false;
+            //切换导航后工具栏已换成另一导航的参数:所有导航的副摄像头标志都清除
+            foreach (var nav in ViewModelLocator.GetInstance().CommonMainViewModel.MainViewModel.NavigationViewModels)
+                nav.ToolBarParameter.IsOpenSubCamera = false;
 
             EventAggregator<SubCameraChangedEventArgs>.Instance.Publish(null, new SubCameraChangedEventArgs() { Visibility = Visibility.Collapsed });
         }
