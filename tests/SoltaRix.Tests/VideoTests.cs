@@ -158,5 +158,15 @@ namespace SoltaRix.Tests
 
             Assert.Equal(new[] { true, false }, requests);
         }
+
+        /// <summary>
+        /// J11: the shipped settings put A3/A4 on the tool bar (IsShowA3InTab 0): for an A3 camera btnChangA3A4 is
+        /// the only way into ChangA3A4, as the "in tab" form is shown by no view.
+        /// </summary>
+        [Fact]
+        public void ShippedSettingsShowTheToolBarA3A4Button()
+        {
+            Assert.Equal(0, Models.SoftwareModel.Load().IsShowA3InTab);
+        }
     }
 }

@@ -39,6 +39,7 @@ namespace SoltaRix.ViewModels.NavigationBar
             set
             {
                 navigation = value;
+                toolBarParameter.Navigation = value;
                 RaisePropertyChanged("Navigation");
             }
         }

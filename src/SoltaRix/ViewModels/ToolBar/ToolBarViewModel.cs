@@ -2247,7 +2247,7 @@ namespace SoltaRix.ViewModels.ToolBar
                 }
                 else
                 {
-                    if (ToolBarParameter.Navigation != NavigationEnum.Book)
+                    if (ToolBarParameter.Navigation != NavigationEnum.Book && ToolBarParameter.Navigation != NavigationEnum.Visualizer)
                     {
                         this.ToolBarParameter.FullWindowVisibility = Visibility.Visible;
                     }

@@ -140,7 +140,9 @@ namespace SoltaRix.ViewModels.Services.ToolBar
 
         public static void FullScreen(EventCommandParameter parameter)
         {
-            if(ViewModelLocator.GetInstance().VideoViewModel.ToolBarParameter.Navigation == NavigationEnum.Visualizer)
+            //视频区还没有收到导航参数时只显示过画视导航
+            var toolBarParameter = ViewModelLocator.GetInstance().VideoViewModel.ToolBarParameter;
+            if(toolBarParameter == null || toolBarParameter.Navigation == NavigationEnum.Visualizer)
             {
                 return;
             }
