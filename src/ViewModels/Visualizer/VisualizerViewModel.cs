@@ -330,7 +330,8 @@ namespace SoltaRix.ViewModels.Visualizer
                 if (PreviewType == VisualPreviewEnum.Normal)
                 {
                     isOpmationSize = true;
-                    SetAerialStatus(!SoltaRix.Models.Visualizer.AerialModel.IsDisableAerial, CurVisualModel.Key);
+                    if (CurVisualModel != null)
+                        SetAerialStatus(!SoltaRix.Models.Visualizer.AerialModel.IsDisableAerial, CurVisualModel.Key);
                 }
 
                 if (e.IsVideoShowing)

@@ -1944,6 +1944,8 @@ namespace SoltaRix.ViewModels.ToolBar
         /// <param name="e"></param>
         private void OnGridLinesChanged(EventCommandParameter e)
         {
+            ToolBarParameter.SplitGirdNum = 2;
+            ToolBarParameter.IsOpenGridLines = ToolBarParameter.SplitGridIndex > 0;
             EventAggregator<SplitGridNumChangedEventArg>.Instance.Publish(this, new SplitGridNumChangedEventArg()
             {
                 Num = ToolBarParameter.SplitGirdNum,
@@ -2867,6 +2869,7 @@ namespace SoltaRix.ViewModels.ToolBar
         private void Rotate(object obj)
         {
             var vm = ViewModelLocator.GetInstance().VisualizerViewModel;
+            if (vm.CurVisualModel == null) return;
             int rotate = 0;
             double rotatecurr = vm.CurVisualModel.Rotate;
             switch (rotatecurr)

@@ -448,6 +448,7 @@ namespace SoltaRix.ViewModels.Visualizer
         #endregion
         private void CaptureTypeChangedEvent(object sender, CaptureTypeChangedEventArg e)
         {
+            if (CurVisualModel == null) return;
             SetCaptureType(e.CaptureType);
             CurrentCaptureType = e.CaptureType;
         }
