@@ -192,6 +192,7 @@ namespace SoltaRix.VisualizerTool.ViewModels
                             remindTipView.DataContext = window.DataContext;
                             remindTipView.Owner = window;
                             remindTipView.ShowDialog();
+                            WinShow();
                         }
                     }
                     else

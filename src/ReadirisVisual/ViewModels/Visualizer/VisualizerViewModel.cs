@@ -430,6 +430,7 @@ namespace SoltaRix.ViewModels.Visualizer
                 {
                     vpFullScreenWindow.Left = (SystemParameters.PrimaryScreenWidth - vpFullScreenWindow.ActualWidth) / 2;
                 };
+                vpFullScreenWindow.Closed += (s, arg) => vpFullScreenWindow = null;
                 vpFullScreenWindow.Show();
             }
             else if (vpFullScreenWindow != null)

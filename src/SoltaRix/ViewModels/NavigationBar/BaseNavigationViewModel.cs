@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows;
 using MToolKit.MVVM.Framework;
+using MToolkit.Log;
 using SoltaRix.Enums;
 using SoltaRix.EventHandlers.VideoManager;
 using SoltaRix.Helpers;
@@ -515,9 +516,14 @@ namespace SoltaRix.ViewModels.NavigationBar
                 return false;
             }
 
-            if (!Directory.Exists(serviceModel.CurrentNavigationFolderPath))
+            try
             {
                 Directory.CreateDirectory(serviceModel.CurrentNavigationFolderPath);
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex);
+                return false;
             }
 
             PathHelper.CreateDictByNavigationPath(serviceModel.CurrentNavigationFolderPath);

@@ -11,6 +11,7 @@ using System.Windows.Input;
 using MToolKit.MVVM.Framework;
 using MToolkit.Log;
 using SoltaRix.Enums;
+using SoltaRix.EventHandlers;
 using SoltaRix.EventHandlers.Folder;
 using SoltaRix.EventHandlers.NavigationBar;
 using SoltaRix.EventHandlers.VideoManager;
@@ -412,6 +413,7 @@ namespace SoltaRix.ViewModels.Services
                 FileHelper.DeleteFile(file.Path);
                 if (!File.Exists(file.Path))
                 {
+                    EventAggregator<DeleteFilesEvent>.Instance.Publish(null, new DeleteFilesEvent { File = file.Path });
                     vm.FileCollection.Remove(file);
                     vm.CurrentFiles.Remove(file);
                 }
@@ -476,6 +478,7 @@ namespace SoltaRix.ViewModels.Services
             {
                 var newPath = Path.Combine(directory, FileHelper.CheckRenameRule(directory, newFileName));
                 File.Move(file.Path, newPath);
+                EventAggregator<RenameFileEvent>.Instance.Publish(null, new RenameFileEvent { OldPath = file.Path, NewPath = newPath });
                 file.Path = newPath;
                 file.SetFileDescription();
             }

@@ -1678,6 +1678,8 @@ namespace SoltaRix.ViewModels.ToolBar
             LineOptionTip = LanguageHelper.CurrentPackage["Key_LineOptionTip"];
             SweeperTip = LanguageHelper.CurrentPackage["Key_SweeperTip"];
             DeviceConnectionTip = LanguageHelper.CurrentPackage["Key_DeviceConnectionTip"];
+            LightText = LanguageHelper.CurrentPackage["Key_LampText"];
+            AddMosaicText = LanguageHelper.CurrentPackage["Key_AddMosaicText"];
 
             EraserSizeText = LanguageHelper.CurrentPackage["Key_EraserSizeText"];
             FontText = LanguageHelper.CurrentPackage["Key_WaterMark_FontFamily"];

@@ -1909,7 +1909,7 @@ namespace SoltaRix.ViewModels.Visualizer
                     }
                     index++;
                 }
-                CurrentAudioDevice = AudioDeviceCollection.Where(x => x.Key == currentAudioIndex).First();
+                CurrentAudioDevice = AudioDeviceCollection.Where(x => x.Key == currentAudioIndex).FirstOrDefault() ?? AudioDeviceCollection.FirstOrDefault();
             }
 
             this.IsOpenMicroForRecord = ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.NavigationViewModel.VisualizerParameter.IsEnableMic;

@@ -759,7 +759,15 @@ namespace SoltaRix.ViewModels.Visualizer
         {
             string folder = ViewModelLocator.GetInstance().FolderViewModel.FolderParameter.CurrentFolderPath;
             if (string.IsNullOrEmpty(folder)) return;
-            if (!System.IO.Directory.Exists(folder)) System.IO.Directory.CreateDirectory(folder);
+            try
+            {
+                if (!System.IO.Directory.Exists(folder)) System.IO.Directory.CreateDirectory(folder);
+            }
+            catch (System.Exception ex)
+            {
+                MToolkit.Log.LogHelper.LogError(ex);
+                return;
+            }
             EventAggregator<SaveOneWhiteBorderEventArg>.Instance.Publish(this, new SaveOneWhiteBorderEventArg()
             {
                 Index = CurPage - 1,

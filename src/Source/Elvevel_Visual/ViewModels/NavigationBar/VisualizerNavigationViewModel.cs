@@ -1527,6 +1527,7 @@ namespace SoltaRix.ViewModels.NavigationBar
 
             if (obj)
             {
+                _multiPageFiles.Clear();
                 ShowCropStatueTip(LanguageHelper.CurrentPackage["Key_MultiMode_Tip"]);
 
             }

@@ -880,12 +880,6 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
             serviceModel.OutputInfo.OutputFormat = OutputFormatEnum.MP4;
             serviceModel.OutputInfo.Prefix = visualizerVM.VisualizerParameter.PrefixForVideo;
             serviceModel.OutputInfo.NameFormat = visualizerVM.VisualizerParameter.RecordNameFormat.NameFormatMode;
-            string finalFilePath = PathHelper.GetFinalFilePath(serviceModel, false);
-            if (!string.IsNullOrEmpty(finalFilePath))
-            {
-                string finalFilePathF = System.IO.Path.GetDirectoryName(finalFilePath);
-                if (!string.IsNullOrEmpty(finalFilePathF) && !Directory.Exists(finalFilePathF)) Directory.CreateDirectory(finalFilePathF);
-            }
             if (!PathHelper.Valid(visualizerVM.VisualizerParameter.PrefixForVideo, 30))
             {
                 ShowDialogHelper.ShowValidWarn();
@@ -894,6 +888,12 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
             }
             else
             {
+                string finalFilePath = PathHelper.GetFinalFilePath(serviceModel, false);
+                if (!string.IsNullOrEmpty(finalFilePath))
+                {
+                    string finalFilePathF = System.IO.Path.GetDirectoryName(finalFilePath);
+                    if (!string.IsNullOrEmpty(finalFilePathF) && !Directory.Exists(finalFilePathF)) Directory.CreateDirectory(finalFilePathF);
+                }
                 serviceModel.DstPath = finalFilePath;
                 int outputFormat = serviceModel.OutputInfo.VideoOutputFormatConvert();
 
