@@ -15,13 +15,13 @@ namespace SoltaRix.Helpers.VP
             foreach (var item in CurrentCanvas.Children)
             {
                 var type = item.GetType();
-                if (type == typeof (TextBox))
+                if (type == typeof (TextBox) && ReferenceEquals((item as TextBox).Tag, st))
                 {
                     var tb = item as TextBox;
-                    InkCanvas.SetLeft(tb, st.StylusPoints.First().X);
-                    InkCanvas.SetTop(tb, st.StylusPoints.First().Y);
-                    tb.Width = st.StylusPoints[1].X - st.StylusPoints[0].X;
-                    tb.Height = st.StylusPoints[3].Y - st.StylusPoints[0].Y;
+                    InkCanvas.SetLeft(tb, Math.Min(st.StylusPoints[0].X, st.StylusPoints[2].X));
+                    InkCanvas.SetTop(tb, Math.Min(st.StylusPoints[0].Y, st.StylusPoints[2].Y));
+                    tb.Width = Math.Abs(st.StylusPoints[2].X - st.StylusPoints[0].X);
+                    tb.Height = Math.Abs(st.StylusPoints[2].Y - st.StylusPoints[0].Y);
                 }
             }
         }
@@ -48,7 +48,6 @@ namespace SoltaRix.Helpers.VP
         {
             try
             {
-                if (rotate != 0)
                 {
                     var tb = element as TextBox;
                     var st = tb.Tag as Stroke;
@@ -99,8 +98,8 @@ namespace SoltaRix.Helpers.VP
             try
             {
                 var tb = element as TextBox;
-                var left = InkCanvas.GetLeft(tb) + tmpx;
-                var top = InkCanvas.GetTop(tb) + tmpy;
+                var left = InkCanvas.GetLeft(tb);
+                var top = InkCanvas.GetTop(tb);
                 var w = tb.Width;
                 var h = tb.Height;
                 var st = tb.Tag as Stroke;
