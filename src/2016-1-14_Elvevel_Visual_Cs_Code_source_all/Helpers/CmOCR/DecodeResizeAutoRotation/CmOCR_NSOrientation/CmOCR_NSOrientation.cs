@@ -132,6 +132,12 @@ namespace SoltaRix.Helpers.CmOCR_nsOrientation
             }
 
             Bitmap srcBmp = FileToBitmap(src);
+            if (srcBmp == null)
+            {
+                System.IO.File.Delete(src);
+                Uninit();
+                return false;
+            }
             int iOrientation = GetOrientation(srcBmp);
 
             //删除临时文件
