@@ -419,7 +419,7 @@ namespace SoltaRix.Models.Navigation
         /// <summary>
         /// 更改当前字体，是否为常用字体
         /// </summary>
-        private FontFamilyModel curFontFamily = new FontFamilyModel(System.Windows.Media.Fonts.SystemFontFamilies.First(c => c.Source == "Microsoft YaHei"));
+        private FontFamilyModel curFontFamily = new FontFamilyModel(System.Windows.Media.Fonts.SystemFontFamilies.FirstOrDefault(c => c.Source == "Microsoft YaHei") ?? new FontFamily("Microsoft YaHei"));
 
         /// <summary>
         /// 当前文本大小，用于输入文本[默认36.0]
