@@ -85,7 +85,7 @@ namespace SoltaRix.Controls.CustomControls
                 }
                 else
                 {
-                    stackStart.Push(minZoningLocation);
+                    stackStart.Push(stackEnd.Peek());
                     stackEnd.Pop();
                 }
             }
