@@ -323,7 +323,7 @@ namespace SoltaRix.Helpers
             {
                 string fileName = Path.GetFileNameWithoutExtension(file);
                 string extensionName= Path.GetExtension(file);
-                var regex = new Regex(@"[^\x00-\xff]*\([0-9]+\)");
+                var regex = new Regex(@"[^\x00-\xff]*\([0-9]+\)$");
                 if (regex.Match(fileName).Success)
                 {
                     int left = fileName.LastIndexOf("(")+1;
