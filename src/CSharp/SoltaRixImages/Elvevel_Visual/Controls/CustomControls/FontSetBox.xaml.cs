@@ -184,7 +184,7 @@ namespace SoltaRix.Controls.CustomControls
         {
             if (CurFontFamily != null)
             {
-                int index = FontFamilyIces.IndexOf(FontFamilyIces.First(x => x.DisplayName == CurFontFamily.DisplayName));
+                int index = FontFamilyIces.IndexOf(FontFamilyIces.FirstOrDefault(x => x.DisplayName == CurFontFamily.DisplayName));
                 (sender as ComboBox).SelectedIndex = index;
             }
         }
