@@ -60,7 +60,7 @@ namespace SoltaRix.Helpers
         /// <param name="nVolume">音量大小</param>
         /// <returns></returns>
         [DllImport(TTSSDK_DLL_PATH, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-        public extern static int ttsGetVolume(int nVolume);
+        public extern static int ttsGetVolume(ref int nVolume);
 
         /// <summary>
         /// 设置发音语言
