@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;
 using SoltaRix.Models;
@@ -31,11 +32,38 @@ namespace SoltaRix.Controls
         private static void RectListChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             CustomMultipleRectContainer sender = d as CustomMultipleRectContainer;
+            var oldList = e.OldValue as ObservableCollection<CustomRectModel>;
+            if (oldList != null)
+                oldList.CollectionChanged -= sender.RectList_CollectionChanged;
+            var newList = e.NewValue as ObservableCollection<CustomRectModel>;
+            if (newList != null)
+                newList.CollectionChanged += sender.RectList_CollectionChanged;
+            sender.RemoveRectControls();
             foreach (var item in sender.RectList)
             {
                 CustomRectControl rect = new CustomRectControl();
                 rect.DataContext = item;
                 sender.Children.Add(rect);
+            }
+        }
+
+        private void RectList_CollectionChanged(object s, NotifyCollectionChangedEventArgs args)
+        {
+            RemoveRectControls();
+            foreach (var item in RectList)
+            {
+                CustomRectControl rect = new CustomRectControl();
+                rect.DataContext = item;
+                Children.Add(rect);
+            }
+        }
+
+        private void RemoveRectControls()
+        {
+            for (int i = Children.Count - 1; i >= 0; i--)
+            {
+                if (Children[i] is CustomRectControl)
+                    Children.RemoveAt(i);
             }
         }
     }
