@@ -670,6 +670,8 @@ namespace SoltaRix.Helpers.ImageManager
                 bottomPointList.Add(new System.Windows.Point(bookInfoTmp.Bottom[i].X, bookInfoTmp.Bottom[i].Y));
             }
 
+            Marshal.FreeHGlobal(ptrbookInfoLeft);
+            Marshal.FreeHGlobal(ptrbookInfoRight);
             ReleaseImage(imgSrc);
 
             return true;
@@ -872,7 +874,7 @@ namespace SoltaRix.Helpers.ImageManager
 
             var imgSrc = ImageProcessHelper.LoadImage(srcPath);
             var rectList = ImageProcessHelper.DetectRectByIntPtr(imgSrc);
-            var rectTmp = rectList[0];
+            var rectTmp = rectList.Count > 0 ? rectList[0] : ConvertMPointArray2MRectR(new MPointArray(), 0);
 
             List<Point> topPointList = new List<Point>();
             List<Point> bottomPointList = new List<Point>();
@@ -941,7 +943,7 @@ namespace SoltaRix.Helpers.ImageManager
 
             imgSrcCrop = ImageProcessHelper.ImageSet(imgSrc, imageSetting);
             ReleaseImage(imgSrc);
-            imgSrc = imgSrcCrop;
+            imgSrc = IntPtr.Zero;
             SaveImage(dstPath, imgSrcCrop, dpi, dpi);
             ReleaseImage(imgSrc);
             ReleaseImage(imgSrcCrop);
@@ -990,7 +992,7 @@ namespace SoltaRix.Helpers.ImageManager
 
             imgSrcCrop = ImageProcessHelper.CroppingQuadrangle(imgSrc, rect.Points);
             ReleaseImage(imgSrc);
-            imgSrc = imgSrcCrop;
+            imgSrc = IntPtr.Zero;
 
             SaveImage(dstPath, imgSrcCrop, xDPI, xDPI);
             ReleaseImage(imgSrc);
@@ -1015,7 +1017,7 @@ namespace SoltaRix.Helpers.ImageManager
             var yDPI = model.yDPI;
             imgSrcCrop = ImageProcessHelper.ImageSet(imgSrc, imageSetting);
             ReleaseImage(imgSrc);
-            imgSrc = imgSrcCrop;
+            imgSrc = IntPtr.Zero;
             SaveImage(dstPath, imgSrcCrop, xDPI, xDPI);
             ReleaseImage(imgSrc);
             ReleaseImage(imgSrcCrop);
@@ -1708,6 +1710,9 @@ namespace SoltaRix.Helpers.ImageManager
                 ReleaseImage(dstImgCrop);
             }
 
+            Marshal.FreeHGlobal(ptrbookInfoLeft);
+            Marshal.FreeHGlobal(ptrbookInfoRight);
+            Marshal.FreeHGlobal(ptrbookInfoEmpty);
             return imgDst;
         }
 
@@ -2151,7 +2156,10 @@ namespace SoltaRix.Helpers.ImageManager
             System.Runtime.InteropServices.Marshal.PtrToStructure(pointPtr, mPointArray);
 
             var mRect = ConvertMPointArray2MRectR(mPointArray, angle);
-            result.Add(mRect);
+            if (success)
+            {
+                result.Add(mRect);
+            }
             return result;
         }
 
