@@ -80,8 +80,13 @@ namespace SoltaRix.Controls
         {
             TwoModelBtn sender = s as TwoModelBtn;
             bool isReverse = (bool)e.NewValue;
-            Grid nGrid = sender.Template.FindName("NGrid", sender) as Grid;
-            Grid reGrid = sender.Template.FindName("ReGrid", sender) as Grid;
+            ControlTemplate template = sender.Template;
+            Grid nGrid = template == null ? null : template.FindName("NGrid", sender) as Grid;
+            Grid reGrid = template == null ? null : template.FindName("ReGrid", sender) as Grid;
+            if (nGrid == null || reGrid == null)
+            {
+                return;
+            }
             if (isReverse)
             {
                 nGrid.Visibility = Visibility.Collapsed;
@@ -102,6 +107,12 @@ namespace SoltaRix.Controls
         public TwoModelBtn()
         {
             InitializeComponent();
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            IsReverseChanged(this, new DependencyPropertyChangedEventArgs(IsReverseProperty, !IsReverse, IsReverse));
         }
     }
 }
