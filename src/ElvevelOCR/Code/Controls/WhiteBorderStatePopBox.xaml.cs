@@ -35,6 +35,10 @@ namespace SoltaRix.Controls
 
         public void UpdateStateByType(WhiteBorderStateEnum state)
         {
+            if (this.Template == null || this.Template.FindName("WBN", this) == null)
+            {
+                return;
+            }
             Image __WBN = this.Template.FindName("WBN", this) as Image;
             Image __WBH = this.Template.FindName("WBH", this) as Image;
             Image __WBC = this.Template.FindName("WBC", this) as Image;
@@ -107,6 +111,12 @@ namespace SoltaRix.Controls
             
         }
 
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            UpdateStateByType(WhiteBorderState);
+        }
+
         public ImageSource WBSource
         {
             get { return (ImageSource)GetValue(WBSourceProperty); }
@@ -133,7 +143,7 @@ namespace SoltaRix.Controls
         }
 
         public static readonly DependencyProperty MouseSourceProperty =
-            DependencyProperty.Register("MosueSource", typeof(ImageSource), typeof(WhiteBorderStateBox));
+            DependencyProperty.Register("MosueSource", typeof(ImageSource), typeof(WhiteBorderStatePopBox));
 
 
         public ImageSource WBHoverSource
