@@ -498,7 +498,7 @@ namespace SoltaRix.Controls
         }
         private static bool IsFirstLoad = true;
         public static readonly DependencyProperty ResolutionProperty =
-         DependencyProperty.Register("Resolution", typeof(double), typeof(CustomInkCanvas));
+         DependencyProperty.Register("Resolution", typeof(double), typeof(CustomInkCanvas), new FrameworkPropertyMetadata(ResolutionChanged));
         private double defaultResolution=4032;
         public double pr = 1;
         public double Resolution
@@ -513,10 +513,7 @@ namespace SoltaRix.Controls
             {
                 var inkCanvas = d as CustomInkCanvas;
                 IsFirstLoad = false;
-                var times = (double)e.NewValue / (double)e.OldValue;
                 inkCanvas.pr = (double)e.NewValue / inkCanvas.defaultResolution;
-
-                MoveAllStrokes(times, inkCanvas);
             }
 
             //分辨率改变和设置菜单/图像旋转刷新屏幕处理不一样
@@ -583,7 +580,7 @@ namespace SoltaRix.Controls
                     InkCanvas.SetLeft(tb, s.StylusPoints.First().X);
                     InkCanvas.SetTop(tb, s.StylusPoints.First().Y);
                     tb.Width = s.StylusPoints[2].X - s.StylusPoints[0].X;
-                    tb.Height = s.StylusPoints[1].Y - s.StylusPoints[0].Y;
+                    tb.Height = s.StylusPoints[2].Y - s.StylusPoints[0].Y;
                     tb.TextAlignment = TextAlignment.Left;
                 }
             }
@@ -1220,7 +1217,7 @@ namespace SoltaRix.Controls
                 {
                     var s = tb.Tag as Stroke;
                     if (s != null) CurrentCanvas.Strokes.Remove(s);
-                    CurrentCanvas.Children.RemoveAt(CurrentCanvas.Children.Count - 1);
+                    CurrentCanvas.Children.Remove(tb);
                     return;
                 }
             }
@@ -1256,7 +1253,7 @@ namespace SoltaRix.Controls
             Stroke stroke = new Stroke(sp);
             stroke.DrawingAttributes = new DrawingAttributes() { Color = Brushes.Transparent.Color, Width = 1, Height = 1 };
             tb.Tag = stroke;
-            if (!CurrentCanvas.Strokes.Any(o => o.StylusPoints.First().X == StartPoint.X && o.StylusPoints.First().Y == StartPoint.Y))
+            if (!CurrentCanvas.Strokes.Any(o => o.StylusPoints.First().X == tmp[0].X && o.StylusPoints.First().Y == tmp[0].Y))
             {
                 Guid customAttributesId = Guid.NewGuid();
                 stroke.AddPropertyData(customAttributesId, VPDragStrokeEnum.TextBoxLine.ToString());
@@ -1264,7 +1261,7 @@ namespace SoltaRix.Controls
                 if (Rotate != 0)
                 {
                     Matrix m = new Matrix();
-                    m.RotateAt(-Rotate, StartPoint.X, StartPoint.Y);
+                    m.RotateAt(-Rotate, tmp[0].X, tmp[0].Y);
                     stroke.Transform(m, false);
                 }
             }
