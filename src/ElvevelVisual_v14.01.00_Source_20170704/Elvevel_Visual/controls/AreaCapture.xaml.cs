@@ -134,6 +134,10 @@ namespace SoltaRix.Controls
                             break;
                         }
                     }
+                    if (!selectLassoExist)
+                    {
+                        layer.Add(adornerPro);
+                    }
                 }
             }
         }
