@@ -86,7 +86,7 @@ namespace SoltaRix.Controls
         private static void ShowTextChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var control = d as LoadingControl;
-            control.MainText.Text = e.NewValue.ToString();
+            control.MainText.Text = Convert.ToString(e.NewValue);
         }
         #endregion
 
@@ -94,7 +94,7 @@ namespace SoltaRix.Controls
         private static void ShowDetailsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var control = d as LoadingControl;
-            control.DeatilsText.Text = e.NewValue.ToString();
+            control.DeatilsText.Text = Convert.ToString(e.NewValue);
         }
         #endregion
 
