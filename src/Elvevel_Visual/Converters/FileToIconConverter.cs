@@ -152,7 +152,7 @@ namespace SoltaRix.Converters
                         Image thumbailImage = null;
                         try
                         {
-                            if (string.IsNullOrEmpty(path) || !File.Exists(path)) return;
+                            if (string.IsNullOrEmpty(path) || !File.Exists(path)) continue;
 
                             var localpath = path;
                             long sizeLong = 0;
@@ -161,8 +161,11 @@ namespace SoltaRix.Converters
                             using (FileStream fileStream = FileHelper.ReadFileOpen(localpath))
                             {
                                 sizeLong = fileStream.Length;
-                                if (sizeLong == 0) return;
-                                sourceImage = Image.FromStream(fileStream);
+                                if (sizeLong == 0) continue;
+                                using (var streamImage = Image.FromStream(fileStream))
+                                {
+                                    sourceImage = new Bitmap(streamImage);
+                                }
                                 imageWidth = sourceImage.Width;
                                 imageHeight = sourceImage.Height;
                                 fileStream.Dispose();
