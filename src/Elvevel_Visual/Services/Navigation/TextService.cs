@@ -22,6 +22,7 @@ namespace SoltaRix.Services.Navigation
             catch (IOException e)
             {
                 LogHelper.LogError(e);
+                return false;
             }
             return true;
         }
