@@ -389,6 +389,16 @@ namespace SoltaRix.Models.Navigation
             result.BookCaptureMode = BookCaptureMode;
             result.SelectLanguageOption = SelectLanguageOption;
             result.CurrentAudioDevice = CurrentAudioDevice;
+            result.NameFormatVisibility = NameFormatVisibility;
+            result.IsHaveSubCamera = IsHaveSubCamera;
+            result.IsCaptureWithAnnotation = IsCaptureWithAnnotation;
+            result.RecordNameFormat = RecordNameFormat;
+            result.PunchHoleRemovalIsChecked = PunchHoleRemovalIsChecked;
+            result.IsOpenTTS = IsOpenTTS;
+            result.IsUseBookDoubleStretch = IsUseBookDoubleStretch;
+            result.CenterLine = CenterLine;
+            result.BookAngle = BookAngle;
+            result.IsNeedEnhancement = IsNeedEnhancement;
             result.ChildPath = ChildPath;
             return result;
         }
