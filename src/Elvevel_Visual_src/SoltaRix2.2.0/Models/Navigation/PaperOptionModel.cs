@@ -13,7 +13,7 @@ namespace SoltaRix.Models.Navigation
             set
             {
                 paperMode = value;
-                RaisePropertyChanged("ColorEdgeMode");
+                RaisePropertyChanged("PaperMode");
             }
         }
     }
