@@ -239,6 +239,10 @@ namespace SoltaRix.Models.NavigationBar
             result.LastSettingKey = LastSettingKey;
             result.Name = Name;
             result.Navigation = Navigation;
+            result.ToolTip = ToolTip;
+            result.TextOrientationIsEnable = TextOrientationIsEnable;
+            result.IsTiming = IsTiming;
+            result.IsSetSelected = IsSetSelected;
             return result;
         }
     }
