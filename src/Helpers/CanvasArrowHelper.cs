@@ -93,7 +93,7 @@ namespace SoltaRix.Helpers
             Point beginPoint = new Point(beginX, beginY);
             Point bndPoint = new Point(endX, endY);
 
-            double theta = Math.Atan((endY - beginY) / (endX - beginX));
+            double theta = (endX == beginX && endY == beginY) ? 0 : Math.Atan((endY - beginY) / (endX - beginX));
             double a1 = theta - a;
             double a2 = theta + a;
 
