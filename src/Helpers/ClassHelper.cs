@@ -21,13 +21,20 @@ namespace SoltaRix.Helpers
             else
             {
                 objForCopy = Activator.CreateInstance(type);
+                if (obj is System.Collections.IList)
+                {
+                    foreach (var item in (System.Collections.IList)obj)
+                    {
+                        ((System.Collections.IList)objForCopy).Add(item is ICloneable ? (item as ICloneable).Clone() : DeepCopyClass(item));
+                    }
+                }
 
                 //获取类的属性信息
                 var memebers = obj.GetType().GetMembers();
                 foreach (var mem in memebers)
                 {
                     //字段赋值
-                    if (mem.MemberType == MemberTypes.Field)
+                    if (mem.MemberType == MemberTypes.Field && !((FieldInfo)mem).IsStatic)
                     {
                         var field = (FieldInfo)mem;
                         object filedValue = field.GetValue(obj);
@@ -44,7 +51,7 @@ namespace SoltaRix.Helpers
                     {
                         var property = (PropertyInfo)mem;
                         var method = property.GetSetMethod(false);
-                        if (method != null)
+                        if (method != null && !method.IsStatic && property.GetIndexParameters().Length == 0)
                         {
 
                             //字段赋值
@@ -70,8 +77,20 @@ namespace SoltaRix.Helpers
         {
             if (obj == null) return obj;
             if (obj is string || obj.GetType().IsValueType) return obj;
+            if (obj is Array)
+            {
+                Array array = (Array)((Array)(object)obj).Clone();
+                if (array.Rank == 1)
+                {
+                    for (int i = array.GetLowerBound(0); i <= array.GetUpperBound(0); i++)
+                    {
+                        array.SetValue(DeepCopy(array.GetValue(i)), i);
+                    }
+                }
+                return (T)(object)array;
+            }
             object retval = Activator.CreateInstance(obj.GetType());
-            FieldInfo[] fields = obj.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+            FieldInfo[] fields = obj.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
             foreach (var field in fields)
             {
                 field.SetValue(retval, DeepCopy(field.GetValue(obj)));
@@ -114,6 +133,13 @@ namespace SoltaRix.Helpers
             else
             {
                 objForCopy = Activator.CreateInstance(type);
+                if (obj is System.Collections.IList)
+                {
+                    foreach (var item in (System.Collections.IList)obj)
+                    {
+                        ((System.Collections.IList)objForCopy).Add(item is ICloneable ? (item as ICloneable).Clone() : CopyOjbect(item));
+                    }
+                }
                 //获取类的属性信息 
                 var memebers = obj.GetType().GetMembers();
                 foreach (var mem in memebers)
@@ -123,7 +149,7 @@ namespace SoltaRix.Helpers
                     {
                         var property = (PropertyInfo)mem;
                         var method = property.GetSetMethod(false);
-                        if (method != null)
+                        if (method != null && !method.IsStatic && property.GetIndexParameters().Length == 0)
                         {
 
                             //字段赋值 
