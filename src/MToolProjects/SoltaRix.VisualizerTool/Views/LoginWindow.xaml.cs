@@ -23,7 +23,10 @@ namespace SoltaRix.VisualizerTool.Views
 
         private void PasswordBox2_TextChanged(object sender, TextChangedEventArgs e)
         {
-            PasswordBox.Password = PasswordBox2.Text;
+            if (PasswordBox.Password != PasswordBox2.Text)
+            {
+                PasswordBox.Password = PasswordBox2.Text;
+            }
         }
     }
 }
