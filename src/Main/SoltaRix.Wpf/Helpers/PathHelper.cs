@@ -169,15 +169,15 @@ namespace SoltaRix.Helpers
                 var dir3 = Path.Combine(strTempPath, @"Visualizer\TTSMP3\");
                 if (Directory.Exists(dir1))
                 {
-                    Directory.Delete(dir1);
+                    Directory.Delete(dir1, true);
                 }
                 if (Directory.Exists(dir2))
                 {
-                    Directory.Delete(dir2);
+                    Directory.Delete(dir2, true);
                 }
                 if (Directory.Exists(dir3))
                 {
-                    Directory.Delete(dir3);
+                    Directory.Delete(dir3, true);
                 }
             }
             catch (Exception ex)
