@@ -38,8 +38,8 @@ namespace SoltaRix.Controls
              {
                  if (marqueeText.EnableMarquee)
                  {
-                     var typeface = new Typeface("Arial");
-                     var text = new FormattedText(marqueeText.Text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, typeface, 12, Brushes.Black);
+                     var typeface = new Typeface(marqueeText.FontFamily, marqueeText.FontStyle, marqueeText.FontWeight, marqueeText.FontStretch);
+                     var text = new FormattedText(marqueeText.Text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, typeface, marqueeText.FontSize, Brushes.Black);
                      DoubleAnimation daAnim = new DoubleAnimation();
                      daAnim.From = text.Width;
                      daAnim.To = text.Width * -1;
