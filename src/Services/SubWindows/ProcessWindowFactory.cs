@@ -49,6 +49,7 @@ namespace SoltaRix.Services.SubWindows
                 processWindowViewModel.SecondPageContent = processText;
                 processWindowViewModel.ThreeVisible = Visibility.Visible;
                 processWindowViewModel.ThreePageContent = processText;
+                processWindowViewModel.FourVisible = Visibility.Collapsed;
             }
             else if (count == 2)
             {
@@ -56,11 +57,16 @@ namespace SoltaRix.Services.SubWindows
                 processWindowViewModel.PageContent = processText;
                 processWindowViewModel.SecondVisible = Visibility.Visible;
                 processWindowViewModel.SecondPageContent = processText;
+                processWindowViewModel.ThreeVisible = Visibility.Collapsed;
+                processWindowViewModel.FourVisible = Visibility.Collapsed;
             }
             else
             {
                 processWindowViewModel.ProgressVisibility = Visibility.Visible;
                 processWindowViewModel.PageContent = processText;
+                processWindowViewModel.SecondVisible = Visibility.Collapsed;
+                processWindowViewModel.ThreeVisible = Visibility.Collapsed;
+                processWindowViewModel.FourVisible = Visibility.Collapsed;
             }
             processWindowViewModel.Cancel = cancelAction;
             processWindowViewModel.IsShowProPos = isIndeterminate;
@@ -92,6 +98,8 @@ namespace SoltaRix.Services.SubWindows
         {
             Window customMsgBox = new ProcessWindow(ownerWindow);
             var processWindowViewModel = ViewModelLocator.GetInstance().ProcessWindowViewModel;
+            processWindowViewModel.CancelVisibility = Visibility.Collapsed;
+            processWindowViewModel.Cancel = () => { };
             processWindowViewModel.ProgressVisibility = Visibility.Visible;
             processWindowViewModel.IsShowProPos = true;
             processWindowViewModel.ContentText = showText;
