@@ -26,6 +26,7 @@ namespace SoltaRix.Services
         int pictureIndex = 1;
         //接收JPEG图片数据的缓存数据
         byte[] frameBuffer = null;
+        readonly object tickLock = new object();
 
         //640*360
         public void StartPreview(DeviceModel dev, int w, int h)
@@ -62,22 +63,40 @@ namespace SoltaRix.Services
         //定时发送照片命令
         void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            if (pictureIndex > 10)
-                pictureIndex = 1;
-            string cmd = "/ramfs/" + pictureIndex.ToString() + ".jpg";
-            DeviceOpManager.SetCGIForDevice(device, cmd, "", ref frameBuffer, 500);
-            pictureIndex++;
+            if (!System.Threading.Monitor.TryEnter(tickLock))
+                return;
+            byte[] frame;
+            try
+            {
+                if (pictureIndex > 10)
+                    pictureIndex = 1;
+                string cmd = "/ramfs/" + pictureIndex.ToString() + ".jpg";
+                DeviceOpManager.SetCGIForDevice(device, cmd, "", ref frameBuffer, 500);
+                pictureIndex++;
+                frame = (byte[])frameBuffer.Clone();
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(tickLock);
+            }
             App.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
                 BitmapImage imageFrame = new BitmapImage();
-                using (MemoryStream stream = new MemoryStream(frameBuffer))
+                try
                 {
-                    stream.Position = 0;
-                    imageFrame.BeginInit();
-                    imageFrame.CacheOption = BitmapCacheOption.OnLoad;
-                    imageFrame.StreamSource = stream;
-                    imageFrame.EndInit();
-                    imageFrame.Freeze();
+                    using (MemoryStream stream = new MemoryStream(frame))
+                    {
+                        stream.Position = 0;
+                        imageFrame.BeginInit();
+                        imageFrame.CacheOption = BitmapCacheOption.OnLoad;
+                        imageFrame.StreamSource = stream;
+                        imageFrame.EndInit();
+                        imageFrame.Freeze();
+                    }
+                }
+                catch (Exception)
+                {
+                    return;
                 }
 
                 EventAggregator<RefreshViewEventArg>.Instance.Publish(null,
