@@ -37,9 +37,13 @@ namespace SoltaRix.Services
             try
             {
                 process.Start();
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
                 process.StandardInput.WriteLine(paramLine + "&exit");
                 process.StandardInput.AutoFlush = true;
                 process.WaitForExit(60000);
+                process.CancelOutputRead();
+                process.CancelErrorRead();
                 process.Close();
             }
             catch (Exception ex)
@@ -73,9 +77,13 @@ namespace SoltaRix.Services
         public void ConvertBySync()
         {
             process.Start();
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
             process.StandardInput.WriteLine(paramLine + "&exit");
             process.StandardInput.AutoFlush = true;
             process.WaitForExit(60000);
+            process.CancelOutputRead();
+            process.CancelErrorRead();
             process.Close();
         }
 
