@@ -92,7 +92,7 @@ namespace SoltaRix.Services.Windows.TempFile
                     if (file.FullName.Contains(ShopConsts.TempFileMergeFileEx))
                     {
                         var mergePage = ReadMergePageFormFiles(Path.Combine(rootDir.FullName, file.Name));
-                        if (CheckFileIsValid(mergePage))
+                        if (mergePage != null && CheckFileIsValid(mergePage))
                         {
                             if (mergePage.MergePageType == MergePageTypeEnum.MergePageType_A)
                             {
@@ -146,6 +146,7 @@ namespace SoltaRix.Services.Windows.TempFile
         {
             var content = FileHelper.ReadFile(jsonFilePath);
             var mergePageModel = JsonHelper.ReadFileFromJson<MergePageModel>(content);
+            if (mergePageModel == null) return null;
             mergePageModel.BeamChecked = false;
             mergePageModel.IsEnabled = true;
 
@@ -236,10 +237,19 @@ namespace SoltaRix.Services.Windows.TempFile
                     {
                         EventAggregator<TempFileLoadingProcessEventArg>.Instance.Publish(null
                         , new TempFileLoadingProcessEventArg() { ProcessText = ++fileIndex + "/" + files.Count() });
-                        var bookPage = ReadBookPageFormFiles(Path.Combine(rootDir.FullName, file.Name));
-                        bookPage.BeamChecked = false;
-                        if (CheckFileIsValid(bookPage.LeftPage) && CheckFileIsValid(bookPage.RightPage))
+                        BookPageModel bookPage = null;
+                        try
                         {
+                            bookPage = ReadBookPageFormFiles(Path.Combine(rootDir.FullName, file.Name));
+                        }
+                        catch (Exception e)
+                        {
+                            LogHelper.LogError(e.StackTrace);
+                        }
+                        if (bookPage != null && bookPage.LeftPage != null && bookPage.RightPage != null
+                            && CheckFileIsValid(bookPage.LeftPage) && CheckFileIsValid(bookPage.RightPage))
+                        {
+                            bookPage.BeamChecked = false;
                             bookPageModels.Add(bookPage);
                         }
                         else
@@ -278,7 +288,7 @@ namespace SoltaRix.Services.Windows.TempFile
 
             //找到后面文件，之后页码依次减一
             DirectoryInfo dicInfo = new DirectoryInfo(directoryName);
-            FileInfo[] files = dicInfo.GetFiles("*.txt");
+            FileInfo[] files = OrderByFileIndex(dicInfo.GetFiles("*.txt"), '_');
             foreach (var curFile in files)
             {
                 var curFileName = curFile.Name;
@@ -345,7 +355,7 @@ namespace SoltaRix.Services.Windows.TempFile
             if (File.Exists(delMultiPagePath)) File.Delete(delMultiPagePath);
 
             DirectoryInfo rootDir = new DirectoryInfo(processDir);
-            FileInfo[] files = rootDir.GetFiles("*.txt");
+            FileInfo[] files = OrderByFileIndex(rootDir.GetFiles("*.txt"), '.');
             foreach (var curFile in files)
             {
                 var curFileName = curFile.Name;
@@ -460,6 +470,14 @@ namespace SoltaRix.Services.Windows.TempFile
                 DeleteTempFile(downBasePath);
 
                 WriteBasePageToFiles(mergePage);
+
+                BasePageModel otherPage = ReferenceEquals(mergePage, upBasePage) ? downBasePage : upBasePage;
+                if (otherPage.FileInfo.Path != ShopConsts.MergePageTypeA
+                    && otherPage.FileInfo.Path != ShopConsts.MergePageTypeB
+                    && !string.IsNullOrEmpty(otherPage.FileInfo.Path))
+                {
+                    WriteBasePageToFiles(otherPage);
+                }
             }
         }
 
@@ -501,6 +519,15 @@ namespace SoltaRix.Services.Windows.TempFile
 
             if (basePage is MergePageModel) return Path.Combine(directoryName, (basePage as MergePageModel).MergePageType + pathEx);
             else return Path.Combine(directoryName, basePage.PageIndex + pathEx);
+        }
+
+        private static FileInfo[] OrderByFileIndex(FileInfo[] files, char separator)
+        {
+            return files.OrderBy(f =>
+            {
+                int index;
+                return int.TryParse(f.Name.Split(separator)[0], out index) ? index : int.MaxValue;
+            }).ToArray();
         }
 
         private bool DeleteTempFile(string filePath)
