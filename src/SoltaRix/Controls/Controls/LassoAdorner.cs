@@ -265,6 +265,7 @@ namespace SoltaRix.Controls
                 CopyOneElement();
                 CopyMoveStartPoint = e.GetTouchPoint(this.inkCanvas).Position;
                 moveHandle.CaptureTouch(e.TouchDevice);
+                e.Handled = true;
             }
         }
 
@@ -555,6 +556,7 @@ namespace SoltaRix.Controls
             {
                 (this.clipUI as ImageGrid).CurAngle += rotation.Angle;
             }
+            rotation = null;
             lastAngle = 0;
             InvalidateVisual();
         }
@@ -860,6 +862,7 @@ namespace SoltaRix.Controls
                 case VPDragStrokeEnum.SolidTriangle:
                 case VPDragStrokeEnum.SolidEllipse:
                 case VPDragStrokeEnum.PictureLine:
+                case VPDragStrokeEnum.Picture:
                     ScaleStrokes(center, scale);
                     ScaleElment(center, scale);
                     break;
@@ -1069,7 +1072,7 @@ namespace SoltaRix.Controls
         {
 
             visualChildren.Clear();
-            if (clipStrokes != null)
+            if (clipStrokes != null && clipStrokes.Count > 0)
             {
                 //clipStrokes相当于框选范围  获取矩形
                 Rect rect = clipStrokes.GetBounds();
@@ -1202,7 +1205,8 @@ namespace SoltaRix.Controls
                 }
             SetNormalState();
 
-            UpdatelassStroke();
+            if (clipStrokes != null && clipStrokes.Count > 0)
+                UpdatelassStroke();
 
             InvalidateVisual();
         }
