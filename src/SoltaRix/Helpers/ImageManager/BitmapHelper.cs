@@ -84,6 +84,8 @@ namespace SoltaRix.Helpers.ImageManager
         public static System.Drawing.Bitmap ImageSourceToBitmap(ImageSource imageSource)
         {
             BitmapSource m = (BitmapSource)imageSource;
+            if (m.Format != PixelFormats.Pbgra32)
+                m = new FormatConvertedBitmap(m, PixelFormats.Pbgra32, null, 0);
 
             System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(
             m.PixelWidth,
