@@ -1810,21 +1810,30 @@ namespace SoltaRix.Models
                 InitilizationCroppingRectSize();
                 isNeedInitilizationCroppingSize = false;
             }
-            CalculationCroppingSize(scaleHeight, scaleWidth);
+            else
+            {
+                CalculationCroppingSize(scaleHeight, scaleWidth);
+            }
 
             if (isNeedInitilizationBarcodeRect == true)
             {
                 InitilizationBarcodeRect();
                 isNeedInitilizationBarcodeRect = false;
             }
-            CalculationBarcodeRectSize(scaleHeight, scaleWidth);
+            else
+            {
+                CalculationBarcodeRectSize(scaleHeight, scaleWidth);
+            }
 
             if (isNeedInitilizationMosaic == true)
             {
                 InitilizeMosaicRectSize();
                 isNeedInitilizationMosaic = false;
             }
-            CalculationMosaioSize(scaleHeight, scaleWidth);
+            else
+            {
+                CalculationMosaioSize(scaleHeight, scaleWidth);
+            }
             CalculationManualCroppingRectSize();
             InitiailzationnMagezineManualLeft();
             InitiailzationnMagezineManualRight();
@@ -1834,7 +1843,10 @@ namespace SoltaRix.Models
                 InitilizationBookCroppingRectSize();
                 isNeedInitilizationBookCroppingRectSize = false;
             }
-            CalculationBookCroppingRectSize(scaleHeight, scaleWidth);
+            else
+            {
+                CalculationBookCroppingRectSize(scaleHeight, scaleWidth);
+            }
 
             var rotate = Math.Abs(ViewModels.ViewModelLocator.GetInstance().VideoViewModel.Rotate);
             if (rotate == 90 || rotate == 270)
