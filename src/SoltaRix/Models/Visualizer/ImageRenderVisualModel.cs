@@ -47,7 +47,7 @@ namespace SoltaRix.Models.Visualizer
 
         public override Rectangle GetVideoRect(int devKey, double orignalWidth, double orignalHeight)
         {
-            return new Rectangle((int)OffsetX, (int)OffsetY, (int)(orignalWidth * Scale), (int)(orignalHeight * Scale));
+            return new Rectangle((int)(OffsetX - orignalWidth * (Scale - 1) / 2), (int)(OffsetY - orignalHeight * (Scale - 1) / 2), (int)(orignalWidth * Scale), (int)(orignalHeight * Scale));
         }
 
         /// <summary>
