@@ -13,7 +13,13 @@ namespace SoltaRix.Services
         {
             var screen = System.Windows.Forms.Screen.FromHandle(new WindowInteropHelper(window).Handle);
             var area = screen.WorkingArea;
-            return new Rect(area.X, area.Y, area.Width, area.Height);
+            var rect = new Rect(area.X, area.Y, area.Width, area.Height);
+            var source = PresentationSource.FromVisual(window);
+            if (source != null && source.CompositionTarget != null)
+            {
+                rect.Transform(source.CompositionTarget.TransformFromDevice);
+            }
+            return rect;
         }
 
         public void SetWindowToFullScreen(Window window)
