@@ -46,6 +46,14 @@ namespace SoltaRix.Services.Windows.Navigation
                 case OutputFormatEnum.PNG:
                     ImageProcessHelper.ConvertImage(oldPath, path, 75);
                     break;
+                case OutputFormatEnum.TIF:
+                    var tmpPath = Path.GetDirectoryName(path) + @"\" + Path.GetFileNameWithoutExtension(path) + "_tmp.jpg";
+                    ImageProcessHelper.ConvertImage(oldPath, tmpPath, 75);
+                    var list = new List<string>();
+                    list.Add(tmpPath);
+                    IocContainer.Resolve<ICmConvertService>().ConvertToTif(list, path, (ProgressCallBack)null);
+                    File.Delete(tmpPath);
+                    break;
                 case OutputFormatEnum.JPG:
                 case OutputFormatEnum.PDFA1A:
                 case OutputFormatEnum.PDFA1B:
