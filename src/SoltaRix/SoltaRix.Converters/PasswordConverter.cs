@@ -27,6 +27,10 @@ namespace SoltaRix.Converters
             {
                 realWord = value.ToString();
             }
+            else
+            {
+                realWord = "";
+            }
             string returnVal = "";
             for(int index=0;index< realWord.Length;index++)
             {
@@ -41,11 +45,21 @@ namespace SoltaRix.Converters
             if (value != null)
             {
                 string curValue = value.ToString();
+                int lastTyped = curValue.Length - 1;
+                while (lastTyped >= 0 && curValue.ElementAt(lastTyped) == replaceChar)
+                {
+                    lastTyped--;
+                }
+                int tailOffset = realWord.Length - curValue.Length;
                 for (int index = 0; index < curValue.Length; index++)
                 {
                     if (curValue.ElementAt(index) == replaceChar)
                     {
-                        returnValue += realWord.ElementAt(index);
+                        int realIndex = lastTyped >= 0 && index > lastTyped ? index + tailOffset : index;
+                        if (realIndex >= 0 && realIndex < realWord.Length)
+                        {
+                            returnValue += realWord.ElementAt(realIndex);
+                        }
                     }
                     else
                     {
