@@ -696,7 +696,7 @@ namespace SoltaRix.ViewModels.Visualizer
                     sub.Key = key;
                     sub.IsSelected = true;
                     sub.IsVideoModel = true;
-                    var d = ops.DeviceList.FirstOrDefault(x => x.CurrentDevice.Key == key);
+                    var d = ops.DeviceList?.FirstOrDefault(x => x.CurrentDevice.Key == key);
                     if (d != null)
                     {
                         sub.DevicePid = d.CurrentDevice.PID;
