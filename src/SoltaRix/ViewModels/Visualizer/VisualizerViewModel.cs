@@ -500,7 +500,7 @@ namespace SoltaRix.ViewModels.Visualizer
         {
             if (IsWhiteBorder)
             {
-                if (view != null)
+                if (view != null && imagePaths.Count > 0)
                 {
                     for (int i = 0; i < view.WhiteCanvasGrid.Children.Count; i++)
                     {
