@@ -2,6 +2,7 @@ using System.Windows;
 using SoltaRix.ViewModels.Visualizer;
 using SoltaRix.Controls;
 using System.Windows.Documents;
+using System.Windows.Media;
 
 namespace SoltaRix.Views.Visualizer
 {
@@ -32,7 +33,10 @@ namespace SoltaRix.Views.Visualizer
                     {
                         resizeAdorner = new WindowResizeAdorner(this.Content as UIElement);
                     }
-                    a.Add(resizeAdorner);
+                    if (VisualTreeHelper.GetParent(resizeAdorner) == null)
+                    {
+                        a.Add(resizeAdorner);
+                    }
                     break;
                 default: break;
             }

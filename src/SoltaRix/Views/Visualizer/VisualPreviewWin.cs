@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Documents;
+using System.Windows.Media;
 using SoltaRix.Controls;
 
 namespace SoltaRix.Views.Visualizer
@@ -27,7 +28,10 @@ namespace SoltaRix.Views.Visualizer
                     {
                         resizeAdorner = new WindowResizeAdorner(this.Content as UIElement);
                     }
-                    a.Add(resizeAdorner);
+                    if (VisualTreeHelper.GetParent(resizeAdorner) == null)
+                    {
+                        a.Add(resizeAdorner);
+                    }
                     break;
                 default: break;
             }
