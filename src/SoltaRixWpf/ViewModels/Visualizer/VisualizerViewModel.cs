@@ -128,7 +128,7 @@ namespace SoltaRix.ViewModels.Visualizer
                     //如果两个Key相同
                     if (visual.Key == e.Key)
                     {
-                        visual.InitilizationSubCamera(DeviceListOps.Instance.DeviceList?.Where(o => o.CurrentDevice.Key == 0).FirstOrDefault(), IsOverScreen);
+                        visual.InitilizationSubCamera(DeviceListOps.Instance.DeviceList?.Where(o => o.CurrentDevice.Key == e.Key).FirstOrDefault(), IsOverScreen);
 
                         if (double.IsNaN(e.PreWidth) || double.IsNaN(e.PreHeight))
                         {
