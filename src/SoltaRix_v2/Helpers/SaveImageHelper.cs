@@ -45,7 +45,7 @@ namespace SoltaRix.Helpers
                 {
                     childList.Add((T)child);
                 }
-                childList.AddRange(GetChildObjects<T>(child, ""));
+                childList.AddRange(GetChildObjects<T>(child, name));
             }
             return childList;
         }
