@@ -1768,11 +1768,12 @@ namespace SoltaRix.ViewModels.NavigationBar
                         if (src != IntPtr.Zero)
                         {
                             var dest = ImageProcessHelper.ImageSet(src, mode);
+                            CmImageHelper.mcvReleaseImage(src);
 
                             if (dest != IntPtr.Zero)
                             {
-                                CmImageHelper.mcvReleaseImage(src);
                                 CmImageHelper.mcvSaveImage(tempPath, dest, -1, -1, 75, false);
+                                CmImageHelper.mcvReleaseImage(dest);
                             }
                         }
                     });
