@@ -135,7 +135,14 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
                 }
                 else
                 {
-                    SingleCapture(visualizerVM, serviceModel, model.Value);
+                    if (k == 0)
+                        SingleCapture(visualizerVM, serviceModel, model.Value);
+                    else
+                        Application.Current.Dispatcher.Invoke(() =>
+                        {
+                            EventAggregator<FolderEndItemProcessEventArg>.Instance.Publish(null, new FolderEndItemProcessEventArg(model.Value[0], true));
+                            EventAggregator<FolderDeleteItemEventArg>.Instance.Publish(null, new FolderDeleteItemEventArg(model.Value[0]) { ItemPath = null });
+                        });
                 }
                 tempList.Add(model.Key);
             }
