@@ -413,7 +413,7 @@ namespace SoltaRix.ViewModels.Visualizer
             Models.Visualizer.VisualizerModel hSourceModel = VisualizerModels?.FirstOrDefault().SubItems?.FirstOrDefault();
             if (hSourceModel == null) return;
             if (model == null) return;
-            MainDevice tdevice = devicelist.FirstOrDefault<MainDevice>(x => x.IsDeviceOpened);
+            MainDevice tdevice = devicelist.FirstOrDefault<MainDevice>(x => x.IsDeviceOpened) ?? devicelist.First();
             if (!tdevice.IsDeviceOpened)
             {
                 int with = Helpers.LastSettingHelper.ReadValue<int>("Key_PreWidth");
