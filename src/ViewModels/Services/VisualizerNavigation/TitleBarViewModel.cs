@@ -404,6 +404,8 @@ namespace SoltaRix.ViewModels.Visualizer
                         return;
                     }
                     var createPath = diskPath + "\\Log";
+                    if (Directory.Exists(createPath))
+                        createPath = diskPath + "\\Log_" + Guid.NewGuid().ToString("N");
                     if (!Directory.Exists(createPath))
                     {
                         Directory.CreateDirectory(createPath);
@@ -704,7 +706,7 @@ namespace SoltaRix.ViewModels.Visualizer
             {
                 if (args.AddedItems.Count > 0)
                 {
-                    var preItem = args.RemovedItems[0] as TabItem;
+                    var preItem = args.RemovedItems.Count > 0 ? args.RemovedItems[0] as TabItem : null;
                     var curItem = args.AddedItems[0] as TabItem;
 
                     var changeArg = new VPNavigationSelectedChangedArg();
@@ -713,7 +715,7 @@ namespace SoltaRix.ViewModels.Visualizer
                     MaxSizeDisabled = false;
                     NormalSizeDisabled = false;
 
-                    var tag = preItem.Tag?.ToString();
+                    var tag = preItem?.Tag?.ToString();
                     if (!string.IsNullOrEmpty(tag))
                     {
                         if (tag == "Visualizer")
