@@ -565,19 +565,22 @@ namespace SoltaRix.ViewModels.VideoManager
                                                                                    mainDevice = DeviceList.FirstOrDefault(x => x.CurrentDevice.MacAddess == macAdress) ??
                                                                                                                         DeviceList.FirstOrDefault();
 
-                                                                                   Application.Current.Dispatcher.Invoke(() =>
+                                                                                   if (mainDevice.CurrentDevice.Key != key || App.DevieStateEnum == DevieStateEnum.USB)
                                                                                    {
-                                                                                       isLogin = ShowLoginDialog(mainDevice.CurrentDevice);
-                                                                                   });
+                                                                                       Application.Current.Dispatcher.Invoke(() =>
+                                                                                       {
+                                                                                           isLogin = ShowLoginDialog(mainDevice.CurrentDevice);
+                                                                                       });
 
-                                                                                   if (isLogin)
-                                                                                   {
-                                                                                       isOpenDeviceStatus = mainDevice.OpenCamera(0, 0, 0);
-                                                                                       CurSelectedDevice = mainDevice;
-                                                                                   }
-                                                                                   else
-                                                                                   {
-                                                                                       isOpenDeviceStatus = isLogin;
+                                                                                       if (isLogin)
+                                                                                       {
+                                                                                           isOpenDeviceStatus = mainDevice.OpenCamera(0, 0, 0);
+                                                                                           CurSelectedDevice = mainDevice;
+                                                                                       }
+                                                                                       else
+                                                                                       {
+                                                                                           isOpenDeviceStatus = isLogin;
+                                                                                       }
                                                                                    }
                                                                                }
                                                                                else
