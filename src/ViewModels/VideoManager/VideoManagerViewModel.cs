@@ -533,6 +533,8 @@ namespace SoltaRix.ViewModels.VideoManager
             if (value==CroppingEnum.AutomaticDesktop || value==CroppingEnum.AutomaticMultiDesktop || value==CroppingEnum.AutomaticDesktop64)
             {
                 EventAggregator<EventHandlers.GetCropStatueEvent>.Instance.Publish(null, new EventHandlers.GetCropStatueEvent() { CropRectCount = 0 });
+                if (_callBackAutoCropTargetChange == null)
+                    _callBackAutoCropTargetChange = SetCaptureAutoCropCountCallBack;
                 _iVideoManagerService.RegCallBackAutoCrop(device, _callBackAutoCropTargetChange);
             }
             else
@@ -545,6 +547,8 @@ namespace SoltaRix.ViewModels.VideoManager
 
         public void ClearAutoCropCallBack()
         {
+            if (_callBackAutoCropTargetChange == null)
+                return;
             List<callBackAutoCropTargetChange> callBackAutoCropTargetChanges = new List<callBackAutoCropTargetChange>();
             foreach (Delegate d in _callBackAutoCropTargetChange.GetInvocationList())
             {
@@ -706,7 +710,7 @@ namespace SoltaRix.ViewModels.VideoManager
                 }
 
                 //在开启 副摄像头时，需要转换 副摄像头的 Capture 尺寸到 Preview 尺寸上去 然后根据主摄像头的 比例再转换终 CaptureSize
-                if (SubDevice != null)
+                if (SubDevice != null && SubDevice.CurrentDevice != null && MainDeviceScene.CurrentVideoResolution != null)
                 {
                     //主摄像头图片 Capture size 尺寸
                     videoDeviceList.Add(SubDevice.CurrentDevice);
@@ -1073,12 +1077,12 @@ namespace SoltaRix.ViewModels.VideoManager
                 {
                     MainDeviceScene.DeviceCollection.Add(device);
                 }
-                else if (App.SoftwareModel.IsHideSubCamera == 0 && !SubDevice.DeviceCollection.Any(o => o.Equals(o)))
+                else if (App.SoftwareModel.IsHideSubCamera == 0 && !SubDevice.DeviceCollection.Any(o => o.Equals(device)))
                 {
                     SubDevice.DeviceCollection.Add(device);
                 }
                 //比如326F这个f型顶拍的UVC摄像头，不显示副机位
-                else if (App.SoftwareModel.IsHideSubCamera == 1 && device.VID.ToLower() == "0ac8" && device.PID.ToLower() == "3420" && !SubDevice.DeviceCollection.Any(o => o.Equals(o)))
+                else if (App.SoftwareModel.IsHideSubCamera == 1 && device.VID.ToLower() == "0ac8" && device.PID.ToLower() == "3420" && !SubDevice.DeviceCollection.Any(o => o.Equals(device)))
                 {
                     SubDevice.DeviceCollection.Add(device);
                 }
