@@ -994,6 +994,8 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
                     flagstart = CamSDKHelper.camStartRecord(intPtr);
                     Marshal.FreeHGlobal(_terminatedString);
                     Marshal.FreeHGlobal(intPtr);
+                    if (flagstart != (int)CmCaptureErrorCodeEnum.ERR_NONE)
+                        throw new Exception("camStartRecord errorCode:" + flagstart);
                     #endregion
 
                     EventAggregator<FolderAddItemEventArg>.Instance.Publish(null, new FolderAddItemEventArg(fileItemKey) { ItemPath = serviceModel.DstPath, IsProcess = true });

@@ -339,6 +339,29 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
                             });
                     }));
                 }
+                else
+                {
+                    Application.Current.Dispatcher.Invoke((Action)(() =>
+                    {
+                        videoVm.WorkerCalcel = true;
+                        videoVm.IsTiming = false;
+                        videoVm.IsImageProcess = false;
+                        EventAggregator<CaptureStatusChangedEventArg>.Instance
+                            .Publish(null,
+                            new CaptureStatusChangedEventArg()
+                            {
+                                IsBegin = videoVm.IsTiming,
+                                IsVideoing = false
+                            });
+                        EventAggregator<FolderEndItemProcessEventArg>.Instance
+                            .Publish(null,
+                            new FolderEndItemProcessEventArg(item_key, false));
+                        videoVm.StopVideoVisibility = Visibility.Collapsed;
+                        videoVm.StartVideoVisibility = Visibility.Visible;
+                        videoVm.TimeSpan = new TimeSpan();
+                        videoVm.StartedUI = Visibility.Collapsed;
+                    }));
+                }
             });
         }
         #endregion
