@@ -208,7 +208,11 @@ namespace SoltaRix.ViewModels.Visualizer
                 width = canvas.ActualWidth;
                 height = canvas.ActualHeight;
             }
-            if (width == 0 || height == 0) return;
+            if (width == 0 || height == 0)
+            {
+                canvas.Visibility = visible;
+                return;
+            }
             try
             {
                 var rtb = new RenderTargetBitmap((int)width,
@@ -222,12 +226,14 @@ namespace SoltaRix.ViewModels.Visualizer
                     encoder.Save(stream);
                     stream.Close();
                 }
-
-                canvas.Visibility = visible;
             }
             catch (Exception ex)
             {
                 LogHelper.LogError(ex);
+            }
+            finally
+            {
+                canvas.Visibility = visible;
             }
         }
         #endregion
@@ -300,7 +306,7 @@ namespace SoltaRix.ViewModels.Visualizer
                 }
                 else
                 {
-                    if (App.DevieStateEnum == DevieStateEnum.AP && ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.NavigationViewModel.VisualizerParameter.IsEnableAerial && this.CurrentCaptureType==CaptureType.Normal)
+                    if (App.DevieStateEnum == DevieStateEnum.USB && ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.NavigationViewModel.VisualizerParameter.IsEnableAerial && this.CurrentCaptureType==CaptureType.Normal)
                     {
                         this.AerialModel.AerialVisible = Visibility.Visible;
                     }
