@@ -418,7 +418,12 @@ namespace SoltaRix.VisualizerTool.ViewModels
                 }
                 else
                 {
-                    Application.Current.Dispatcher.Invoke(failaction);
+                    Application.Current.Dispatcher.Invoke(() =>
+                    {
+                        failaction();
+                        SelectVisible = Visibility.Visible;
+                        LookingVisible = Visibility.Collapsed;
+                    });
                 }
             });
         }
