@@ -143,7 +143,7 @@ namespace SoltaRix.Tests
 
             var src = Path.Combine(baseDir, "..", "..", "..", "..", "..", "src");
             var thumbnails = File.ReadAllText(Path.Combine(src, "SoltaRix", "Consts", "FilePreviewConsts.cs"));
-            var schemes = File.ReadAllText(Path.Combine(src, "B_Code", "TaldenixShop", "Helpers", "FileHelper.cs"));
+            var schemes = File.ReadAllText(Path.Combine(src, "SoltaRix", "Helpers", "FileHelper.cs"));
             var paths = Regex.Matches(thumbnails, @"ShopResource;component/(Images/FilePreview/[\w.]+)").Cast<Match>()
                 .Concat(Regex.Matches(schemes, @"relativeFile \+ ""([\w.]+)""").Cast<Match>())
                 .Select(m => m.Groups[1].Value.StartsWith("Images/") ? m.Groups[1].Value : "Images/Schemes/" + m.Groups[1].Value)
