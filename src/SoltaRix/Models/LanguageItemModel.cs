@@ -1,6 +1,6 @@
 using MToolKit.MVVM.Framework;
 
-namespace SoltaRix.Moodels
+namespace SoltaRix.Models
 {
     /// <summary>
     /// 语言下拉框的Model

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SoltaRix.Moodels;
+using SoltaRix.Models;
 using SoltaRix.Models.VideoManager;
 
 namespace SoltaRix.Services.HeaderBar

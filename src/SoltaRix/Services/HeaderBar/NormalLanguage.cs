@@ -1,4 +1,4 @@
-using SoltaRix.Moodels;
+using SoltaRix.Models;
 using MToolKit.MVVM.Framework;
 using System.Collections.Generic;
 

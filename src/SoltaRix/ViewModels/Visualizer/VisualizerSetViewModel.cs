@@ -11,7 +11,6 @@ using SoltaRix.Models.NavigationBar;
 using SoltaRix.Models.SubWindows;
 using SoltaRix.Models.Visualizer;
 using SoltaRix.Models.VideoManager;
-using SoltaRix.Moodels;
 using SoltaRix.Services.HeaderBar;
 using SoltaRix.ViewModels.NavigationBar;
 using SoltaRix.ViewModels.VideoManager;
