@@ -47,7 +47,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J25: a snapshot saved as an image is named prefix + number in the capture folder, and is marked as an image.
+        /// A snapshot saved as an image is named prefix + number in the capture folder, and is marked as an image.
         /// </summary>
         [Fact]
         public void SnapshotImageIsNamedWithPrefixAndNumber()
@@ -61,7 +61,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J25: when the numbered name is taken the next number is used.
+        /// When the numbered name is taken the next number is used.
         /// </summary>
         [Fact]
         public void TakenNumberMovesToTheNextNumber()
@@ -75,7 +75,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J25: named by date and time, the file name is prefix + yyyyMMdd_HHmmss.
+        /// Named by date and time, the file name is prefix + yyyyMMdd_HHmmss.
         /// </summary>
         [Fact]
         public void DateTimeNameUsesTheCaptureTime()
@@ -86,7 +86,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J27: a capture saved as searchable PDF takes the extension of its format (the service registered at start-up)
+        /// A capture saved as searchable PDF takes the extension of its format (the service registered at start-up)
         /// and the _SCH mark.
         /// </summary>
         [Fact]
@@ -99,7 +99,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J27: the multi-page save names its PDF PDF_0001; the searchable one carries the _SCH mark.
+        /// The multi-page save names its PDF PDF_0001; the searchable one carries the _SCH mark.
         /// </summary>
         [Fact]
         public void MultiPagePdfNameMarksSearchableOutput()
@@ -122,7 +122,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J30: selected pictures go to NimoPrinter beside the program (the print service registered at start-up),
+        /// Selected pictures go to NimoPrinter beside the program (the print service registered at start-up),
         /// started with "language;Doc;file;file", extensions in lower case.
         /// </summary>
         [Fact]

@@ -32,7 +32,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J1/J3: on the first start a system language without a package falls back to en-us, which is loaded with the
+        /// On the first start a system language without a package falls back to en-us, which is loaded with the
         /// texts the views read and saved with the OCR languages; the language chosen in the settings is saved in the
         /// LastSetting file on exit and loaded at the next start; a saved language without a package falls back to en-us.
         /// </summary>
@@ -59,7 +59,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J1/J3: at start the picture effect and the colour mode are modes the shipped settings offer: on a first start
+        /// At start the picture effect and the colour mode are modes the shipped settings offer: on a first start
         /// (nothing saved) the first of them, FullColor; later the mode saved on exit, any of the five the settings dialog offers.
         /// </summary>
         [Fact]
@@ -77,7 +77,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J3: the settings dialog lists a second package beside en-us, and it holds every key of en-us, so the
+        /// The settings dialog lists a second package beside en-us, and it holds every key of en-us, so the
         /// switch to it runs and the view models find each text they read.
         /// </summary>
         [Fact]
@@ -91,7 +91,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J5: the registration reminder belongs to the build whose LastSetting holds its key (GALVALIX: next test).
+        /// The registration reminder belongs to the build whose LastSetting holds its key (GALVALIX: next test).
         /// </summary>
         [Theory]
         [InlineData("Key_IsShowIRIS", VersionEnum.IRIS)]
@@ -106,7 +106,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J5: the reminder's "don't show again" box writes the build's show key (checked "1" -> 0, unchecked "0" -> 1).
+        /// The reminder's "don't show again" box writes the build's show key (checked "1" -> 0, unchecked "0" -> 1).
         /// </summary>
         [Fact]
         public void RegistrationCheckBoxWritesTheShowKey()
@@ -124,7 +124,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J25/J29: every file-type image that DefaultThumbnails and FileHelper load by pack URI
+        /// Every file-type image that DefaultThumbnails and FileHelper load by pack URI
         /// (/ShopResource;component/Images/...) lies in the ShopResource assembly beside the program.
         /// </summary>
         [Fact]

@@ -30,7 +30,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J7: the SDK init code (InitService at start, ReloadSDK) becomes the start result that decides whether
+        /// The SDK init code (InitService at start, ReloadSDK) becomes the start result that decides whether
         /// the preview opens: 0 ok, 263 (no licence) 1, any other error 2.
         /// </summary>
         [Theory]
@@ -45,7 +45,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J8/J15: devices and microphones with the same name are told apart by a running number; unique names stay
+        /// Devices and microphones with the same name are told apart by a running number; unique names stay
         /// (called once over the whole list, as the microphone list does).
         /// </summary>
         [Fact]
@@ -59,7 +59,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J8 hot-plug: a device change that the SDK reports while the device list is being rebuilt is ignored.
+        /// Hot-plug: a device change that the SDK reports while the device list is being rebuilt is ignored.
         /// </summary>
         [Fact]
         public void DeviceChangeDuringARebuildIsIgnored()
@@ -78,7 +78,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J9: the resolution list (DisplayMemberPath Description) shows the text of resolutiondescription.xml for
+        /// The resolution list (DisplayMemberPath Description) shows the text of resolutiondescription.xml for
         /// a size, read on first use, otherwise "width x height"; a broken entry doesn't lose the others.
         /// </summary>
         [Fact]
@@ -118,7 +118,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J13: Wi-Fi discovery collects the device numbers that the SDK calls back with until its end mark -1.
+        /// Wi-Fi discovery collects the device numbers that the SDK calls back with until its end mark -1.
         /// </summary>
         [Fact]
         public void DiscoveryCollectsDevicesUntilTheEndMark()
@@ -137,7 +137,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J11/J32: the tool bar's zoom buttons ask the video view to enlarge ("Zoom in", ZoomOut) or shrink
+        /// The tool bar's zoom buttons ask the video view to enlarge ("Zoom in", ZoomOut) or shrink
         /// ("Zoom out", ZoomIn) the picture.
         /// </summary>
         [Fact]
@@ -160,7 +160,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J11: the shipped settings put A3/A4 on the tool bar (IsShowA3InTab 0): for an A3 camera btnChangA3A4 is
+        /// The shipped settings put A3/A4 on the tool bar (IsShowA3InTab 0): for an A3 camera btnChangA3A4 is
         /// the only way into ChangA3A4, as the "in tab" form is shown by no view.
         /// </summary>
         [Fact]

@@ -16,7 +16,7 @@ namespace SoltaRix.Tests
     public class VisualizerTests
     {
         /// <summary>
-        /// J16 desktop detection, SDL2 render setting: DesktopDetectSvcs hands the detection library's answer (a 1024-char
+        /// Desktop detection, SDL2 render setting: DesktopDetectSvcs hands the detection library's answer (a 1024-char
         /// buffer) to the render service. A buffer with no corners draws nothing; "x1,y1,...,x4,y4" draws a closed outline
         /// scaled to the view and keeps one rectangle of four corners in picture pixels.
         /// </summary>
@@ -41,7 +41,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J20 magnifier: the tool bar's x2/x3/x4 button hands its CommandParameter text to ToolBarViewModelService.MagnifierScale,
+        /// Magnifier: the tool bar's x2/x3/x4 button hands its CommandParameter text to ToolBarViewModelService.MagnifierScale,
         /// which publishes the lens scale the visualizer shows.
         /// </summary>
         [Fact]
@@ -58,7 +58,7 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
-        /// J26: the manual crop's corners turn with the picture (the capture's CroppingModel.Rotate): in a 200x100 picture
+        /// The manual crop's corners turn with the picture (the capture's CroppingModel.Rotate): in a 200x100 picture
         /// turned 90 degrees (now 100x200) each corner lands where its pixel went.
         /// </summary>
         [Fact]
