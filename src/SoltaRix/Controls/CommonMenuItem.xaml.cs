@@ -92,9 +92,9 @@ namespace SoltaRix.Controls
 
         private void Popup_Closed(object sender, EventArgs e)
         {
-            Border Bid = this.Template.FindName("Border", this) as Border;
+            Border border = this.Template.FindName("Border", this) as Border;
             if(!isInner)
-            Bid.Background = Brushes.Transparent;
+            border.Background = Brushes.Transparent;
         }
 
         private void Border_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)

@@ -53,11 +53,11 @@ namespace SoltaRix.Controls
             CurrentCanvas.Loaded += CurrentCanvas_Loaded;
             EventAggregator<ClearStrokeElemEventArg>.Instance.Event += ClearStrokeElemEvent;
             EventAggregator<DarwTypeEventArg>.Instance.Event += DarwTypeEvent;
-            EventAggregator<VPNavigationSelectedChangedArg>.Instance.Event += Instance_Event;
+            EventAggregator<VPNavigationSelectedChangedArg>.Instance.Event += VPNavigationSelectedChanged;
             Strokes.StrokesChanged += Strokes_StrokesChanged;
         }
 
-        private void Instance_Event(object arg1, VPNavigationSelectedChangedArg arg2)
+        private void VPNavigationSelectedChanged(object arg1, VPNavigationSelectedChangedArg arg2)
         {
             lassoElement = null;
         }
@@ -523,7 +523,7 @@ namespace SoltaRix.Controls
                 var inkCanvas = d as CustomInkCanvas;
                 var times = (double)e.NewValue / (double)e.OldValue;
                 inkCanvas.pr = (double)e.NewValue / inkCanvas.defaultResolution;
-                MoveAllStrokes(times, inkCanvas);
+                ScaleAllStrokes(times, inkCanvas);
             }
             //设置菜单/图像旋转刷新屏幕处理
             if ((double)e.NewValue > 0 && (double)e.OldValue == 0)
@@ -532,7 +532,7 @@ namespace SoltaRix.Controls
                 if ((double)e.NewValue < inkCanvas.defaultResolution) return;
                 var times = (double)e.NewValue / inkCanvas.defaultResolution;
                 inkCanvas.pr = (double)e.NewValue / inkCanvas.defaultResolution;
-                MoveAllStrokes(times, inkCanvas);
+                ScaleAllStrokes(times, inkCanvas);
             }
         }
 
@@ -549,7 +549,7 @@ namespace SoltaRix.Controls
         /// </summary>
         /// <param name="p"></param>
         /// <param name="inkCanvas"></param>
-        private static void MoveAllStrokes(double p, CustomInkCanvas inkCanvas)
+        private static void ScaleAllStrokes(double p, CustomInkCanvas inkCanvas)
         {
 
             for (int i = 0; i < inkCanvas.Strokes.Count; i++)

@@ -31,8 +31,8 @@ namespace SoltaRix.Controls
         private void SetMask(double x, double y, int type)
         {
             GeometryGroup group = new GeometryGroup();
-            RectangleGeometry rectiir = new RectangleGeometry();
-            rectiir = new RectangleGeometry
+            RectangleGeometry cropRect = new RectangleGeometry();
+            cropRect = new RectangleGeometry
             {
                 Rect = new Rect
                 {
@@ -55,7 +55,7 @@ namespace SoltaRix.Controls
 
                 }
             };
-            group.Children.Add(rectiir);
+            group.Children.Add(cropRect);
             group.Children.Add(rect);
 
             mask.Clip = group;

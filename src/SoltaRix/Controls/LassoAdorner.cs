@@ -617,9 +617,9 @@ namespace SoltaRix.Controls
                 var cur = this.clipUI as ImageGrid;
                 var stroke = cur.Tag as Stroke;
                 stroke.Transform(matrix, false);
-                var macurix2 = ((MatrixTransform)cur.RenderTransform).Matrix;
-                macurix2.RotateAt(rotation.Angle - lastAngle, rotateCenter.X, rotateCenter.Y);
-                ((MatrixTransform)cur.RenderTransform).Matrix = macurix2;
+                var renderMatrix = ((MatrixTransform)cur.RenderTransform).Matrix;
+                renderMatrix.RotateAt(rotation.Angle - lastAngle, rotateCenter.X, rotateCenter.Y);
+                ((MatrixTransform)cur.RenderTransform).Matrix = renderMatrix;
             }
             else if (this.inkCanvas.DragStrokeType == VPDragStrokeEnum.TextBoxLine|| this.inkCanvas.DragStrokeType== VPDragStrokeEnum.PictureLine)
             {
@@ -636,9 +636,9 @@ namespace SoltaRix.Controls
                             {
                                 foreach (var target in clipStrokes.Where(o => o.Equals(fe.Tag as Stroke)).ToList())
                                 {
-                                    var macurix2 = ((MatrixTransform)fe.RenderTransform).Matrix;
-                                    macurix2.RotateAt(rotation.Angle - lastAngle, rotateCenter.X, rotateCenter.Y);
-                                    ((MatrixTransform)fe.RenderTransform).Matrix = macurix2;
+                                    var renderMatrix = ((MatrixTransform)fe.RenderTransform).Matrix;
+                                    renderMatrix.RotateAt(rotation.Angle - lastAngle, rotateCenter.X, rotateCenter.Y);
+                                    ((MatrixTransform)fe.RenderTransform).Matrix = renderMatrix;
                                 }
                             }
                         }
@@ -652,9 +652,9 @@ namespace SoltaRix.Controls
                 var temp = this.clipUI as FrameworkElement;
                 var fd = temp.Tag as Stroke;
                 fd.Transform(matrix, false);
-                var macurix22 = ((MatrixTransform)temp.RenderTransform).Matrix;
-                macurix22.RotateAt(rotation.Angle - lastAngle, rotateCenter.X, rotateCenter.Y);
-                ((MatrixTransform)temp.RenderTransform).Matrix = macurix22;
+                var renderMatrix = ((MatrixTransform)temp.RenderTransform).Matrix;
+                renderMatrix.RotateAt(rotation.Angle - lastAngle, rotateCenter.X, rotateCenter.Y);
+                ((MatrixTransform)temp.RenderTransform).Matrix = renderMatrix;
             }
             else
             {
@@ -887,10 +887,10 @@ namespace SoltaRix.Controls
 
         private void ScaleStrokes(Point center,double scale)
         {
-            Matrix print;
-            print = default(Matrix);
-            print.ScaleAt(scale, scale, center.X, center.Y);
-            clipStrokes.Transform(print, false);
+            Matrix scaleMatrix;
+            scaleMatrix = default(Matrix);
+            scaleMatrix.ScaleAt(scale, scale, center.X, center.Y);
+            clipStrokes.Transform(scaleMatrix, false);
         }
 
         private void LeftupResizeHandle_DragStarted(object sender, DragStartedEventArgs e)

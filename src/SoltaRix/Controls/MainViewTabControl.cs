@@ -5,18 +5,18 @@ namespace SoltaRix.Controls
 {
     internal class MainViewTabControl : TabControl
     {
-        public static readonly DependencyProperty IsShowNavigationTransProperty = DependencyProperty.Register("IsShowNavigation", typeof(bool),
+        public static readonly DependencyProperty IsShowNavigationProperty = DependencyProperty.Register("IsShowNavigation", typeof(bool),
         typeof(MainViewTabControl));
 
         public bool IsShowNavigation
         {
             get
             {
-                return (bool)GetValue(IsShowNavigationTransProperty);
+                return (bool)GetValue(IsShowNavigationProperty);
             }
             set
             {
-                SetValue(IsShowNavigationTransProperty, value);
+                SetValue(IsShowNavigationProperty, value);
             }
         }
     }

@@ -26,11 +26,11 @@ namespace SoltaRix.Controls
 
         private static void PercentRatePropertyChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            VerticalSplitter VS = (VerticalSplitter)d;
+            VerticalSplitter splitter = (VerticalSplitter)d;
             double DoubleVaule = (double)e.NewValue;
             if (DoubleVaule > 0 && DoubleVaule < 1)
             {
-                VS.PercentRate = (double)e.NewValue;
+                splitter.PercentRate = (double)e.NewValue;
             }
         }
 
@@ -48,11 +48,11 @@ namespace SoltaRix.Controls
 
         private static void LineWidthChanged(DependencyObject d,DependencyPropertyChangedEventArgs e )
         {
-            VerticalSplitter It = d as VerticalSplitter;
-            if (It == null)
+            VerticalSplitter splitter = d as VerticalSplitter;
+            if (splitter == null)
                 return;
-            It.Splitter.StrokeThickness = (double) e.NewValue;
-            It.BackBorder.Width = (double) e.NewValue * 18;
+            splitter.Splitter.StrokeThickness = (double) e.NewValue;
+            splitter.BackBorder.Width = (double) e.NewValue * 18;
         }
 
         public VerticalSplitter()

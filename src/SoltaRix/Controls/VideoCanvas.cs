@@ -19,10 +19,10 @@ namespace SoltaRix.Controls
         {
             try
             {
-                int imageWidth = 96;
+                int dpi = 96;
                 Size canvasSize = new Size(canvas.ActualWidth, canvas.ActualHeight);
 
-                RenderTargetBitmap bmp = new RenderTargetBitmap((int)canvasSize.Width, (int)canvasSize.Height, (double)imageWidth, (double)imageWidth, PixelFormats.Pbgra32);
+                RenderTargetBitmap bmp = new RenderTargetBitmap((int)canvasSize.Width, (int)canvasSize.Height, (double)dpi, (double)dpi, PixelFormats.Pbgra32);
                 bmp.Render(canvas);
 
                 PngBitmapEncoder png = new PngBitmapEncoder();

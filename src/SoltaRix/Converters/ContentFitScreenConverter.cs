@@ -14,28 +14,28 @@ namespace SoltaRix.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value == null) return null;
-            var temptemp = value.ToString();
+            var text = value.ToString();
 
             var cszWidth = Application.Current.Resources["SchemeBulletWidth"];
             double screenWidth = 0;
             double.TryParse(cszWidth.ToString(), out screenWidth);
             if (screenWidth >= 80 && screenWidth <= 120)
             {
-                if (temptemp.Length > 10) temptemp = temptemp.Substring(0, 7) + "...";
+                if (text.Length > 10) text = text.Substring(0, 7) + "...";
             }
             else if (screenWidth >= 120 && screenWidth <= 160)
             {
-                if (temptemp.Length > 15) temptemp = temptemp.Substring(0, 12) + "...";
+                if (text.Length > 15) text = text.Substring(0, 12) + "...";
             }
             else if (screenWidth >= 160)
             {
-                if (temptemp.Length > 20) temptemp = temptemp.Substring(0, 15) + "...";
+                if (text.Length > 20) text = text.Substring(0, 15) + "...";
             }
             else
             {
-                if (temptemp.Length > 10) temptemp = temptemp.Substring(0, 7) + "...";
+                if (text.Length > 10) text = text.Substring(0, 7) + "...";
             }
-            return temptemp;
+            return text;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

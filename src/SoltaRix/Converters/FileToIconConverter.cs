@@ -71,7 +71,7 @@ namespace SoltaRix.Converters
             }
 
             AddValueToIconDir(path, fileModel);
-            imageSource = GetWriteableBitmap(path, fileModel);
+            imageSource = GetThumbnail(path, fileModel);
             return imageSource;
         }
 
@@ -86,7 +86,7 @@ namespace SoltaRix.Converters
             }
         }
 
-        private ImageSource GetWriteableBitmap(string path, FileModel fileModel)
+        private ImageSource GetThumbnail(string path, FileModel fileModel)
         {
             if (!threadResourseDic.ContainsKey(path))
             {

@@ -13,17 +13,17 @@ namespace SoltaRix.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value == null) return null;
-            var temptemp = value.ToString();
-            var tempSpaceIndex = GetSpaceIndex(temptemp);
+            var text = value.ToString();
+            var tempSpaceIndex = GetSpaceIndex(text);
             if (tempSpaceIndex > 0)
             {
-                temptemp = CreateNewStringWithNewLineAndPointsBySpace(temptemp, tempSpaceIndex);
+                text = CreateNewStringWithNewLineAndPointsBySpace(text, tempSpaceIndex);
             }
             else
             {
-                temptemp = CreateNewStringWithNewLineAndPoints(temptemp);
+                text = CreateNewStringWithNewLineAndPoints(text);
             }
-            return temptemp;
+            return text;
         }
 
         private static int GetSpaceIndex(string result)

@@ -14,8 +14,8 @@ namespace SoltaRix.Converters
         public object Convert(object value, Type TargetType, object parameter, CultureInfo culture)
         {
             var item = (ListViewItem)value;
-            var isView = ItemsControl.ItemsControlFromItemContainer(item) as ListView;
-            return (isView.ItemContainerGenerator.IndexFromContainer(item) + 1).ToString();
+            var listView = ItemsControl.ItemsControlFromItemContainer(item) as ListView;
+            return (listView.ItemContainerGenerator.IndexFromContainer(item) + 1).ToString();
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

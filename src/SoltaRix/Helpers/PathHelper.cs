@@ -426,7 +426,7 @@ namespace SoltaRix.Helpers
                         break;
                 }
 
-                var outputIsPdf = OutputIsPdf(serviceModel.OutputInfo.OutputFormat);
+                var outputIsPdf = GetPdfNameSuffix(serviceModel.OutputInfo.OutputFormat);
 
                 if (!string.IsNullOrEmpty(serviceModel.MultiCroppingFileName) && nameFormat == NameFormatEnum.DateTime)
                 {
@@ -478,7 +478,7 @@ namespace SoltaRix.Helpers
             while (true)
             {
                 fileName = GetFileNameByNameFormatEnum(navigationPath, nameFormat, isByUser);
-                fileNamePre = OutputIsPdf(outputFormat);
+                fileNamePre = GetPdfNameSuffix(outputFormat);
                 fileName = string.Format("{0}{1}{2}.{3}", prefix, fileName, fileNamePre, fileEx);
                 string filePath = string.Format("{0}\\{1}", navigationPath, fileName);
                 if (nameFormat == NameFormatEnum.Number)
@@ -513,7 +513,7 @@ namespace SoltaRix.Helpers
             }
         }
 
-        private static string OutputIsPdf(OutputFormatEnum outputFormat)
+        private static string GetPdfNameSuffix(OutputFormatEnum outputFormat)
         {
             switch (outputFormat)
             {

@@ -206,7 +206,7 @@ namespace SoltaRix.Helpers
             return cal;
         }
 
-        public static double IsGreaterThanZero(double value)
+        public static double NotBelowZero(double value)
         {
             if (value > 0) return value;
             return 0;

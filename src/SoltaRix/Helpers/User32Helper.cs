@@ -67,11 +67,11 @@ namespace SoltaRix.Helpers
         {
             Byte[] srcBytes = Encoding.UTF8.GetBytes(path);
             //申请空间+1
-            IntPtr smark = System.Runtime.InteropServices.Marshal.AllocHGlobal(srcBytes.Length + 1);
-            System.Runtime.InteropServices.Marshal.Copy(srcBytes, 0, smark, srcBytes.Length);
+            IntPtr buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(srcBytes.Length + 1);
+            System.Runtime.InteropServices.Marshal.Copy(srcBytes, 0, buffer, srcBytes.Length);
             // 以\0作为结尾 baskStr为输出
-            System.Runtime.InteropServices.Marshal.WriteByte(smark, srcBytes.Length, 0);
-            return smark;
+            System.Runtime.InteropServices.Marshal.WriteByte(buffer, srcBytes.Length, 0);
+            return buffer;
         }
     }
 }

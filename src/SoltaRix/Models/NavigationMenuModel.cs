@@ -81,15 +81,15 @@ namespace SoltaRix.Models
             }
         }
 
-        public static ObservableCollection<ScaleOptionModel> CreateCutOptionModels()
+        public static ObservableCollection<ScaleOptionModel> CreateScaleOptionModels()
         {
-            ObservableCollection<ScaleOptionModel> cutOptionModels = new ObservableCollection<ScaleOptionModel>();
-            cutOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleOneHundred, DisplayName = "100%" });
-            cutOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleFifteenHundred, DisplayName = "150%" });
-            cutOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleOneHundred, DisplayName = "200%" });
-            cutOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleOneHundred, DisplayName = "300%" });
+            ObservableCollection<ScaleOptionModel> scaleOptionModels = new ObservableCollection<ScaleOptionModel>();
+            scaleOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleOneHundred, DisplayName = "100%" });
+            scaleOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleFifteenHundred, DisplayName = "150%" });
+            scaleOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleOneHundred, DisplayName = "200%" });
+            scaleOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleOneHundred, DisplayName = "300%" });
 
-            return cutOptionModels;
+            return scaleOptionModels;
         }
     }
 }

@@ -2128,31 +2128,31 @@ namespace SoltaRix.Models
             }
             else
             {
-                var temp1 = mRects[0];
-                this.MagazineLeftTopPointX = PointHelper.IsGreaterThanZero(temp1.Points[0].X);
-                this.MagazineLeftTopPointY = PointHelper.IsGreaterThanZero(temp1.Points[0].Y);
+                var leftPageRect = mRects[0];
+                this.MagazineLeftTopPointX = PointHelper.NotBelowZero(leftPageRect.Points[0].X);
+                this.MagazineLeftTopPointY = PointHelper.NotBelowZero(leftPageRect.Points[0].Y);
 
-                this.MagazineRightTopPointX = PointHelper.IsGreaterThanZero(temp1.Points[1].X);
-                this.MagazineRightTopPointY = PointHelper.IsGreaterThanZero(temp1.Points[1].Y);
+                this.MagazineRightTopPointX = PointHelper.NotBelowZero(leftPageRect.Points[1].X);
+                this.MagazineRightTopPointY = PointHelper.NotBelowZero(leftPageRect.Points[1].Y);
 
-                this.MagazineLeftBottomPointX = PointHelper.IsGreaterThanZero(temp1.Points[2].X);
-                this.MagazineLeftBottomPointY = PointHelper.IsGreaterThanZero(temp1.Points[2].Y);
+                this.MagazineLeftBottomPointX = PointHelper.NotBelowZero(leftPageRect.Points[2].X);
+                this.MagazineLeftBottomPointY = PointHelper.NotBelowZero(leftPageRect.Points[2].Y);
 
-                this.MagazineRightBottomPointX = PointHelper.IsGreaterThanZero(temp1.Points[3].X);
-                this.MagazineRightBottomPointY = PointHelper.IsGreaterThanZero(temp1.Points[3].Y);
+                this.MagazineRightBottomPointX = PointHelper.NotBelowZero(leftPageRect.Points[3].X);
+                this.MagazineRightBottomPointY = PointHelper.NotBelowZero(leftPageRect.Points[3].Y);
 
-                var temp2 = mRects[1];
-                this.MagazineRightFreeLeftTopPointX = PointHelper.IsGreaterThanZero(temp2.Points[0].X);
-                this.MagazineRightFreeLeftTopPointY = PointHelper.IsGreaterThanZero(temp2.Points[0].Y);
+                var rightPageRect = mRects[1];
+                this.MagazineRightFreeLeftTopPointX = PointHelper.NotBelowZero(rightPageRect.Points[0].X);
+                this.MagazineRightFreeLeftTopPointY = PointHelper.NotBelowZero(rightPageRect.Points[0].Y);
 
-                this.MagazineRightFreeRightTopPointX = PointHelper.IsGreaterThanZero(temp2.Points[1].X);
-                this.MagazineRightFreeRightTopPointY = PointHelper.IsGreaterThanZero(temp2.Points[1].Y);
+                this.MagazineRightFreeRightTopPointX = PointHelper.NotBelowZero(rightPageRect.Points[1].X);
+                this.MagazineRightFreeRightTopPointY = PointHelper.NotBelowZero(rightPageRect.Points[1].Y);
 
-                this.MagazineRightFreeLeftBottomPointX = PointHelper.IsGreaterThanZero(temp2.Points[2].X);
-                this.MagazineRightFreeLeftBottomPointY = PointHelper.IsGreaterThanZero(temp2.Points[2].Y);
+                this.MagazineRightFreeLeftBottomPointX = PointHelper.NotBelowZero(rightPageRect.Points[2].X);
+                this.MagazineRightFreeLeftBottomPointY = PointHelper.NotBelowZero(rightPageRect.Points[2].Y);
 
-                this.MagazineRightFreeRightBottomPointX = PointHelper.IsGreaterThanZero(temp2.Points[3].X);
-                this.MagazineRightFreeRightBottomPointY = PointHelper.IsGreaterThanZero(temp2.Points[3].Y);
+                this.MagazineRightFreeRightBottomPointX = PointHelper.NotBelowZero(rightPageRect.Points[3].X);
+                this.MagazineRightFreeRightBottomPointY = PointHelper.NotBelowZero(rightPageRect.Points[3].Y);
             }
         }
 

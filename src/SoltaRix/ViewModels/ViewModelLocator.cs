@@ -37,7 +37,7 @@ namespace SoltaRix.ViewModels
         private ITextService iTextService = null;
         private IExcelService iExcelService = null;
         private IProcessWindowFactory processWindow;
-        private IAutoCloseDialogFactory iWarnDialogFactory;
+        private IAutoCloseDialogFactory iAutoCloseDialogFactory;
         private IWarningDialogFactory iWarnFactoory;
         private VideoManagerViewModel videoManagerViewModel;
         private ISubCamaraEnable iSubCamaraEnable;
@@ -234,12 +234,12 @@ namespace SoltaRix.ViewModels
         {
             get
             {
-                if (iWarnDialogFactory == null)
+                if (iAutoCloseDialogFactory == null)
                 {
-                    iWarnDialogFactory = IocContainer.Resolve<IAutoCloseDialogFactory>();
+                    iAutoCloseDialogFactory = IocContainer.Resolve<IAutoCloseDialogFactory>();
 
                 }
-                return iWarnDialogFactory;
+                return iAutoCloseDialogFactory;
             }
         }
 

@@ -20,8 +20,8 @@ namespace SoltaRix.Views
         {
             EventAggregator<ToolTipsChangeEventArg>.Instance.Event += ToolTipsChanged;
 
-             var TTE = LastSettingHelper.ReadValue<bool>("Key_NavigationTooltipsEnabled");
-             ToolTipsChanged(null, new ToolTipsChangeEventArg() { IsEnabled = TTE });
+             var isEnabled = LastSettingHelper.ReadValue<bool>("Key_NavigationTooltipsEnabled");
+             ToolTipsChanged(null, new ToolTipsChangeEventArg() { IsEnabled = isEnabled });
         }
         
 

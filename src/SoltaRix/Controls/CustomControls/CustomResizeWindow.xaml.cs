@@ -35,7 +35,7 @@ namespace SoltaRix.Controls.CustomControls
                 dispatcherTimer.Start();
             }
             Loaded += ResizeWindow_Loaded;
-            SourceInitialized += MyMacClass_SourceInitialized;
+            SourceInitialized += CustomResizeWindow_SourceInitialized;
             Activated += CustomResizeWindow_Activated;
             EventAggregator<WindowIsFullScreenEventArg>.Instance.Event += WindowIsFullScreenEvent;
            
@@ -137,7 +137,7 @@ namespace SoltaRix.Controls.CustomControls
         {
             DisplayResizeCursor(sender, e);
         }
-        private void MyMacClass_SourceInitialized(object sender, EventArgs e)
+        private void CustomResizeWindow_SourceInitialized(object sender, EventArgs e)
         {
             hs = PresentationSource.FromVisual(sender as Visual) as HwndSource;
         }

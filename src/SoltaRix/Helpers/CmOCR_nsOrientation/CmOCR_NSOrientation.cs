@@ -8,7 +8,7 @@ namespace SoltaRix.Helpers.CmOCR_nsOrientation
     class CmOCR_NSOrientation
     {
         #region 自动转向
-        private const string OCRSDK_DLL_PATH = "NS\\nsOrientation.dll";///< 动态链接库名字
+        private const string NSORIENTATION_DLL_PATH = "NS\\nsOrientation.dll";///< 动态链接库名字
         private const int NS_UNKNOWN = -1;///< 图像方向类型
         private const int NS_TO_TOP = 0;///< 图像方向向上
         private const int NS_TO_BOTTOM = 1;///< 图像方向向下
@@ -29,7 +29,7 @@ namespace SoltaRix.Helpers.CmOCR_nsOrientation
         /// @return true 接口调用成功
         /// @return false 接口调用失败
         /// </summary>
-        [DllImport(OCRSDK_DLL_PATH, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(NSORIENTATION_DLL_PATH, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
         public static extern bool nsInitDocumentOrientation(
             [MarshalAs(UnmanagedType.LPStr)]
             String DBPath);
@@ -49,7 +49,7 @@ namespace SoltaRix.Helpers.CmOCR_nsOrientation
         /// @return true 接口调用成功
         /// @return false 接口调用失败
         /// </summary>
-        [DllImport(OCRSDK_DLL_PATH, CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(NSORIENTATION_DLL_PATH, CallingConvention = CallingConvention.Cdecl)]
         public static extern bool nsSetDocumentLanguage(long language);
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace SoltaRix.Helpers.CmOCR_nsOrientation
         /// @return true 接口调用成功
         /// @return false 接口调用失败
         /// </summary>
-        [DllImport(OCRSDK_DLL_PATH, CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(NSORIENTATION_DLL_PATH, CallingConvention = CallingConvention.Cdecl)]
         public static extern bool nsSetNormalText(bool bNormalText);
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace SoltaRix.Helpers.CmOCR_nsOrientation
         /// @return true 接口调用成功
         /// @return false 接口调用失败
         /// </summary>
-        [DllImport(OCRSDK_DLL_PATH, CharSet = CharSet.Auto, CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(NSORIENTATION_DLL_PATH, CharSet = CharSet.Auto, CallingConvention = CallingConvention.Cdecl)]
         public static extern bool nsGetDocumentOrientation(
             IntPtr pBinaryImage,
             int Width,
@@ -90,7 +90,7 @@ namespace SoltaRix.Helpers.CmOCR_nsOrientation
         /// @return true 接口调用成功
         /// @return false 接口调用失败
         /// </summary>
-        [DllImport(OCRSDK_DLL_PATH, CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(NSORIENTATION_DLL_PATH, CallingConvention = CallingConvention.Cdecl)]
         public static extern bool nsTermDocumentOrientation();
         #endregion
 

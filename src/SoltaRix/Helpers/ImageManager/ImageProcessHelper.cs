@@ -1076,7 +1076,7 @@ namespace SoltaRix.Helpers.ImageManager
             height = H;
             int w = 0;
             int ssw = 0;
-            Screen xunxusmi = Screen.AllScreens[0];
+            Screen screen = Screen.AllScreens[0];
             foreach (Screen s in Screen.AllScreens)
             {
                 if (ssw < appWidth && (s.Bounds.Right + ssw) > appWidth)
@@ -1086,14 +1086,14 @@ namespace SoltaRix.Helpers.ImageManager
                 else
                 {
                     w++;
-                    xunxusmi = s;
+                    screen = s;
                     ssw += s.Bounds.Right;
                 }
 
             }
             uint dpiX;
             uint dpiY;
-            GetDpi(xunxusmi, out dpiX, out dpiY);
+            GetDpi(screen, out dpiX, out dpiY);
 
             double xDPIRate = dpiX / 96.0;
             double yDPIRate = dpiY / 96.0;

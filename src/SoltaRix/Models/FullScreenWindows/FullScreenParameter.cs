@@ -50,14 +50,14 @@ namespace SoltaRix.Models.FullScreenWindows
         /// <summary>
         /// 录制视频开关
         /// </summary>
-        private Visibility startVisibility = Visibility.Collapsed;
+        private Visibility videoButtonVisibility = Visibility.Collapsed;
 
         public Visibility VideoButtonVisibility
         {
-            get { return startVisibility; }
+            get { return videoButtonVisibility; }
             set
             {
-                startVisibility = value;
+                videoButtonVisibility = value;
                 RaisePropertyChanged("VideoButtonVisibility");
             }
         }

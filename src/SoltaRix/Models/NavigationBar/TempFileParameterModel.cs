@@ -119,7 +119,7 @@ namespace SoltaRix.Models.NavigationBar
         /// <summary>
         /// 确认界面是否全选
         /// </summary>
-        private bool leftTextBlockVisible = false;
+        private bool selectAllCheck = false;
 
         /// <summary>
         /// 确认界面右侧全选部分可见性
@@ -129,7 +129,7 @@ namespace SoltaRix.Models.NavigationBar
         /// <summary>
         /// 确认界面是否取消全选
         /// </summary>
-        private bool rightTextBlockVisible = false;
+        private bool unSelectAllCheck = false;
 
         /// <summary>
         /// 确认界面右侧取消全选部分可见性
@@ -472,10 +472,10 @@ namespace SoltaRix.Models.NavigationBar
         /// </summary>
         public bool SelectAllCheck
         {
-            get { return leftTextBlockVisible; }
+            get { return selectAllCheck; }
             set
             {
-                leftTextBlockVisible = value;
+                selectAllCheck = value;
                 RaisePropertyChanged("SelectAllCheck");
             }
         }
@@ -498,10 +498,10 @@ namespace SoltaRix.Models.NavigationBar
         /// </summary>
         public bool UnSelectAllCheck
         {
-            get { return rightTextBlockVisible; }
+            get { return unSelectAllCheck; }
             set
             {
-                rightTextBlockVisible = value;
+                unSelectAllCheck = value;
                 RaisePropertyChanged("UnSelectAllCheck");
             }
         }

@@ -62,15 +62,15 @@ namespace SoltaRix.Services.HeaderBar
                 {
                     continue;
                 }
-                var versionDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "version.ini");
-                if (File.Exists(versionDir))
+                var versionIniPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "version.ini");
+                if (File.Exists(versionIniPath))
                 {
                     if (string.IsNullOrEmpty(baseUrl))
                     {
                         var restModel = App.GetSystemConfig(App.SoftwareModel.CheckUpdateBaseUrl, LanguageSetHelper.LanguageKey, App.MacString);
                         if (restModel != null) baseUrl = restModel.result.upgradeUrl;
                     }
-                    if (string.IsNullOrEmpty(version)) version = FileHelper.ReadIniData("version", "name", "", versionDir);
+                    if (string.IsNullOrEmpty(version)) version = FileHelper.ReadIniData("version", "name", "", versionIniPath);
                     var appName = App.SoftwareModel.Soft_Name;  //更新程序名称  
                     if (string.IsNullOrEmpty(baseUrl))
                         continue;

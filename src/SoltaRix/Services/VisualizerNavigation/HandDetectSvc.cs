@@ -186,8 +186,8 @@ namespace SoltaRix.Services.VisualizerNavigation
        {
            System.Text.StringBuilder str = new System.Text.StringBuilder();
            //调用手指检测的算法
-           int isLeave = AlgorithmHelper.Hand_detection(data, width, height, 3, str);
-           if (isLeave == 0)
+           int handFound = AlgorithmHelper.Hand_detection(data, width, height, 3, str);
+           if (handFound == 0)
            {
                LogHelper.LogInfo("hand is leave return false");
                return;

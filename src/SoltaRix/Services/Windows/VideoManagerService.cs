@@ -842,9 +842,9 @@ namespace SoltaRix.Services.Windows
             CamSDKHelper.camGetRectPos(curDevice.Key, pTModelsShareDataIntPtr);
             object ss = Marshal.PtrToStructure(pTModelsShareDataIntPtr, typeof(CmImage.MRectRArray));
             CmImage.MRectRArray rect = (CmImage.MRectRArray)ss;
-            for (int videmoson = 0; videmoson < rect.m_nCount; videmoson++)
+            for (int index = 0; index < rect.m_nCount; index++)
             {
-                CmImage.MRectR r = rect.m_rectR[videmoson];
+                CmImage.MRectR r = rect.m_rectR[index];
                 lstMrect.Add(r);
             }
             Marshal.FreeHGlobal(pTModelsShareDataIntPtr);

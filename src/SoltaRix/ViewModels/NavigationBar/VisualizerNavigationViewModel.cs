@@ -1257,10 +1257,10 @@ namespace SoltaRix.ViewModels.NavigationBar
             MalCapturePopWidth = (200 + count * 65) + 20;
             MalCaptureHorizontalOffset = -MalCapturePopWidth / 2;
 
-            CropStatueTimer = new Timer(ShowCropStatueTip, null, -1, -1);
+            CropStatueTimer = new Timer(HideCropStatueTip, null, -1, -1);
         }
 
-        private void ShowCropStatueTip(object statue)
+        private void HideCropStatueTip(object state)
         {
             CropStatueTimer.Change(-1, -1);
             IsShowCropStatue = false;

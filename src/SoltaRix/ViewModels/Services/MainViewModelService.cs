@@ -294,7 +294,7 @@ namespace SoltaRix.ViewModels.Services
             {
                 System.Windows.WindowCollection currentOpenWindows = System.Windows.Application.Current.Windows;
                 System.Windows.Window mainWin = ViewModelLocator.MainViewInstance;
-                IScreen multiSrceen = IocContainer.Resolve<IScreen>();
+                IScreen screen = IocContainer.Resolve<IScreen>();
                 
                 System.Threading.Tasks.Task.Factory.StartNew(
                     () =>
@@ -321,7 +321,7 @@ namespace SoltaRix.ViewModels.Services
                             try
                             { 
                                 ViewModelLocator.GetInstance().CommonMainViewModel.MainViewModel.MainBorderVisibility = Visibility.Visible;
-                                multiSrceen.SetWindowToFullScreen(mainWin);
+                                screen.SetWindowToFullScreen(mainWin);
                                 SoltaRix.Controls.CustomControls.CustomResizeWindow.IsMaximized = true;
                                 foreach (object item in currentOpenWindows)
                                 {

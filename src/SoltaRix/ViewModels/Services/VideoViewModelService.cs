@@ -588,17 +588,17 @@ namespace SoltaRix.ViewModels.Services
 
                 if (distance1 < distance2)
                 {
-                    videoParameter.ManualFreeLeftTopPointX = PointHelper.IsGreaterThanZero(lp1.X);
-                    videoParameter.ManualFreeLeftTopPointY = PointHelper.IsGreaterThanZero(lp1.Y);
-                    videoParameter.ManualFreeLeftBottomPointX = PointHelper.IsGreaterThanZero(lp2.X);
-                    videoParameter.ManualFreeLeftBottomPointY = PointHelper.IsGreaterThanZero(lp2.Y);
+                    videoParameter.ManualFreeLeftTopPointX = PointHelper.NotBelowZero(lp1.X);
+                    videoParameter.ManualFreeLeftTopPointY = PointHelper.NotBelowZero(lp1.Y);
+                    videoParameter.ManualFreeLeftBottomPointX = PointHelper.NotBelowZero(lp2.X);
+                    videoParameter.ManualFreeLeftBottomPointY = PointHelper.NotBelowZero(lp2.Y);
                 }
                 else
                 {
-                    videoParameter.ManualFreeLeftBottomPointX = PointHelper.IsGreaterThanZero(lp1.X);
-                    videoParameter.ManualFreeLeftBottomPointY = PointHelper.IsGreaterThanZero(lp1.Y);
-                    videoParameter.ManualFreeLeftTopPointX = PointHelper.IsGreaterThanZero(lp2.X);
-                    videoParameter.ManualFreeLeftTopPointY = PointHelper.IsGreaterThanZero(lp2.Y);
+                    videoParameter.ManualFreeLeftBottomPointX = PointHelper.NotBelowZero(lp1.X);
+                    videoParameter.ManualFreeLeftBottomPointY = PointHelper.NotBelowZero(lp1.Y);
+                    videoParameter.ManualFreeLeftTopPointX = PointHelper.NotBelowZero(lp2.X);
+                    videoParameter.ManualFreeLeftTopPointY = PointHelper.NotBelowZero(lp2.Y);
                 }
 
 
@@ -610,17 +610,17 @@ namespace SoltaRix.ViewModels.Services
 
                 if (rDistance1 < rDistance2)
                 {
-                    videoParameter.ManualFreeRightBottomPointX = PointHelper.IsGreaterThanZero(rp2.X);
-                    videoParameter.ManualFreeRightBottomPointY = PointHelper.IsGreaterThanZero(rp2.Y);
-                    videoParameter.ManualFreeRightTopPointX = PointHelper.IsGreaterThanZero(rp1.X);
-                    videoParameter.ManualFreeRightTopPointY = PointHelper.IsGreaterThanZero(rp1.Y);
+                    videoParameter.ManualFreeRightBottomPointX = PointHelper.NotBelowZero(rp2.X);
+                    videoParameter.ManualFreeRightBottomPointY = PointHelper.NotBelowZero(rp2.Y);
+                    videoParameter.ManualFreeRightTopPointX = PointHelper.NotBelowZero(rp1.X);
+                    videoParameter.ManualFreeRightTopPointY = PointHelper.NotBelowZero(rp1.Y);
                 }
                 else
                 {
-                    videoParameter.ManualFreeRightBottomPointX = PointHelper.IsGreaterThanZero(rp1.X);
-                    videoParameter.ManualFreeRightBottomPointY = PointHelper.IsGreaterThanZero(rp1.Y);
-                    videoParameter.ManualFreeRightTopPointX = PointHelper.IsGreaterThanZero(rp2.X);
-                    videoParameter.ManualFreeRightTopPointY = PointHelper.IsGreaterThanZero(rp2.Y);
+                    videoParameter.ManualFreeRightBottomPointX = PointHelper.NotBelowZero(rp1.X);
+                    videoParameter.ManualFreeRightBottomPointY = PointHelper.NotBelowZero(rp1.Y);
+                    videoParameter.ManualFreeRightTopPointX = PointHelper.NotBelowZero(rp2.X);
+                    videoParameter.ManualFreeRightTopPointY = PointHelper.NotBelowZero(rp2.Y);
                 }
             }
 

@@ -113,7 +113,7 @@ namespace SoltaRix.ViewModels.VideoManager
                             }
 
                             LogHelper.LogInfo("DevName:" + device.DeviceName + ",DevType:" + device.DeviceType.ToString());
-                            int eVCamHID = 0;
+                            int yuvFormat = 0;
 
                             MainDevice mainDevice;
                             if (App.DevieStateEnum == DevieStateEnum.USB)
@@ -122,8 +122,8 @@ namespace SoltaRix.ViewModels.VideoManager
                             }
                             else
                             {
-                                CamSDKHelper.camGetDevYuvFormat(device.Key, ref eVCamHID);
-                                mainDevice = new MainDevice(eVCamHID + 1);
+                                CamSDKHelper.camGetDevYuvFormat(device.Key, ref yuvFormat);
+                                mainDevice = new MainDevice(yuvFormat + 1);
                             }
 
                             mainDevice._mainHandle2 = new FrameReceivedHandle(mainDevice.OnCameraFrameReceived);
@@ -371,7 +371,7 @@ namespace SoltaRix.ViewModels.VideoManager
                         }
                         LogHelper.LogInfo(string.Format("device key: {0} name: {1}", device.Key, device.DeviceName));
 
-                        int evcamHid = 0;
+                        int yuvFormat = 0;
                         MainDevice mainDevice;
                         if (App.DevieStateEnum == DevieStateEnum.USB)
                         {
@@ -379,8 +379,8 @@ namespace SoltaRix.ViewModels.VideoManager
                         }
                         else
                         {
-                            CamSDKHelper.camGetDevYuvFormat(device.Key, ref evcamHid);
-                            mainDevice = new MainDevice(evcamHid + 1);
+                            CamSDKHelper.camGetDevYuvFormat(device.Key, ref yuvFormat);
+                            mainDevice = new MainDevice(yuvFormat + 1);
                         }
 
                         mainDevice._mainHandle2 = new FrameReceivedHandle(mainDevice.OnCameraFrameReceived);

@@ -721,8 +721,8 @@ namespace SoltaRix.ViewModels.VideoManager
                     double fullScalew = MainDeviceScene.CurrentVideoResolution.Width / capWidth;
                     double fullScaleh = MainDeviceScene.CurrentVideoResolution.Height / capHeight;
                     //副摄像头的坐标基于主摄像头的预览图像
-                    double xx = subCamX * fullScalew;
-                    double yy = subCamY * fullScaleh;
+                    double subVideoX = subCamX * fullScalew;
+                    double subVideoY = subCamY * fullScaleh;
 
                     //副摄像头的预览图像尺寸
                     double subVideoWidth = subCamW * fullScalew;
@@ -730,13 +730,13 @@ namespace SoltaRix.ViewModels.VideoManager
 
                     width[1] = (int)subVideoWidth;
                     height[1] = (int)subVideoHeight;
-                    left[1] = (int)xx;
+                    left[1] = (int)subVideoX;
 
-                    yy = MainDeviceScene.CurrentVideoResolution.Height - (int)yy - (int)subVideoHeight;
-                    if (yy < 0)
-                        yy = 0.0;
+                    subVideoY = MainDeviceScene.CurrentVideoResolution.Height - (int)subVideoY - (int)subVideoHeight;
+                    if (subVideoY < 0)
+                        subVideoY = 0.0;
                     //把坐标从 Preview->Capture->Video 视频输出的坐标
-                    top[1] = (int)yy;
+                    top[1] = (int)subVideoY;
                 }
 
                 //开始录像
@@ -745,9 +745,9 @@ namespace SoltaRix.ViewModels.VideoManager
                                                              0,                 rate,
                                                              left,              top,
                                                              width,             height,
-                                                             hueInfo =>
+                                                             volume =>
                 {
-                    CurrentMicrophoneVolume = hueInfo;
+                    CurrentMicrophoneVolume = volume;
                 }, compressionRadio);
                 return bRet;
             }

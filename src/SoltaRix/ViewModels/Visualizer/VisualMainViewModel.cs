@@ -162,7 +162,7 @@ namespace SoltaRix.ViewModels.Visualizer
             this.LoadedCommand = new DelegateCommand<EventCommandParameter>(this.Loaded);
             this.MouseEnterCommand = new DelegateCommand<EventCommandParameter>(this.MouseEnter);
             this.MouseLeaveCommand = new DelegateCommand<EventCommandParameter>(this.MouseLeave);
-            EventAggregator<DeviceInitSucessEventArg>.Instance.Event += DeviceInitSucessEventArg;
+            EventAggregator<DeviceInitSucessEventArg>.Instance.Event += DeviceInitSucessEvent;
             EventAggregator<WBPanelStateChangedEventArg>.Instance.Event += WBPanelStateChangedEvent;
             EventAggregator<FindWIFIDeviceEventArgs>.Instance.Event += FindWIFIDeviceEvent;
         }
@@ -233,7 +233,7 @@ namespace SoltaRix.ViewModels.Visualizer
         /// </summary>
         /// <param name="arg1"></param>
         /// <param name="arg2"></param>
-        private void DeviceInitSucessEventArg(object arg1, DeviceInitSucessEventArg arg2)
+        private void DeviceInitSucessEvent(object arg1, DeviceInitSucessEventArg arg2)
         {
             ViewModelLocator.GetInstance().VideoManagerViewModel.RegisterDeviceChanged();
         }
@@ -336,19 +336,19 @@ namespace SoltaRix.ViewModels.Visualizer
             VisualizerNavigationViewModelService.WriteLastSetting(NavigationViewModel);
             VideoNavigationViewModelService.WriteLastSetting();
             //画视导航的工具栏参数(常规模式下工具栏显示的是视频导航的)
-            var toolBaxVm = NavigationViewModel;
-            Helpers.LastSettingHelper.WriteValue("Visualizer_LineWeight", toolBaxVm.ToolBarParameter.ThicknessValue);
-            Helpers.LastSettingHelper.WriteValue("Visualizer_LineColor", toolBaxVm.ToolBarParameter.ThickColor);
-            Helpers.LastSettingHelper.WriteValue("Visualizer_InputWeight", toolBaxVm.ToolBarParameter.CurFontSize.SizeValue);
-            Helpers.LastSettingHelper.WriteValue("Visualizer_EraserWeight", toolBaxVm.ToolBarParameter.LastSettingEraserSize);
+            var navigationVm = NavigationViewModel;
+            Helpers.LastSettingHelper.WriteValue("Visualizer_LineWeight", navigationVm.ToolBarParameter.ThicknessValue);
+            Helpers.LastSettingHelper.WriteValue("Visualizer_LineColor", navigationVm.ToolBarParameter.ThickColor);
+            Helpers.LastSettingHelper.WriteValue("Visualizer_InputWeight", navigationVm.ToolBarParameter.CurFontSize.SizeValue);
+            Helpers.LastSettingHelper.WriteValue("Visualizer_EraserWeight", navigationVm.ToolBarParameter.LastSettingEraserSize);
 
-            Enums.DrawTypeEnum drawType = toolBaxVm.ToolBarParameter.DrawType;
-            if (toolBaxVm.ToolBarParameter.DrawType == Enums.DrawTypeEnum.Select)
+            Enums.DrawTypeEnum drawType = navigationVm.ToolBarParameter.DrawType;
+            if (navigationVm.ToolBarParameter.DrawType == Enums.DrawTypeEnum.Select)
             {
                 drawType = Enums.DrawTypeEnum.Pencil;
             }
             Helpers.LastSettingHelper.WriteValue("Visualizer_SelectBtn", drawType);
-            Helpers.LastSettingHelper.WriteValue("Visualizer_IsOpenMagnifier", toolBaxVm.ToolBarParameter.IsOpenMagnifier);
+            Helpers.LastSettingHelper.WriteValue("Visualizer_IsOpenMagnifier", navigationVm.ToolBarParameter.IsOpenMagnifier);
             Helpers.LastSettingHelper.UnloadLastSetting();
         }
         #endregion

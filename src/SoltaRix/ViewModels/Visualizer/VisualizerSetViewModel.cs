@@ -328,16 +328,16 @@ namespace SoltaRix.ViewModels.Visualizer
 
         public Visibility IsShowAutoWiFiVisibility { get => isShowAutoWiFiVisibility; set { isShowAutoWiFiVisibility = value; RaisePropertyChanged("IsShowAutoWiFiVisibility"); } }
 
-        private BitmapImage logImage;
+        private BitmapImage logoImage;
         public BitmapImage LogoImage
         {
             get
             {
-                return logImage;
+                return logoImage;
             }
             set
             {
-                logImage = value;
+                logoImage = value;
                 RaisePropertyChanged("LogoImage");
             }
         }
@@ -1328,40 +1328,40 @@ namespace SoltaRix.ViewModels.Visualizer
             Prefix = "IMG_";
             PrefixForDoc = "DOC_";
 
-            var vViewModel = ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.NavigationViewModel.VisualizerParameter;
+            var visualizerParameter = ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.NavigationViewModel.VisualizerParameter;
 
             if (LanguagesDictionary != null)
             {
                 LanguageSelectIndex = LanguagesDictionary.First(x => x.Value == "English").Key - 1;
-                vViewModel.SelectLanguageOption = new LanguageOptionModel() { LanguageKey = LanguageSelectIndex, DisplayKey = LanguagesDictionary[LanguageSelectIndex + 1] };
+                visualizerParameter.SelectLanguageOption = new LanguageOptionModel() { LanguageKey = LanguageSelectIndex, DisplayKey = LanguagesDictionary[LanguageSelectIndex + 1] };
             }
 
-            vViewModel.CurRecordCompresstionModel = CurRecordCompresstionModel;
-            vViewModel.DocCompression = CurDocCompression;
-            vViewModel.DocPDFCompression = CurPDFDocCompression;
-            vViewModel.DocPDFSearchCompression = CurPDFSearchDocCompression;
+            visualizerParameter.CurRecordCompresstionModel = CurRecordCompresstionModel;
+            visualizerParameter.DocCompression = CurDocCompression;
+            visualizerParameter.DocPDFCompression = CurPDFDocCompression;
+            visualizerParameter.DocPDFSearchCompression = CurPDFSearchDocCompression;
 
-            vViewModel.OutputFormat = ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.NavigationViewModel.OutputFormatOptionModels.FirstOrDefault(o => o.OutputFormatMode == OutputFormat.OutputFormatMode);
-            vViewModel.OutputFormatForVideo = CurVideoOutPutFormat;
-            vViewModel.CurSMCompression = CurSMCompression;
-            vViewModel.StopMotionOutputFormat = CurSMOutPutFormat;
-            vViewModel.ColorMode = CurrentColorMode;
-            vViewModel.DocOutputFormat = CurrentOutputFormatForDoc;
+            visualizerParameter.OutputFormat = ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.NavigationViewModel.OutputFormatOptionModels.FirstOrDefault(o => o.OutputFormatMode == OutputFormat.OutputFormatMode);
+            visualizerParameter.OutputFormatForVideo = CurVideoOutPutFormat;
+            visualizerParameter.CurSMCompression = CurSMCompression;
+            visualizerParameter.StopMotionOutputFormat = CurSMOutPutFormat;
+            visualizerParameter.ColorMode = CurrentColorMode;
+            visualizerParameter.DocOutputFormat = CurrentOutputFormatForDoc;
 
-            vViewModel.NameFormat = NameFormat;
-            vViewModel.NameFormatForSM = this.NameFormatForSM;
-            vViewModel.RecordNameFormat = this.NameFormatForVideo;
-            vViewModel.NameFormatDoc = this.NameFormatForDocument;
+            visualizerParameter.NameFormat = NameFormat;
+            visualizerParameter.NameFormatForSM = this.NameFormatForSM;
+            visualizerParameter.RecordNameFormat = this.NameFormatForVideo;
+            visualizerParameter.NameFormatDoc = this.NameFormatForDocument;
 
-            vViewModel.Prefix = this.Prefix;
-            vViewModel.PrefixForVideo = this.PrefixForVideo;
-            vViewModel.PrefixForSM = this.PrefixForSM;
-            vViewModel.PrefixForDoc = this.PrefixForDoc;
-            vViewModel.IsCaptureWithAnnotation = this.IsCaptureWithAnnotation;
-            vViewModel.IsEnableMic = this.IsOpenMicroForRecord;
-            vViewModel.IsAutoWiFiConnection = this.IsOpenAutoWiFi;
-            vViewModel.IsEnableAerial = this.IsOpenArial;
-            vViewModel.IsMultiMode = this.IsCheckedMulit;
+            visualizerParameter.Prefix = this.Prefix;
+            visualizerParameter.PrefixForVideo = this.PrefixForVideo;
+            visualizerParameter.PrefixForSM = this.PrefixForSM;
+            visualizerParameter.PrefixForDoc = this.PrefixForDoc;
+            visualizerParameter.IsCaptureWithAnnotation = this.IsCaptureWithAnnotation;
+            visualizerParameter.IsEnableMic = this.IsOpenMicroForRecord;
+            visualizerParameter.IsAutoWiFiConnection = this.IsOpenAutoWiFi;
+            visualizerParameter.IsEnableAerial = this.IsOpenArial;
+            visualizerParameter.IsMultiMode = this.IsCheckedMulit;
         }
 
         private void NameFormatChanged(EventCommandParameter parameter)

@@ -308,10 +308,10 @@ namespace SoltaRix.ViewModels.Visualizer
 
         private void CloseOtherDevice()
         {
-            int pID = VisualizerModels.First().SubItems.First().Key;
+            int key = VisualizerModels.First().SubItems.First().Key;
             foreach (var item in DeviceListOps.Instance.DeviceList)
             {
-                if (item.IsDeviceOpened && item.CurrentDevice.Key != pID)
+                if (item.IsDeviceOpened && item.CurrentDevice.Key != key)
                 {
                     item.CloseCamera();
                 }

@@ -69,7 +69,7 @@ namespace SoltaRix.ViewModels.Visualizer
             {
                 if (item.Key >= 0 && DeviceListOps.Instance.DeviceList != null && DeviceListOps.Instance.DeviceList.Count >= item.Key + 1)
                 {
-                    var cc = DeviceListOps.Instance.DeviceList[item.Key];
+                    var device = DeviceListOps.Instance.DeviceList[item.Key];
 
                     const int para1 = 0;
                     const int para2 = 8;
@@ -78,7 +78,7 @@ namespace SoltaRix.ViewModels.Visualizer
                     int toSetValue = (int)item.BacklightValue;
                     Task.Factory.StartNew(() =>
                     {
-                        CamSDKHelper.camSetVideoParameter(cc.CurrentDevice.Key, para1, para2, toSetValue, flag);
+                        CamSDKHelper.camSetVideoParameter(device.CurrentDevice.Key, para1, para2, toSetValue, flag);
                     });
                 }
             }
@@ -96,7 +96,7 @@ namespace SoltaRix.ViewModels.Visualizer
             {
                 if (item.Key >= 0 && DeviceListOps.Instance.DeviceList != null && DeviceListOps.Instance.DeviceList.Count >= item.Key + 1)
                 {
-                    var cc = DeviceListOps.Instance.DeviceList[item.Key];
+                    var device = DeviceListOps.Instance.DeviceList[item.Key];
 
                     const int para1 = 0;
                     const int para2 = 8;
@@ -106,7 +106,7 @@ namespace SoltaRix.ViewModels.Visualizer
                     int defaultValue = 0;
                     int flag = 0;
 
-                    CamSDKHelper.camGetVideoParameter(cc.CurrentDevice.Key, para1, para2, ref minValue, ref maxValue, ref currValue, ref defaultValue, ref flag);
+                    CamSDKHelper.camGetVideoParameter(device.CurrentDevice.Key, para1, para2, ref minValue, ref maxValue, ref currValue, ref defaultValue, ref flag);
 
                     item.BacklightValue = currValue;
                     item.DefaultBacklightValue = defaultValue;

@@ -1044,10 +1044,10 @@ namespace SoltaRix.ViewModels.Visualizer
         {
             #region
 
-            WhiteBorderPanel whiteBorderPen = e.Parameter as WhiteBorderPanel;
+            WhiteBorderPanel whiteBorderPanel = e.Parameter as WhiteBorderPanel;
             if (WhiteBorderState == WhiteBorderStateEnum.WhiteBorder)
             {
-                var tintor = whiteBorderPen.SHGrid;
+                var tintor = whiteBorderPanel.SHGrid;
                 tintor.Visibility = Visibility.Hidden;
             }
 
@@ -1058,8 +1058,8 @@ namespace SoltaRix.ViewModels.Visualizer
         {
             #region
 
-            WhiteBorderPanel whiteBorderPen = e.Parameter as WhiteBorderPanel;
-            var tintor = whiteBorderPen.SHGrid;
+            WhiteBorderPanel whiteBorderPanel = e.Parameter as WhiteBorderPanel;
+            var tintor = whiteBorderPanel.SHGrid;
             tintor.Visibility = Visibility.Visible;
             #endregion
         }

@@ -272,8 +272,8 @@ namespace SoltaRix.VisualizerTool.ViewModels
         private void Discovered()
         {
             var netDevInfos = new List<NetDevInfo>();
-            ObservableCollection<DeviceModel> lList = ViewModelLocator.GetInstance().VideoManagerViewModel.GetDeviceList();
-            foreach (DeviceModel deviceItem in lList)
+            ObservableCollection<DeviceModel> deviceList = ViewModelLocator.GetInstance().VideoManagerViewModel.GetDeviceList();
+            foreach (DeviceModel deviceItem in deviceList)
             {
                 if (deviceItem.CameraMode == CameraModeEnum.USB)
                 {

@@ -39,13 +39,13 @@ namespace SoltaRix.Services.Windows.Print
             else
             {
                 var param  = ExtractParameterString(printFolderPath);
-                string Localfilek = AppDomain.CurrentDomain.BaseDirectory + "Dynamics\\NimoPrint\\NimoPrinter 3.1.0.exe";
+                string printerPath = AppDomain.CurrentDomain.BaseDirectory + "Dynamics\\NimoPrint\\NimoPrinter 3.1.0.exe";
                 Process pr = new Process();
                 pr.EnableRaisingEvents = true;
                 pr.SynchronizingObject = null;
-                pr.StartInfo.FileName = Localfilek;
+                pr.StartInfo.FileName = printerPath;
                 pr.StartInfo.Arguments = param;
-                pr.StartInfo.WorkingDirectory = Directory.GetParent(Localfilek).ToString();
+                pr.StartInfo.WorkingDirectory = Directory.GetParent(printerPath).ToString();
                 pr.Start();
                 pr.WaitForExit();
             }

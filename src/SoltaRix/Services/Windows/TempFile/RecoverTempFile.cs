@@ -330,7 +330,7 @@ namespace SoltaRix.Services.Windows.TempFile
         {
             if (string.IsNullOrEmpty(dir)) return;
 
-            DeleteFilesByNavigationEnum(dir);
+            DeleteFilesInDirectory(dir);
         }
 
         public bool DeleteMegerTempFile(MergePageModel mergePage, string oldPath)
@@ -391,7 +391,7 @@ namespace SoltaRix.Services.Windows.TempFile
         /// 删除文件夹內的所有文件
         /// </summary>
         /// <param name="dirPath"></param>
-        private static void DeleteFilesByNavigationEnum(string dirPath)
+        private static void DeleteFilesInDirectory(string dirPath)
         {
             if (!Directory.Exists(dirPath)) return;
 

@@ -207,7 +207,7 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
 
         #region 摄像
 
-        private static string folderPreview;
+        private static string recordItemKey;
 
         /// <summary>
         /// 按照视频捕获的命令。
@@ -253,7 +253,7 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
                             IsProcess = true
                         });
 
-            folderPreview = item_key;
+            recordItemKey = item_key;
 
             videoVm.StopVideoVisibility = Visibility.Visible;
             videoVm.StartVideoVisibility = Visibility.Collapsed;
@@ -419,7 +419,7 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
                     ////增加停止通知
                     EventAggregator<FolderEndItemProcessEventArg>.Instance
                         .Publish(null,
-                        new FolderEndItemProcessEventArg(folderPreview, true));
+                        new FolderEndItemProcessEventArg(recordItemKey, true));
                     videoVm.StopVideoVisibility = Visibility.Collapsed;
                     videoVm.StartVideoVisibility = Visibility.Visible;
                     videoVm.WorkerCalcel = true;
@@ -432,7 +432,7 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
                         .Publish(null,
                         new FolderLoadFileSizeEventArg()
                         {
-                            ItemKey = folderPreview
+                            ItemKey = recordItemKey
                         });
 
                     EventAggregator<VideoRecordStatusChangedEventArg>.Instance

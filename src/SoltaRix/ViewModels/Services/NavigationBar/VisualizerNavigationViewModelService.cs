@@ -62,7 +62,7 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
         private static readonly List<string> singleProcessPathList = new List<string>();
         private static readonly Dictionary<ServiceModel, List<string>> singleProcessObjectList = new Dictionary<ServiceModel, List<string>>();
 
-        private static string folderPreview;
+        private static string recordItemKey;
         #region Visualizer Event
 
         internal static bool BeforeCapture(ServiceModel serviceModel, VisualizerNavigationViewModel visualizerVM)
@@ -785,15 +785,15 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
 
                     ApplicationHelper.Invoke(new Action(() =>
                     {
-                        string srcP = newPath;
-                        if (!string.IsNullOrEmpty(destPath)) srcP = destPath;
+                        string itemPath = newPath;
+                        if (!string.IsNullOrEmpty(destPath)) itemPath = destPath;
                         if (!serviceModel.IsHideInList)
                         {
-                            EventAggregator<FolderUpdateItemEventArg>.Instance.Publish(null, new FolderUpdateItemEventArg(folder) { ItemPath = srcP });
+                            EventAggregator<FolderUpdateItemEventArg>.Instance.Publish(null, new FolderUpdateItemEventArg(folder) { ItemPath = itemPath });
                             EventAggregator<FolderEndItemProcessEventArg>.Instance.Publish(null, new FolderEndItemProcessEventArg(folder, true));
                         }
                         if (serviceModel.captureType == VP.CaptureType.StopMotion)
-                            EventAggregator<SMShotCountChangedEventArg>.Instance.Publish(null, new SMShotCountChangedEventArg { ImgPath = srcP, Type = 0 });
+                            EventAggregator<SMShotCountChangedEventArg>.Instance.Publish(null, new SMShotCountChangedEventArg { ImgPath = itemPath, Type = 0 });
                     }));
                 }
                 catch (Exception ex)
@@ -905,7 +905,7 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
                 int outputFormat = serviceModel.OutputInfo.VideoOutputFormatConvert();
 
                 string fileItemKey = PathHelper.GetItemKey();
-                folderPreview = fileItemKey;
+                recordItemKey = fileItemKey;
 
                 visualizerVM.StopVideoVisibility = Visibility.Visible;
                 visualizerVM.StartVideoVisibility = Visibility.Hidden;
@@ -1133,14 +1133,14 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
                     visualizerVM.IsTiming = false;
                     visualizerVM.IsImageProcess = false;
                     EventAggregator<CaptureStatusChangedEventArg>.Instance.Publish(null, new CaptureStatusChangedEventArg() { IsBegin = visualizerVM.IsTiming });
-                    EventAggregator<FolderEndItemProcessEventArg>.Instance.Publish(null, new FolderEndItemProcessEventArg(folderPreview, true));
+                    EventAggregator<FolderEndItemProcessEventArg>.Instance.Publish(null, new FolderEndItemProcessEventArg(recordItemKey, true));
                     visualizerVM.StopVideoVisibility = Visibility.Hidden;
                     visualizerVM.StartVideoVisibility = Visibility.Visible;
                     visualizerVM.WorkerCalcel = true;
                     visualizerVM.RecordTime = "00:00:00";
                     visualizerVM.StartedUI = Visibility.Collapsed;
                     visualizerVM.IsBeingSaved = false;
-                    EventAggregator<FolderLoadFileSizeEventArg>.Instance.Publish(null, new FolderLoadFileSizeEventArg { ItemKey = folderPreview });
+                    EventAggregator<FolderLoadFileSizeEventArg>.Instance.Publish(null, new FolderLoadFileSizeEventArg { ItemKey = recordItemKey });
                     EventAggregator<VideoRecordStatusChangedEventArg>.Instance.Publish(null, new VideoRecordStatusChangedEventArg() { VideoRecordingPath = string.Empty, IsBegin = false });
                     visualizerVM.ToolBarParameter.FullWindowEnable = true;
                     visualizerVM.FullScreenIsEnable = true;
@@ -1156,23 +1156,23 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
             {
                 VisualizerVM.WorkerCalcel = false;
                 int sec = 0;
-                DateTime d1 = DateTime.Now;
+                DateTime startTime = DateTime.Now;
                 VisualizerVM.Worker.ReportProgress(-1, VisualizerVM.RecordTime);
                 while (!VisualizerVM.WorkerCalcel)
                 {
-                    TimeSpan ts1 = DateTime.Now - d1;
+                    TimeSpan elapsed = DateTime.Now - startTime;
                     int i = 0;
-                    if (ts1.Days > 0)
+                    if (elapsed.Days > 0)
                     {
-                        i = 24 * ts1.Days;
+                        i = 24 * elapsed.Days;
                     }
-                    i += ts1.Hours;
-                    VisualizerVM.RecordTime = i.ToString("D2") + ":" + ts1.Minutes.ToString("D2") + ":" + ts1.Seconds.ToString("D2");
+                    i += elapsed.Hours;
+                    VisualizerVM.RecordTime = i.ToString("D2") + ":" + elapsed.Minutes.ToString("D2") + ":" + elapsed.Seconds.ToString("D2");
                     if (!VisualizerVM.IsCanStop)
                     {
-                        VisualizerVM.Worker.ReportProgress(sec, maxSecond - ts1.Seconds);
+                        VisualizerVM.Worker.ReportProgress(sec, maxSecond - elapsed.Seconds);
                     }
-                    if (ts1.Seconds >= maxSecond)
+                    if (elapsed.Seconds >= maxSecond)
                     {
                         VisualizerVM.IsCanStop = true;
                         ApplicationHelper.Invoke(new Action(() => CommandManager.InvalidateRequerySuggested()));

@@ -13,16 +13,16 @@ namespace SoltaRix.ViewModels.SubWindows.CustomMessage
     {
         public AutoCloseEnum AutoCloseType { get; set; }
 
-        private string cancelText = string.Empty;
+        private string warnType = string.Empty;
         /// <summary>
         /// 警告类型文本
         /// </summary>
         public string WarnType
         {
-            get { return cancelText; }
+            get { return warnType; }
             set
             {
-                cancelText = value;
+                warnType = value;
                 RaisePropertyChanged("WarnType");
             }
         }
@@ -32,26 +32,26 @@ namespace SoltaRix.ViewModels.SubWindows.CustomMessage
         /// </summary>
         public bool IsCancel { get; set; }
 
-        private string infoTitle;
+        private string warnTitle;
 
         public string WarnTitle
         {
-            get { return infoTitle; }
+            get { return warnTitle; }
             set
             {
-                infoTitle = value;
+                warnTitle = value;
                 RaisePropertyChanged("WarnTitle");
             }
         }
 
-        private string contentText;
+        private string warnInfo;
 
         public string WarnInfo
         {
-            get { return contentText; }
+            get { return warnInfo; }
             set
             {
-                contentText = value;
+                warnInfo = value;
                 RaisePropertyChanged("WarnInfo");
             }
         }
