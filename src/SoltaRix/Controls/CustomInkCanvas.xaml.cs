@@ -970,7 +970,7 @@ namespace SoltaRix.Controls
         {
             Cursor cursor = null;
             string url;
-            url = url = System.AppDomain.CurrentDomain.BaseDirectory + "Cursors\\eraser_" + era.ToString() + ".cur";
+            url = System.AppDomain.CurrentDomain.BaseDirectory + "Cursors\\eraser_" + era.ToString() + ".cur";
             cursor = CursorHelper.CreateCursor(url, 0, 0);
             return cursor;
         }

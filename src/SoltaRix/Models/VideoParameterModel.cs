@@ -1614,15 +1614,15 @@ namespace SoltaRix.Models
                 if (previewHeight == value) return;
                 previewHeight = value;
 
-                RegGirdHeight = RegGridWidth = Convert.ToDouble(value) * 0.8;
+                RegGirdHeight = RegGridWidth = value * 0.8;
                 RegEffectiveAreaHeight = RegEffectiveAreaWidth = RegGirdHeight * 0.6;
-                RegGreenRectWidth = Convert.ToDouble(value) * 0.083;
-                RegGreenRectHeight = Convert.ToDouble(value) * 0.0083;
-                RegGreenLineHeight = Convert.ToDouble(value) * 0.00415;
-                RegTipFontSize = Convert.ToDouble(value) * 0.022;
+                RegGreenRectWidth = value * 0.083;
+                RegGreenRectHeight = value * 0.0083;
+                RegGreenLineHeight = value * 0.00415;
+                RegTipFontSize = value * 0.022;
 
-                QuitRegBtnWidth = Convert.ToDouble(value) * 0.17;
-                QuitRegBtnHeight = Convert.ToDouble(value) * 0.075;
+                QuitRegBtnWidth = value * 0.17;
+                QuitRegBtnHeight = value * 0.075;
                 RaisePropertyChanged("PreviewHeight");
             }
         }
@@ -1775,7 +1775,7 @@ namespace SoltaRix.Models
             if (double.IsNaN(OldPreviewHeight) || double.IsNaN(OldPreviewWidth))
                 return;
 
-            double scaleHeight = (double)previewHeight / OldPreviewHeight;
+            double scaleHeight = previewHeight / OldPreviewHeight;
             double scaleWidth = previewWidth / OldPreviewWidth;
 
             if (SplitterWidth == 0)

@@ -2106,7 +2106,7 @@ namespace SoltaRix.Helpers.ImageManager
             int w = imageSrcTmp.Width;
             int h = imageSrcTmp.Height;
 
-            int width = (int)((double)w * percentleft);
+            int width = (int)(w * percentleft);
             MRectR leftRect = new MRectR();
             leftRect.Points = ConvertInts2MPoints(0, 0, width, 0, width, h, 0, h);
             leftRect.Angle = 0;
@@ -2117,7 +2117,7 @@ namespace SoltaRix.Helpers.ImageManager
             imgInfoModelleft.Image = imgLeft;
             resultList.Add(imgInfoModelleft);
 
-            width = (int)((double)w * percentright);
+            width = (int)(w * percentright);
             MRectR rightRect = new MRectR();
             rightRect.Points = ConvertInts2MPoints(width, 0, w, 0, w, h, width, h);
             rightRect.Angle = 0;

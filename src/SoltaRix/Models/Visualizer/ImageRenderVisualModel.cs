@@ -77,7 +77,7 @@ namespace SoltaRix.Models.Visualizer
         {
             if (isFreeZeen && FrameSource != null)
             {
-                FrameSource = (ImageSource)FrameSource.CloneCurrentValue();
+                FrameSource = FrameSource.CloneCurrentValue();
             }
         }
 

@@ -699,7 +699,7 @@ namespace SoltaRix.Services.Windows
         }
         private IntPtr Str2UTF8(string str)
         {
-            byte[] bytes = Encoding.UTF8.GetBytes(str.ToString());
+            byte[] bytes = Encoding.UTF8.GetBytes(str);
             IntPtr charPtr = Marshal.AllocHGlobal(2560);
             Marshal.Copy(bytes, 0, charPtr, bytes.Length);
             Marshal.WriteByte(charPtr, bytes.Length, 0);

@@ -2521,7 +2521,7 @@ namespace SoltaRix.ViewModels.ToolBar
             {
                 DrawType = drawType,
                 DrawColor = new SolidColorBrush((Color)ColorConverter.ConvertFromString(ToolBarParameter.ThickColor)),
-                DrawSize = (double)ToolBarParameter.ThicknessValue,
+                DrawSize = ToolBarParameter.ThicknessValue,
                 DisappearTime = (ToolBarParameter.CurDisappearinTime ?? CreateDisapearingModel(DisappearinTimeEnum.Three)).TimeValue
             });
 
@@ -2591,7 +2591,7 @@ namespace SoltaRix.ViewModels.ToolBar
             {
                 DrawType = drawType,
                 DrawColor = new SolidColorBrush((Color)ColorConverter.ConvertFromString(ToolBarParameter.ThickColor)),
-                DrawSize = (double)ToolBarParameter.ThicknessValue
+                DrawSize = ToolBarParameter.ThicknessValue
             });
 
         }
@@ -2743,7 +2743,7 @@ namespace SoltaRix.ViewModels.ToolBar
             {
                 DrawType = drawType,
                 DrawColor = new SolidColorBrush((Color)ColorConverter.ConvertFromString(ToolBarParameter.ThickColor)),
-                DrawSize = (double)ToolBarParameter.ThicknessValue
+                DrawSize = ToolBarParameter.ThicknessValue
             });
         }
 
@@ -2780,7 +2780,7 @@ namespace SoltaRix.ViewModels.ToolBar
             {
                 DrawType = drawType,
                 DrawColor = new SolidColorBrush((Color)ColorConverter.ConvertFromString(ToolBarParameter.ThickColor)),
-                DrawSize = (double)ToolBarParameter.ThicknessValue
+                DrawSize = ToolBarParameter.ThicknessValue
             });
         }
 
@@ -2823,7 +2823,7 @@ namespace SoltaRix.ViewModels.ToolBar
             {
                 DrawType = ToolBarParameter.DrawType,
                 DrawColor = new SolidColorBrush((Color)ColorConverter.ConvertFromString(ToolBarParameter.ThickColor)),
-                DrawSize = (double)ToolBarParameter.ThicknessValue
+                DrawSize = ToolBarParameter.ThicknessValue
             });
 
         }

@@ -483,7 +483,7 @@ namespace SoltaRix.ViewModels.Visualizer
                     {
                         if (view.WhiteCanvasGrid.Children.Count > 0)
                         {
-                            ((UIElement)view.WhiteCanvasGrid.Children[0]).Visibility = Visibility.Hidden;
+                            view.WhiteCanvasGrid.Children[0].Visibility = Visibility.Hidden;
                         }
                     }
                 }
@@ -515,7 +515,7 @@ namespace SoltaRix.ViewModels.Visualizer
                     {
                         if (view.WhiteCanvasGrid.Children.Count > 0)
                         {
-                            ((UIElement)view.WhiteCanvasGrid.Children[0]).Visibility = Visibility.Visible;
+                            view.WhiteCanvasGrid.Children[0].Visibility = Visibility.Visible;
                         }
                     }
                 }

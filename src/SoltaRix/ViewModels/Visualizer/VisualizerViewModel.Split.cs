@@ -514,7 +514,7 @@ namespace SoltaRix.ViewModels.Visualizer
                     }
                 }
                 model.SetViewOpmation(model.Key);
-                model.SetAngle(model.Key, (int)model.Rotate);
+                model.SetAngle(model.Key, model.Rotate);
                 isOpmationSize = true;
                 SetAerialVisible(!Models.Visualizer.AerialModel.IsDisableAerial);
                 this.SetStopMotionWinSize(2);
@@ -528,7 +528,7 @@ namespace SoltaRix.ViewModels.Visualizer
         public void SetOpmation(SoltaRix.Models.Visualizer.VisualizerModel model)
         {
             model.SetViewOpmation(model.Key);
-            model.SetAngle(model.Key, (int)model.Rotate);
+            model.SetAngle(model.Key, model.Rotate);
             model.CurRotate = model.WRateModels.FirstOrDefault();
             this.AerialModel.IsOriginalSizeChanged = true;
             this.isOpmationSize = true;

@@ -1151,7 +1151,7 @@ namespace SoltaRix.ViewModels.Visualizer
         private void AddWhiteBorderClick(object e)
         {
             var brushStr = e.ToString();
-            Brush finalBrush = new object() as Brush;
+            Brush finalBrush = null;
             #region
 
             if (brushStr.Equals("GridLine"))

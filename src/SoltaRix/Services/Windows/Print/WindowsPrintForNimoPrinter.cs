@@ -34,7 +34,7 @@ namespace SoltaRix.Services.Windows.Print
                 }
                 ShellHelpers ShellHelper = new ShellHelpers();
                 Point p = new Point();
-                ShellHelper.ShowContextMenu(systemPrintFileList.ToArray(), "print", new System.Drawing.Point(Convert.ToInt32(p.X), Convert.ToInt32(p.Y)));
+                ShellHelper.ShowContextMenu(systemPrintFileList.ToArray(), "print", new System.Drawing.Point(p.X, p.Y));
             }
             else
             {

@@ -49,7 +49,7 @@ namespace SoltaRix.Services.Windows.Print
         {
             ShellHelpers ShellHelper = new ShellHelpers();
             System.Drawing.Point p = new System.Drawing.Point();
-            ShellHelper.ShowContextMenu(filelist.ToArray(), "print", new System.Drawing.Point(Convert.ToInt32(p.X), Convert.ToInt32(p.Y)));
+            ShellHelper.ShowContextMenu(filelist.ToArray(), "print", new System.Drawing.Point(p.X, p.Y));
         }
     }
 }

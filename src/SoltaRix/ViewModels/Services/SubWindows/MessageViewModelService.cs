@@ -40,7 +40,7 @@ namespace SoltaRix.ViewModels.Services.SubWindows
 
                 if (win.IsActive)
                 {
-                    ((Window)win).Close();
+                    win.Close();
                 }
             }
         }
