@@ -968,11 +968,7 @@ namespace SoltaRix.Controls
 
         private static Cursor CreateEraserCursor(double era)
         {
-            Cursor cursor = null;
-            string url;
-            url = System.AppDomain.CurrentDomain.BaseDirectory + "Cursors\\eraser_" + era.ToString() + ".cur";
-            cursor = CursorHelper.CreateCursor(url, 0, 0);
-            return cursor;
+            return CursorHelper.CreateCursor(System.AppDomain.CurrentDomain.BaseDirectory + "Cursors\\eraser_" + era.ToString() + ".cur", 0, 0);
         }
         private static Cursor CreateCursor()
         {

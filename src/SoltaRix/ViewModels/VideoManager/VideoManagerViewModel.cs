@@ -483,8 +483,7 @@ namespace SoltaRix.ViewModels.VideoManager
         {
             if (SubDevice != null && (SubDevice.CurrentDevice.Key >= 0))
             {
-                var captureResult = _iVideoManagerService.Capture(SubDevice.CurrentDevice, path);
-                return captureResult;
+                return _iVideoManagerService.Capture(SubDevice.CurrentDevice, path);
             }
             else
             {

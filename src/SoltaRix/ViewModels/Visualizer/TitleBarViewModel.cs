@@ -455,8 +455,7 @@ namespace SoltaRix.ViewModels.Visualizer
         /// <param name="arg2"></param>
         private void WBPanelState_Event(object arg1, WBPanelStateChangedEventArg arg2)
         {
-            var state = arg2.State;
-            switch (state)
+            switch (arg2.State)
             {
                 case SoltaRix.Enums.VP.WhiteBorderStateEnum.MiniSize:
                 case SoltaRix.Enums.VP.WhiteBorderStateEnum.FullscreenSize:
@@ -700,7 +699,6 @@ namespace SoltaRix.ViewModels.Visualizer
             Window win = parameter.Parameter as Window;
             var vm = win.DataContext as CommonMainViewModel;
             var args = parameter.EventArgs as SelectionChangedEventArgs;
-            int preIndex = 0;
             if (args != null && args.RemovedItems != null && args.AddedItems != null
                 && ViewModelLocator.GetInstance().VisualizerViewModel.CurVisualModel != null)
             {
@@ -757,7 +755,7 @@ namespace SoltaRix.ViewModels.Visualizer
             }
             else
             {
-                NVIndex = preIndex;
+                NVIndex = 0;
             }
         }
     }

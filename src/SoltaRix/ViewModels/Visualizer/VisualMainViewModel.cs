@@ -291,8 +291,7 @@ namespace SoltaRix.ViewModels.Visualizer
         private void FindWIFIDeviceEvent(object sender, FindWIFIDeviceEventArgs e)
         {
             if (e == null) return;
-            var instance = ViewModelLocator.MainViewInstance;
-            instance?.Activate();
+            ViewModelLocator.MainViewInstance?.Activate();
             switch (e.Type)
             {
                 case 0:

@@ -1815,8 +1815,7 @@ namespace SoltaRix.ViewModels.Visualizer
             var result = folderBrowser.ShowDialog();
             if (result == System.Windows.Forms.DialogResult.OK)
             {
-                var folderPath = folderBrowser.SelectedPath;
-                SetFolder(folderPath);
+                SetFolder(folderBrowser.SelectedPath);
             }
         }
 

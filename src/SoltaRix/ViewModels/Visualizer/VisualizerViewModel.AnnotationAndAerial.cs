@@ -81,14 +81,12 @@ namespace SoltaRix.ViewModels.Visualizer
             var wbCanvas = this.view.SBD;
             if (wbCanvas == null) return;
             if (wbCanvas.ActualWidth == 0 || wbCanvas.ActualHeight == 0) return;
-            var fileName = path;
-            var _canvas = wbCanvas;
-            var rtb = new RenderTargetBitmap((int)_canvas.ActualWidth, (int)_canvas.ActualHeight, 96d, 96d,
+            var rtb = new RenderTargetBitmap((int)wbCanvas.ActualWidth, (int)wbCanvas.ActualHeight, 96d, 96d,
                 PixelFormats.Pbgra32);
-            rtb.Render(_canvas);
+            rtb.Render(wbCanvas);
             var encoder = new PngBitmapEncoder();
             encoder.Frames.Add(BitmapFrame.Create(rtb));
-            using (var stream = new System.IO.FileStream(fileName,
+            using (var stream = new System.IO.FileStream(path,
                 System.IO.FileMode.Create))
             {
                 encoder.Save(stream);

@@ -1047,8 +1047,7 @@ namespace SoltaRix.ViewModels.Visualizer
             WhiteBorderPanel whiteBorderPanel = e.Parameter as WhiteBorderPanel;
             if (WhiteBorderState == WhiteBorderStateEnum.WhiteBorder)
             {
-                var tintor = whiteBorderPanel.SHGrid;
-                tintor.Visibility = Visibility.Hidden;
+                whiteBorderPanel.SHGrid.Visibility = Visibility.Hidden;
             }
 
             #endregion
@@ -1059,8 +1058,7 @@ namespace SoltaRix.ViewModels.Visualizer
             #region
 
             WhiteBorderPanel whiteBorderPanel = e.Parameter as WhiteBorderPanel;
-            var tintor = whiteBorderPanel.SHGrid;
-            tintor.Visibility = Visibility.Visible;
+            whiteBorderPanel.SHGrid.Visibility = Visibility.Visible;
             #endregion
         }
 

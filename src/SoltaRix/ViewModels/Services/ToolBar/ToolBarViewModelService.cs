@@ -36,8 +36,7 @@ namespace SoltaRix.ViewModels.Services.ToolBar
 
         public static void MagnifierScale(object scale)
         {
-            var sc = Convert.ToInt16(scale);
-            EventAggregator<VideoMagnifierScaleEventArg>.Instance.Publish(null, new VideoMagnifierScaleEventArg() { MagnifierScale = sc });
+            EventAggregator<VideoMagnifierScaleEventArg>.Instance.Publish(null, new VideoMagnifierScaleEventArg() { MagnifierScale = Convert.ToInt16(scale) });
         }
 
         #endregion
