@@ -1445,14 +1445,14 @@ namespace SoltaRix.Helpers.ImageManager
             }
             if (Isbook)
             {
-                var dx = 0.5;
+                var dx = c_MiddlePersent;
                 var middlepercent = dx + c_MiddlePersent_Book;
                 var middlepercent_left = dx - c_MiddlePersent_Book;
                 imageIntPtrInfoModelList = CroppingHorizontalByPercent(image, middlepercent, middlepercent_left);
             }
             else
             {
-                var dx = 0.5;
+                var dx = c_MiddlePersent;
                 var middlepercent = dx;
                 var middlepercent_left = dx;
                 imageIntPtrInfoModelList = CroppingHorizontalByPercent(image, middlepercent, middlepercent_left);

@@ -1257,12 +1257,12 @@ namespace SoltaRix.ViewModels.NavigationBar
             MalCapturePopWidth = (200 + count * 65) + 20;
             MalCaptureHorizontalOffset = -MalCapturePopWidth / 2;
 
-            CropStatueTimer = new Timer(HideCropStatueTip, null, -1, -1);
+            CropStatueTimer = new Timer(HideCropStatueTip, null, Timeout.Infinite, Timeout.Infinite);
         }
 
         private void HideCropStatueTip(object state)
         {
-            CropStatueTimer.Change(-1, -1);
+            CropStatueTimer.Change(Timeout.Infinite, Timeout.Infinite);
             IsShowCropStatue = false;
         }
 

@@ -361,8 +361,8 @@ namespace SoltaRix.ViewModels.Visualizer
         {
             var width = Application.Current.MainWindow.ActualWidth;
             var height = Application.Current.MainWindow.ActualHeight;
-            AerialModel.AerialBorderWidth = 0.2 * width;
-            AerialModel.AerialBorderHeight = 0.2 * height;
+            AerialModel.AerialBorderWidth = SoltaRix.Services.ZoomService.AerialPercent * width;
+            AerialModel.AerialBorderHeight = SoltaRix.Services.ZoomService.AerialPercent * height;
             if (ViewModelLocator.GetInstance().CommonMainViewModel.VisualMainViewModel.NavigationViewModel.VisualizerParameter.IsEnableAerial)
             {
                 AerialModel.IsDisableAerial = false;

@@ -631,7 +631,7 @@ namespace SoltaRix.ViewModels.Visualizer
             int curCount = GetSubItemCount();
             int imagePathsCount = imagePaths.Count;
             int count = curCount + imagePathsCount;
-            if (count > 4)
+            if (count > MaxScreenCount)
             {
                 ShowDialogHelper.ShowAutoCloseWindow("", LanguageHelper.CurrentPackage["CLEARWARINGKEY"], LanguageHelper.CurrentPackage["Key_OnlyFourSplitScreen"]);
                 toolBar.ToolBarParameter.LSVisualPreviewStyle = PreviewType;

@@ -371,7 +371,7 @@ namespace SoltaRix.ViewModels.Services.NavigationBar
 
         public static void ProcessImage(ServiceModel serviceModel)
         {            
-            if (!serviceModel.IsCaptureWithAnnotation || serviceModel.CroppingModel.Cropping != 0) //save
+            if (!serviceModel.IsCaptureWithAnnotation || serviceModel.CroppingModel.Cropping != CroppingEnum.None) //save
             {
                 if (serviceModel.captureType != VP.CaptureType.UICapture
                 && serviceModel.captureType != VP.CaptureType.CropScreen
