@@ -69,7 +69,7 @@ namespace SoltaRix.Helpers
             //申请空间+1
             IntPtr buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(srcBytes.Length + 1);
             System.Runtime.InteropServices.Marshal.Copy(srcBytes, 0, buffer, srcBytes.Length);
-            // 以\0作为结尾 baskStr为输出
+            // 以\0作为结尾
             System.Runtime.InteropServices.Marshal.WriteByte(buffer, srcBytes.Length, 0);
             return buffer;
         }

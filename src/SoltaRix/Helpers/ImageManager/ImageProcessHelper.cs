@@ -287,7 +287,7 @@ namespace SoltaRix.Helpers.ImageManager
         {
             IntPtr imgSrc = serviveModel.Src;
             if (imgSrc == IntPtr.Zero) return;
-            if (serviveModel.SDLRotate == P4WRateEnum.Flip || serviveModel.SDLRotate == P4WRateEnum.Mirror) //翻转 VP阶段暂时显示和结果保存等功能在MToolkit;
+            if (serviveModel.SDLRotate == P4WRateEnum.Flip || serviveModel.SDLRotate == P4WRateEnum.Mirror) //翻转
             {
                 IntPtr imgSrcColor = CmImageHelper.mcvClone(imgSrc);
                 bool isSuc = false;
@@ -310,7 +310,7 @@ namespace SoltaRix.Helpers.ImageManager
                     ImageProcessHelper.ReleaseImage(imgSrcColor);
                 }
             }
-            else if (serviveModel.VideoAngle != 0 || serviveModel.SDLRotate != P4WRateEnum.Zero)//旋转 VP阶段暂时显示和结果保存等功能在MToolkit
+            else if (serviveModel.VideoAngle != 0 || serviveModel.SDLRotate != P4WRateEnum.Zero)//旋转
             {
                 int angle = serviveModel.VideoAngle;
                 if (serviveModel.SDLRotate == P4WRateEnum.Ninety)
