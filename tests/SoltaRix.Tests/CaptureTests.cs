@@ -61,6 +61,17 @@ namespace SoltaRix.Tests
         }
 
         /// <summary>
+        /// A transparent image is saved as a PNG file.
+        /// </summary>
+        [Fact]
+        public void TransparentImageTakesThePngExtension()
+        {
+            var path = PathHelper.GetFinalFilePath(CreateServiceModel(OutputFormatEnum.Transparent, NameFormatEnum.Number), false);
+
+            Assert.Equal(folder + "\\IMG_0001.png", path);
+        }
+
+        /// <summary>
         /// When the numbered name is taken the next number is used.
         /// </summary>
         [Fact]

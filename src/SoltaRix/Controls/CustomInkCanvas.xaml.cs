@@ -1423,7 +1423,9 @@ namespace SoltaRix.Controls
                     CurrentCanvas.Strokes.Remove(erasingStroke);
                 }
             }
-
+            //已删除的笔画不再交给橡皮擦处理
+            if (!CurrentCanvas.Strokes.Contains(erasingStroke))
+                e.Cancel = true;
 
 
         }

@@ -6,6 +6,8 @@ namespace SoltaRix.Enums
     public enum ScaleEnum
     {
         ScaleOneHundred,
-        ScaleFifteenHundred
+        ScaleFifteenHundred,
+        ScaleTwoHundred,
+        ScaleThreeHundred
     }
 }

@@ -401,7 +401,7 @@ namespace SoltaRix.Helpers
             System.Security.AccessControl.DirectorySecurity ds = di.GetAccessControl(System.Security.AccessControl.AccessControlSections.All);
             System.Security.AccessControl.InheritanceFlags ingeritance = System.Security.AccessControl.InheritanceFlags.ContainerInherit | System.Security.AccessControl.InheritanceFlags.ObjectInherit;            
             System.Security.AccessControl.FileSystemAccessRule rule = new System.Security.AccessControl.FileSystemAccessRule(
-                "Everyone",
+                System.Security.Principal.WindowsIdentity.GetCurrent().User,
                 System.Security.AccessControl.FileSystemRights.FullControl,
                 ingeritance,
                 System.Security.AccessControl.PropagationFlags.None,

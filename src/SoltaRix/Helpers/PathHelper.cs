@@ -370,7 +370,7 @@ namespace SoltaRix.Helpers
 
         private static string CreateImageFileFullPath(ServiceModel serviceModel, bool isByUser)
         {
-            var fileExtension = serviceModel.OutputInfo.OutputFormat.ToString().ToLower();
+            var fileExtension = serviceModel.OutputInfo.OutputFormat == OutputFormatEnum.Transparent ? "png" : serviceModel.OutputInfo.OutputFormat.ToString().ToLower();
 
             var filePath = CreateFileFullPath(serviceModel, fileExtension, isByUser);
 

@@ -86,8 +86,8 @@ namespace SoltaRix.Models
             ObservableCollection<ScaleOptionModel> scaleOptionModels = new ObservableCollection<ScaleOptionModel>();
             scaleOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleOneHundred, DisplayName = "100%" });
             scaleOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleFifteenHundred, DisplayName = "150%" });
-            scaleOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleOneHundred, DisplayName = "200%" });
-            scaleOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleOneHundred, DisplayName = "300%" });
+            scaleOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleTwoHundred, DisplayName = "200%" });
+            scaleOptionModels.Add(new ScaleOptionModel() { ScaleMode = ScaleEnum.ScaleThreeHundred, DisplayName = "300%" });
 
             return scaleOptionModels;
         }

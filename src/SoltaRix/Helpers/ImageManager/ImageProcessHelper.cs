@@ -1299,8 +1299,8 @@ namespace SoltaRix.Helpers.ImageManager
             WriteableBitmap writeableImage = new WriteableBitmap(width, height, image.xDPI, image.yDPI, PixelFormats.Bgr24, null);
             Int32Rect sourceRect = new Int32Rect(0, 0, width, height);
 
-            byte[] data = new byte[writeableImage.BackBufferStride * writeableImage.PixelHeight];
-            System.Runtime.InteropServices.Marshal.Copy(ptImg, data, 0, data.Length);
+            byte[] data = new byte[image.WidthStep * height];
+            System.Runtime.InteropServices.Marshal.Copy(image.Data, data, 0, data.Length);
             ReleaseImage(ptImg);
             writeableImage.WritePixels(sourceRect, data, image.WidthStep, 0);
 

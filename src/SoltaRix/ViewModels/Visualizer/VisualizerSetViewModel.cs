@@ -1559,14 +1559,14 @@ namespace SoltaRix.ViewModels.Visualizer
         {
             CommonMainViewModel cViewModel = ViewModelLocator.GetInstance().CommonMainViewModel;
             if (cViewModel == null) return;
-            cViewModel.VisualMainViewModel.NavigationViewModel.VisualizerParameter.IsAutoWiFiConnection = false;
+            cViewModel.VisualMainViewModel.NavigationViewModel.VisualizerParameter.IsAutoWiFiConnection = true;
         }
 
         private void CloseAutoWiFiAction(EventCommandParameter parameter)
         {
             CommonMainViewModel cViewModel = ViewModelLocator.GetInstance().CommonMainViewModel;
             if (cViewModel == null) return;
-            cViewModel.VisualMainViewModel.NavigationViewModel.VisualizerParameter.IsAutoWiFiConnection = true;
+            cViewModel.VisualMainViewModel.NavigationViewModel.VisualizerParameter.IsAutoWiFiConnection = false;
         }
 
 
